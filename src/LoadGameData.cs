@@ -1,0 +1,445 @@
+using UnityEngine;
+using LitJson;
+using System.Collections.Generic;
+using System;
+
+public class LoadGameData : MonoBehaviour
+{
+
+    public static LoadGameData instance;
+    JsonData jsonData1, jsonData2;
+
+    string nameData;
+    int numEnemy;
+    JsonData d, d2;
+    TextAsset textAsset;
+    // Use this for initialization
+    void Awake()
+    {
+        instance = this;
+        GameManager.EnemyDataDict = new Dictionary<int, Dictionary<int, List<EnemyObject>>>();
+        GameManager.StoneDataDict = new Dictionary<int, Dictionary<int, List<StoneObject>>>();
+    }
+    void Start()
+    {
+        WindowManager.OpenWindow(GameWindow.GW_MENU);
+        LoadAchievementData();
+    }
+    public static int LoadData(int level)
+    {
+        // A wave counts if it loads as enemies, as a config or as stones, tried in that order; the
+        // first wave that fails all three ends the count, so wave numbers must run on without
+        // gaps.
+        for (int i = 1; i < 15; i++)
+        {
+            try
+            {
+                LoadEnemyData(level, i);
+            }
+            catch
+            {
+                try
+                {
+                    LoadConfig(level, i);
+                }
+                catch
+                {
+                    try
+                    {
+                        LoadStoneData(level, i);
+                    }
+                    catch
+                    {
+                        Debug.Log("Level " + level + " co so wave la : " + (i - 1));
+                        // i - 1 is the number of waves found; if wave 1 is missing this returns 0.
+                        return i - 1;
+                    }
+                }
+            }
+        }
+        // Reaching here means waves 1 to 14 all loaded, yet 15 is returned, one more than were
+        // checked.
+        return 15;
+
+    }
+
+    public static bool LoadWave(int level, int tempWave)
+    {
+        try
+        {
+            LoadEnemyData(level, tempWave);
+            return true;
+        }
+        catch
+        {
+            try
+            {
+                LoadConfig(level, tempWave);
+                return true;
+            }
+            catch
+            {
+                try
+                {
+                    LoadStoneData(level, tempWave);
+                    return true;
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Unlike LoadData, a wave missing as both enemies and stones is skipped when wave i + 1 loads,
+    /// so a single gap is tolerated; the config is only tried once i + 1 also fails.
+    /// </summary>
+    public static int LoadData2(int level)
+    {
+        for (int i = 1; i < 15; i++)
+        {
+            try
+            {
+                LoadEnemyData(level, i);
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    LoadStoneData(level, i);
+                }
+                catch
+                {
+                    try
+                    {
+                        LoadEnemyData(level, i + 1);
+                    }
+                    catch
+                    {
+                        try
+                        {
+                            LoadStoneData(level, i + 1);
+                        }
+                        catch
+                        {
+                            try
+                            {
+                                bool isConfig = LoadConfig(level, i);
+                                if (!isConfig)
+                                {
+                                    return i - 1;
+                                }
+                            }
+                            catch
+                            {
+                                return i - 1;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        return 15;
+
+    }
+
+    /// <summary>
+    /// A level file that reuses wave dataRound of level dataLevel; the early returns keep a wave
+    /// already in either dictionary from being added twice, which would make Dictionary.Add throw.
+    /// </summary>
+    public static bool LoadConfig(int level, int wave)
+    {
+        if (GameManager.StoneDataDict.ContainsKey(level))
+        {
+            if (GameManager.StoneDataDict[level].ContainsKey(wave))
+            {
+                return true;
+            }
+        }
+        if (GameManager.EnemyDataDict.ContainsKey(level))
+        {
+            if (GameManager.EnemyDataDict[level].ContainsKey(wave))
+            {
+                return true;
+            }
+        }
+        string fileName = "Level" + level + "-" + wave;
+        TextAsset textAsset1 = (TextAsset)Resources.Load("LevelConfig/" + fileName);
+        LevelConfigModule data = JsonUtility.FromJson<LevelConfigModule>(textAsset1.text);
+        //Đoạc loaoocj enemy
+        try
+        {
+            LoadEnemyData(data.dataLevel, data.dataRound);
+            if (GameManager.EnemyDataDict.ContainsKey(level))
+            {
+                // The list is shared, not copied, so the boss hp set below also changes the source
+                // level's wave.
+                GameManager.EnemyDataDict[level].Add(wave, GameManager.EnemyDataDict[data.dataLevel][data.dataRound]);
+            }
+            else
+            {
+                Dictionary<int, List<EnemyObject>> dict = new Dictionary<int, List<EnemyObject>>();
+                dict.Add(wave, GameManager.EnemyDataDict[data.dataLevel][data.dataRound]);
+                GameManager.EnemyDataDict.Add(level, dict);
+            }
+            List<EnemyObject> listEnemy = GameManager.EnemyDataDict[level][wave];
+            if (data.bossCount > 0)
+            {
+                for (int i = 0; i < listEnemy.Count; i++)
+                {
+                    listEnemy[i].hp = data.bossHp;
+                }
+            }
+            return true;
+        }
+        catch
+        {
+            //Đoạn load stone
+            try
+            {
+                LoadStoneData(data.dataLevel, data.dataRound);
+                // If the source is the same level, LoadStoneData has already stored the list under
+                // level, so adding it again would throw.
+                if (level != data.dataLevel)
+                {
+                    if (GameManager.StoneDataDict.ContainsKey(level))
+                    {
+                        GameManager.StoneDataDict[level].Add(wave, GameManager.StoneDataDict[data.dataLevel][data.dataRound]);
+                    }
+                    else
+                    {
+                        Dictionary<int, List<StoneObject>> dict = new Dictionary<int, List<StoneObject>>();
+                        dict.Add(wave, GameManager.StoneDataDict[data.dataLevel][data.dataRound]);
+                        GameManager.StoneDataDict.Add(level, dict);
+                    }
+                }
+                List<StoneObject> listStone = GameManager.StoneDataDict[level][wave];
+                // The offset is applied to the shared list every time this runs for a new wave, so
+                // x keeps growing if several configs point at the same source; y is replaced only
+                // when posSpawn.y is positive.
+                if (data.posSpawn.x != 0)
+                {
+                    for (int i = 0; i < listStone.Count; i++)
+                    {
+
+                        listStone[i].x += data.posSpawn.x;
+                        if (data.posSpawn.y > 0)
+                        {
+                            listStone[i].y = data.posSpawn.y;
+                        }
+                        listStone[i].posSpawn = data.posSpawn;
+                    }
+                }
+                if (GameManager.currentLevel == 25)
+                {
+                    Debug.Log("Pos Spawn load la : " + listStone[0].posSpawn);
+                }
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+
+    }
+
+    public static void LoadStoneData(int level, int wave)
+    {
+        if (GameManager.StoneDataDict.ContainsKey(level))
+        {
+            if (GameManager.StoneDataDict[level].ContainsKey(wave))
+            {
+                return;
+            }
+        }
+        string fileName = "Level" + level + "-" + wave;
+        TextAsset textAsset = (TextAsset)Resources.Load("DataRockWave/" + fileName);
+        JsonData json = JsonMapper.ToObject(textAsset.text);
+        // Each stone is added before its fields are parsed, but a parse error throws before the
+        // list is stored, so a failed wave is never cached.
+        List<StoneObject> listStoneData = new List<StoneObject>();
+        for (int i = 0; i < json.Count; i++)
+        {
+            StoneObject stoneObject = new StoneObject();
+            listStoneData.Add(stoneObject);
+            stoneObject.x = float.Parse(json[i]["x"].ToString());
+            stoneObject.isDrop = bool.Parse(json[i]["isDrop"].ToString());
+            stoneObject.point = int.Parse(json[i]["point"].ToString());
+            stoneObject.type = int.Parse(json[i]["type"].ToString());
+            // Example: percentDrop 10 with type 2 gives 16.
+            stoneObject.percentDrop = int.Parse(json[i]["percentDrop"].ToString()) + (3 * stoneObject.type);
+            stoneObject.hp = float.Parse(json[i]["hp"].ToString());
+            stoneObject.speed = float.Parse(json[i]["speed"].ToString());
+            stoneObject.delayTime = float.Parse(json[i]["delayTime"].ToString());
+        }
+        if (GameManager.StoneDataDict.ContainsKey(level))
+        {
+            GameManager.StoneDataDict[level].Add(wave, listStoneData);
+        }
+        else
+        {
+            Dictionary<int, List<StoneObject>> dict = new Dictionary<int, List<StoneObject>>();
+            dict.Add(wave, listStoneData);
+            GameManager.StoneDataDict.Add(level, dict);
+        }
+    }
+
+    public static void LoadEnemyData(int level, int wave)
+    {
+        LoadEnemyData(level, wave, false);
+    }
+    public static void LoadEnemyData(int level, int wave, bool isEvent = false)
+    {
+        if (GameManager.EnemyDataDict.ContainsKey(level))
+        {
+            if (GameManager.EnemyDataDict[level].ContainsKey(wave))
+            {
+                Debug.Log("Da load level " + level + " wave " + wave + "roi ");
+                return;
+            }
+        }
+        List<EnemyObject> listEnemyData = new List<EnemyObject>();
+        instance.nameData = "Level" + level + "-" + wave;
+        if (isEvent)
+        {
+            // Event data is grouped by tens of levels: levels 0 to 9 read Event1, 10 to 19 read
+            // Event2.
+            instance.nameData = "Event" + (level / 10 + 1);
+        }
+        instance.jsonData1 = LoadData(instance.nameData);
+        instance.jsonData2 = LoadData("Paths/" + instance.nameData);
+        // The Paths file must have at least as many entries as the stats file, or jsonData2[i]
+        // throws.
+        instance.numEnemy = instance.jsonData1.Count;
+        for (int i = 0; i < instance.jsonData1.Count; i++)
+        {
+            EnemyObject enemyData = new EnemyObject();
+            instance.d = instance.jsonData1[i];
+            instance.d2 = instance.jsonData2[i];
+            enemyData.hp = int.Parse(instance.d["Hp"].ToString());
+            enemyData.pointForDie = int.Parse(instance.d["point"].ToString());
+            enemyData.dropBonus = bool.Parse(instance.d["isDrop"].ToString());
+            enemyData.percentBonus = int.Parse(instance.d["percentDrop"].ToString());
+            enemyData.isFire = bool.Parse(instance.d["isFire"].ToString());
+            enemyData.isLoop = bool.Parse(instance.d["isLoop"].ToString());
+            enemyData.timeLoop = float.Parse(instance.d["timeLoop"].ToString());
+            enemyData.delayStartFire = float.Parse(instance.d["delayStartFire"].ToString());
+            enemyData.speedBullet = float.Parse(instance.d["speedBullet"].ToString());
+            // typeEnemy is optional and stays 0 when absent; flyEndless below works the same way.
+            if (instance.jsonData1[i].Keys.Contains("typeEnemy"))
+            {
+                enemyData.typeEnemy = int.Parse(instance.jsonData1[i]["typeEnemy"].ToString());
+            }
+            // Bullet speed is raised to a floor of 4; for example 2.5 in the data becomes 4.
+            if (enemyData.speedBullet < 4)
+            {
+                enemyData.speedBullet = 4;
+            }
+            enemyData.isCuver = bool.Parse(instance.d2["isCuver"].ToString());
+            enemyData.loopPath = bool.Parse(instance.d2["loopPath"].ToString());
+            enemyData.delayTimeStart = float.Parse(instance.d2["delayTimeStart"].ToString());
+            enemyData.durationMove = float.Parse(instance.d2["durationMove"].ToString());
+            enemyData.hitTofly = bool.Parse(instance.d2["hitToFly"].ToString());
+            enemyData.durationHit = float.Parse(instance.d2["durationHit"].ToString());
+            enemyData.jumpToChar = bool.Parse(instance.d2["jumpToChar"].ToString());
+            enemyData.delayJump = float.Parse(instance.d2["delayJump"].ToString());
+            enemyData.moveToChar = bool.Parse(instance.d2["moveToChar"].ToString());
+            enemyData.durationMoveToChar = float.Parse(instance.d2["durationMoveToChar"].ToString());
+            enemyData.newType = bool.Parse(instance.d2["newType"].ToString());
+            if (instance.d2.Keys.Contains("flyEndless"))
+            {
+                enemyData.flyEndless = float.Parse(instance.d2["flyEndless"].ToString());
+            }
+
+            // Points are read as keys x0,y0 to x(n-1),y(n-1) where n is totalPaths; z is always 0.
+            int numPaths = int.Parse(instance.d2["totalPaths"].ToString());
+            Vector3[] paths = new Vector3[numPaths];
+            for (int j = 0; j < paths.Length; j++)
+            {
+                paths[j] = new Vector3(float.Parse(instance.d2["x" + j].ToString()), float.Parse(instance.d2["y" + j].ToString()), 0);
+            }
+            enemyData.paths = paths;
+            listEnemyData.Add(enemyData);
+        }
+        if (GameManager.EnemyDataDict.ContainsKey(level))
+        {
+            GameManager.EnemyDataDict[level].Add(wave, listEnemyData);
+        }
+        else
+        {
+            Dictionary<int, List<EnemyObject>> dict = new Dictionary<int, List<EnemyObject>>();
+            dict.Add(wave, listEnemyData);
+            GameManager.EnemyDataDict.Add(level, dict);
+        }
+    }
+
+    public static JsonData LoadData(string fileName)
+    {
+        // A missing file makes textAsset null, so reading text throws here; callers rely on that
+        // exception to move on to the next kind of data.
+        instance.textAsset = (TextAsset)Resources.Load("DataEnemy/" + fileName);
+        string json = instance.textAsset.text;
+        if (instance.textAsset != null)
+        {
+            JsonData data = JsonMapper.ToObject(instance.textAsset.text);
+            return data;
+        }
+
+        return null;
+    }
+
+    public static void LoadLevelDefineData()
+    {
+        TextAsset textAsset = Resources.Load("LevelDefine") as TextAsset;
+
+        GameManager.levelDefine = JsonUtility.FromJson<LevelDefine>(textAsset.text);
+        Debug.Log("Tong so wave la : " + GameManager.levelDefine.listLevelDefine.Count);
+    }
+
+    public static void LoadAchievementData()
+    {
+        GameManager.AchievementDataList = new List<AchievementModule>();
+        TextAsset textAsset = Resources.Load("DataAchievement") as TextAsset;
+        string line = string.Empty;
+        string t = textAsset.text;
+        int m = t.IndexOf('\n');
+        int j = 0;
+        string[] datasSub;
+        char[] splitChars = new char[] { '\t' };
+        string compare1 = string.Empty;
+        // Only lines ending in '\n' are read, so a last line with no newline is dropped;
+        // Substring(0, m - 1) cuts one character before the newline, meant for a '\r' and
+        // otherwise eating the last character.
+        while (m > 0)
+        {
+            line = t.Substring(0, m - 1);
+            t = t.Remove(0, m + 1);
+            m = t.IndexOf('\n');
+
+            // Limit 3 keeps any further tabs inside the condition text, which then fails
+            // int.Parse.
+            datasSub = line.Split(splitChars, 3);
+
+
+            AchievementModule ach = new AchievementModule();
+            ach.title = datasSub[0];
+            ach.rewardCount = int.Parse(datasSub[1]);
+            ach.condition = int.Parse(datasSub[2]);
+            GameManager.AchievementDataList.Add(ach);
+            // Rows with the same title as the row before share one saved entry; each new title
+            // takes the next listAchievement slot in order.
+            if (datasSub[0].CompareTo(compare1) != 0)
+            {
+                GameManager.dataSave.listAchievement[j].msg = datasSub[0];
+                compare1 = datasSub[0];
+                j++;
+            }
+
+        }
+    }
+}

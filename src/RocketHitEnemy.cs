@@ -1,0 +1,20 @@
+using UnityEngine;
+using Tacticsoft;
+
+public class RocketHitEnemy : MonoBehaviour
+{
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Returns this object to the pool.
+    /// </summary>
+    public void Clear()
+    {
+        PoolManager.Clear(this);
+    }
+}
