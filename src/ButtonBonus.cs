@@ -48,7 +48,7 @@ public class ButtonBonus : MonoBehaviour {
         GameManager.CreateRewardEffect(coin <= 5 ? coin : 5, new Vector3(0, 0, 0), GameDefine.instance.sprCoin, coin, true);
         if (crystal == 1)
         {
-            GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCoin, crystal, true);
+            GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, crystal, true);
             GameManager.dataSave.crystal += new SafeInt(crystal);
         }
         GameManager.dataSave.coin += new SafeInt(coin);

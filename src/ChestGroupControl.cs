@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class ChestGroupControl : MonoBehaviour
 {
@@ -116,7 +115,7 @@ public class ChestGroupControl : MonoBehaviour
 
         // Saving is skipped in the main menu state; elsewhere the unlocked flag is persisted at
         // once.
-        if (GameManager.gameState != GameManager.GameState.MainMenu)
+        if (GameManager.gameState != GameState.MainMenu)
         {
             GameManager.SaveData();
         }
@@ -130,7 +129,7 @@ public class ChestGroupControl : MonoBehaviour
         GameManager.dataSave.canOpenEpicChest = true;
         Init();
 
-        if (GameManager.gameState != GameManager.GameState.MainMenu)
+        if (GameManager.gameState != GameState.MainMenu)
         {
             GameManager.SaveData();
         }
@@ -212,9 +211,9 @@ public class ChestGroupControl : MonoBehaviour
                 type = (int)PackItemType.Ship4;
             }
 
-            if (type == (int)PackItemType.NormalOil)
+            if (type == (int)PackItemType.Coin)
             {
-                // int Random.Range excludes the upper bound, so oil is 100 to 499 and other items
+                // int Random.Range excludes the upper bound, so coin is 100 to 499 and other items
                 // 1 to 4.
                 quantity = Random.Range(100, 500);
             }

@@ -133,7 +133,7 @@ public class Enemy : MonoBehaviour
         // jitter is applied, e.g. timeLoop 1 and jitter 0.5 give timeLoop 1.5.
         if (timeLoop + randomTimeShot <= 2 && randomTimeShot != 0)
         {
-            timeLoop = (2 - randomTimeShot);
+            this.timeLoop = (2 - randomTimeShot);
         }
         // Type 10 gets a separate gun object instead of the bullet loop; it is destroyed in
         // OnDisable.
@@ -222,7 +222,7 @@ public class Enemy : MonoBehaviour
         if (c.CompareTag("bull"))
         {
             // Bullets at y 20 or above are ignored, treated as off the playfield.
-            if (GameManager.gameState == GameState.IN_GAME && hp > 0 && c.transform.position.y < 20)
+            if (GameManager.gameState == GameState.PLAYING && hp > 0 && c.transform.position.y < 20)
             {
                 DoCollideWithBullet(c);
             }

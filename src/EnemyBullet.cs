@@ -68,11 +68,11 @@ public class EnemyBullet : MonoBehaviour
 		if (c.CompareTag("Player"))
 		{
 			PlayerController playerController = GameplayControl.instance.playerController;
-			// Player bullet type 8 makes the player immune; outside IN_GAME the bullet is just
+			// Player bullet type 8 makes the player immune; outside PLAYING the bullet is just
 			// removed.
 			if (playerController != null && playerController.typeBull != 8)
 			{
-				if (GameManager.gameState == GameManager.GameState.IN_GAME)
+				if (GameManager.gameState == GameState.PLAYING)
 				{
 					// When the player dies, the bullet stays active.
 					playerController.Death();

@@ -94,6 +94,9 @@ public enum GameState
     SAVE_LIFE,
     LOSE_POPUP,
     SELECT_LEVEL,
+    MainMenu,
+    NONE,
+    Init,
 }
 
 /// <summary>
@@ -105,6 +108,7 @@ public enum GameWindow
     GW_PLAY,
     GW_SELECT_LEVEL,
     GW_MENU,
+    GW_NONE = 9999,
 }
 
 /// <summary>

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using ASDPooling;
 using System;
-using UnityEngine.SceneManagement;
 using Assets.USecurity;
 
 public class GameManager : MonoBehaviour
@@ -200,6 +198,8 @@ public class GameManager : MonoBehaviour
                 dataSave.listAchievement.Add(item);
             }
 
+            dataSave.chestNormalCount = new SafeInt(0);
+            dataSave.chestEpicCount = new SafeInt(0);
             dataSave.endlessHighestWave = new SafeInt(0);
             dataSave.endlessTime = new SafeInt(0);
             dataSave.endlessRewardLevel = new SafeInt(0);
@@ -227,6 +227,7 @@ public class GameManager : MonoBehaviour
         // Runs for both new and loaded saves, before the day check reads lastDatePlayTicks and
         // listDailyGift.
         InitDataSaveProperty();
+        currentLanguage = dataSave.language;
 
         //Check Daily Quest
         DateTime currentDate = DateTime.Now;
@@ -259,8 +260,6 @@ public class GameManager : MonoBehaviour
             InitNewDailyQuest();
             SaveData();
         }
-
-        currentLanguage = dataSave.language;
     }
 
     /// <summary>
@@ -386,6 +385,16 @@ public class GameManager : MonoBehaviour
 
                 dataSave.listAchievement.Add(item);
             }
+        }
+
+        if (dataSave.chestNormalCount == null)
+        {
+            dataSave.chestNormalCount = new SafeInt(0);
+        }
+
+        if (dataSave.chestEpicCount == null)
+        {
+            dataSave.chestEpicCount = new SafeInt(0);
         }
 
         if(dataSave.endlessHighestWave == null)
@@ -843,7 +852,8 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Each achievement has six tiers stored consecutively, the next one at id * 6 + levelRewarded.
-    /// For id 2 with one tier claimed, that is entry 13. Past the last entry the result is false.
+    /// For id 2 with one tier claimed, that is entry 13. Past the last entry, or once all six are
+    /// claimed, the result is false.
     /// </summary>
     public static bool CheckAchievementReward(int id)
     {
@@ -851,7 +861,7 @@ public class GameManager : MonoBehaviour
         {
             var item = GameManager.dataSave.listAchievement[id];
 
-            if (id * 6 + item.levelRewarded < GameManager.AchievementDataList.Count)
+            if (item.levelRewarded < 6 && id * 6 + item.levelRewarded < GameManager.AchievementDataList.Count)
             {
                 if(item.completedValue >= GameManager.AchievementDataList[id * 6 + item.levelRewarded].condition)
                 {

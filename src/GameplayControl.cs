@@ -116,8 +116,8 @@ public class GameplayControl : MonoBehaviour
 		if (SoundManager.instance != null)
 		{
 			SoundManager.instance.StopSound();
-			// Int Range gives 0..99, and <= 50 covers 51 of those values for MUSIC_2.
-			AudioClipType rd = UnityEngine.Random.Range(0, 100) <= 50 ? AudioClipType.MUSIC_2 : AudioClipType.MUSIC_1;
+			// Int Range gives 0..99, and <= 50 covers 51 of those values for PLAY_2.
+			AudioClipType rd = UnityEngine.Random.Range(0, 100) <= 50 ? AudioClipType.PLAY_2 : AudioClipType.PLAY_1;
 			// The track restarts only if music is stopped or a different clip is playing, so the
 			// same track carries on across runs.
 			if (!SoundManager.instance.AS_MUSIC.isPlaying)

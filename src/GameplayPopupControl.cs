@@ -51,9 +51,9 @@ public class GameplayPopupControl : MonoBehaviour
     public void PauseGamePlay()
     {
         SoundManager.instance.PlaySound(AudioClipType.CLICK);
-        // Pausing only starts from IN_GAME, so a second tap, or a tap while a lose or win popup is
+        // Pausing only starts from PLAYING, so a second tap, or a tap while a lose or win popup is
         // showing, only plays the click.
-        if (GameManager.gameState == GameState.IN_GAME)
+        if (GameManager.gameState == GameState.PLAYING)
         {
             GameManager.gameState = GameState.PAUSING;
             ShowPopup();

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Pause : MonoBehaviour {
 	/// <summary>
-	/// Needs a collider on this object; taps outside IN_GAME are ignored, so paused or finished
+	/// Needs a collider on this object; taps outside PLAYING are ignored, so paused or finished
 	/// games cannot pause again.
 	/// </summary>
 	private void OnMouseDown() {
-		if (GameManager.gameState == GameManager.GameState.IN_GAME) {
+		if (GameManager.gameState == GameState.PLAYING) {
 			GameplayPopupControl.instance.PauseGamePlay();
 		}
 	}

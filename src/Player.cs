@@ -260,7 +260,7 @@ public class Player : MonoBehaviour
     void Update()
     {
         // Super time pauses outside GamePlay and runs in scaled time.
-        if (superPowerTime > 0f && GameManager.gameState == GameManager.GamePlay)
+        if (superPowerTime > 0f && GameManager.gameState == GameState.PLAYING)
         {
             superPowerTime -= Time.deltaTime;
             if (superPowerTime <= 0f)
@@ -344,7 +344,7 @@ public class Player : MonoBehaviour
         // Touching a boss or its bullets kills the player only during GamePlay.
         if (col.CompareTag("BossBull") || col.CompareTag("Boss"))
         {
-            if (GameManager.gameState == GameManager.GamePlay)
+            if (GameManager.gameState == GameState.PLAYING)
             {
                 playerCtrl.Death();
             }

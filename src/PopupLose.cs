@@ -74,6 +74,8 @@ public class PopupLose : MonoBehaviour
         {
             DailyQuestControl.IncreaseQuestValue(IDDailyQuest.CAMPAIN_GET_1000_GOLD, totalGold);
         }
+        GameManager.dataSave.coin = GameManager.dataSave.coin + new SafeInt(totalGold);
+        GameManager.SaveData();
         if (SUGame.Get<SUAdmob>().isUnityAdsReady)
         {
             // When a video is ready, it's a 50/50 choice between the random bonus and doubling the

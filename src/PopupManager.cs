@@ -162,7 +162,7 @@ public class PopupManager : MonoBehaviour
             // The menu bar comes back only when the last dialog closes and the open screen is not
             // the menu, level select or gameplay.
             if (openWindow != GameWindow.GW_MENU && openWindow != GameWindow.GW_SELECT_LEVEL &&
-                openWindow != GameWindow.GW_GAMEPLAY && listPopupsShowing.Count == 0)
+                openWindow != GameWindow.GW_PLAY && listPopupsShowing.Count == 0)
             {
                 WindowManager.GetWindowObject("Menu").gameObject.SetActive(true);
             }

@@ -1,5 +1,4 @@
 using Facebook.Unity;
-using Firebase;
 using Firebase.Invites;
 using System;
 using System.Collections.Generic;

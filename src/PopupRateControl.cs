@@ -10,7 +10,7 @@ public class PopupMailUsControl : MonoBehaviour {
 
 	public void MailUs()
 	{
-		TelroMex.Get<SUAnalytics>().Rating(GameManager.dataSave.rateStar, "MailUs");
+		SUGame.Get<SUAnalytics>().Rating(GameManager.dataSave.rateStar, "MailUs");
 		// rated is cleared when the player chooses to mail feedback.
 		GameManager.rated = false;
 		SendMail();
@@ -19,7 +19,7 @@ public class PopupMailUsControl : MonoBehaviour {
 
 	public void NotNoew()
 	{
-		TelroMex.Get<SUAnalytics>().Rating(GameManager.dataSave.rateStar, "NotNow");
+		SUGame.Get<SUAnalytics>().Rating(GameManager.dataSave.rateStar, "NotNow");
 		Close ();
 	}
 
@@ -27,7 +27,7 @@ public class PopupMailUsControl : MonoBehaviour {
 	{
 		PopupManager.instance.HidePopup (PopupName.POPUP_MAIL_US);
 		// Closing during gameplay returns to the win popup.
-		if (WindowManager.GetOpeningWindow () == WindowName.WINDOW_GAMEPLAY) {
+		if (WindowManager.GetOpeningWindow () == GameWindow.GW_PLAY) {
 			GameManager.gameState = GameState.WIN_POPUP;
 			GameplayPopupControl.instance.ShowPopup ();
 		}
@@ -81,7 +81,7 @@ public class PopupRateControl : MonoBehaviour {
 	}
 
 	void OnDisable () {
-		if (WindowManager.GetOpeningWindow () == WindowName.WINDOW_GAMEPLAY) {
+		if (WindowManager.GetOpeningWindow () == GameWindow.GW_PLAY) {
 			// The win popup is restored here only for 0 or 5 stars; ratings 1 to 4 go on to the
 			// mail popup, which restores it itself.
 			if ((rateResult > 0 && rateResult < 5) == false) {
@@ -111,7 +111,7 @@ public class PopupRateControl : MonoBehaviour {
 		GameManager.dataSave.rateStar = id + 1;
 		if (id == listStars.Count-1) {
 			// rate at store
-			TelroMex.Get<SUAnalytics>().Rating(GameManager.dataSave.rateStar, "OpenStore");
+			SUGame.Get<SUAnalytics>().Rating(GameManager.dataSave.rateStar, "OpenStore");
 			Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier);
 			// Both paths wait one second so the lit stars are seen before the popup changes.
 			Invoke ("Close", 1f);

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Tacticsoft;
 using System.Collections.Generic;
 
 /// <summary>
@@ -178,14 +177,13 @@ public class PopupWin : MonoBehaviour
                             {
                                 GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, 1, true);
                                 GameManager.dataSave.listBossSaveData[type].easyCrystalDropCount++;
+                                GameManager.dataSave.crystal += new SafeInt(1);
                             }
                         }
                         break;
                     case 2:
                         GameManager.dataSave.listBossSaveData[type].star = 2;
-                        // This case reads mediumMax into dropPercent, where the easy and hard
-                        // cases read a drop percent.
-                        dropPercent = GameManager.bossInfo.bossInfo[type].mediumMax;
+                        dropPercent = GameManager.bossInfo.bossInfo[type].mediumCrystalDropPercent;
                         if (GameManager.dataSave.listBossSaveData[type].mediumCrystalDropCount < GameManager.bossInfo.bossInfo[type].mediumMax)
                         {
                             bool isDiaRegen = UnityEngine.Random.Range(0, 100) < dropPercent ? true : false;
@@ -193,6 +191,7 @@ public class PopupWin : MonoBehaviour
                             {
                                 GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, 1, true);
                                 GameManager.dataSave.listBossSaveData[type].mediumCrystalDropCount++;
+                                GameManager.dataSave.crystal += new SafeInt(1);
                             }
                         }
                         break;
@@ -206,6 +205,7 @@ public class PopupWin : MonoBehaviour
                             {
                                 GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, 1, true);
                                 GameManager.dataSave.listBossSaveData[type].hardCrystalDropCount++;
+                                GameManager.dataSave.crystal += new SafeInt(1);
                             }
                         }
                         break;

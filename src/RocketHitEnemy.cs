@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tacticsoft;
 
 public class RocketHitEnemy : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tacticsoft;
 
 public class ShipDieEffect : MonoBehaviour
 {

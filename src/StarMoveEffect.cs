@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tacticsoft;
 
 /// <summary>
 /// Falling star streak with a random speed and vertical stretch, pooled once below the screen.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tacticsoft;
 
 /// <summary>
 /// Falling asteroid: difficulty scales its hp and speed, it may drop bonuses, and the last one
@@ -95,7 +94,7 @@ public class Stone : MonoBehaviour
     void Update()
     {
         // Outside play the rock is frozen by zeroing velocity instead of pausing physics.
-        if (GameManager.gameState != GAME_STATE.PLAY)
+        if (GameManager.gameState != GameState.PLAYING)
         {
             if (rig.velocity != Vector2.zero)
             {
@@ -136,7 +135,7 @@ public class Stone : MonoBehaviour
 
         if (c.CompareTag("Player"))
         {
-            if (GameManager.gameState == GAME_STATE.PLAY)
+            if (GameManager.gameState == GameState.PLAYING)
             {
                 PlayerController.Instance.Death();
             }

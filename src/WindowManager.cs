@@ -35,7 +35,7 @@ public class WindowManager : MonoBehaviour
 	public static void OpenWindow(GameWindow window){
         // Gameplay must be shut down before leaving it, so coroutines, invokes, pooled objects and
         // the boss are cleared up.
-        if(GetOpeningWindow() == GameWindow.GW_GAMEPLAY)
+        if(GetOpeningWindow() == GameWindow.GW_PLAY)
         {
             GameplayControl.instance.StopAllCoroutines();
             GameplayControl.instance.CancelAllInvokeMethod();

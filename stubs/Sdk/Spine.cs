@@ -1,0 +1,66 @@
+// Stand-in for the Spine runtime's Unity components (Spine.Unity): hold their data, draw nothing.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Spine.Unity
+{
+    public class AtlasAssetBase : Object
+    {
+        public void Clear()
+        {
+        }
+    }
+
+    public class SkeletonDataAsset : Object
+    {
+        public AtlasAssetBase[] atlasAssets = new AtlasAssetBase[0];
+
+        public void Clear()
+        {
+        }
+    }
+
+    public class SkeletonRenderer : MonoBehaviour
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+
+        public void Initialize(bool overwrite)
+        {
+        }
+    }
+
+    public class SkeletonAnimation : SkeletonRenderer
+    {
+        public float timeScale = 1f;
+    }
+
+    public class SkeletonGraphic : Graphic
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+
+        public void Initialize(bool overwrite)
+        {
+        }
+    }
+
+    public class SkeletonUtility : MonoBehaviour
+    {
+        // SkeletonUtilityConstraint lives in src (another assembly), so constraints are taken as MonoBehaviour.
+        internal readonly List<MonoBehaviour> constraints = new List<MonoBehaviour>();
+
+        public void RegisterConstraint(MonoBehaviour constraint)
+        {
+            constraints.Add(constraint);
+        }
+
+        public void UnregisterConstraint(MonoBehaviour constraint)
+        {
+            constraints.Remove(constraint);
+        }
+    }
+
+    public class SkeletonUtilityBone : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,57 @@
+// Stand-in for Unity's Color (float RGBA) and Color32 (byte RGBA).
+using System;
+
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float r;
+        public float g;
+        public float b;
+        public float a;
+
+        public Color(float r, float g, float b)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            a = 1f;
+        }
+
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+
+        public override string ToString()
+        {
+            return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";
+        }
+    }
+
+    public struct Color32
+    {
+        public byte r;
+        public byte g;
+        public byte b;
+        public byte a;
+
+        internal Color32(Color c)
+        {
+            r = ToByte(c.r);
+            g = ToByte(c.g);
+            b = ToByte(c.b);
+            a = ToByte(c.a);
+        }
+
+        static byte ToByte(float f)
+        {
+            return (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using Xunit;
+
+public class SaveTests : TestGame
+{
+    [Fact]
+    public void SaveLoadsBackAndAlteredHashIsNotDecrypted()
+    {
+        Launch();
+        GameManager.dataSave.coin = new SafeInt(4321);
+        GameManager.SaveData();
+        GameManager.dataSave.coin = new SafeInt(1);
+
+        GameManager.LoadData();
+        Assert.Equal(4321, GameManager.dataSave.coin.GetValue());
+
+        GameManager.dataSave.coin = new SafeInt(1);
+        PlayerPrefs.SetString("md5", "0" + PlayerPrefs.GetString("md5", ""));
+        GameManager.LoadData();
+        Assert.Equal(1, GameManager.dataSave.coin.GetValue());
+        Assert.Equal(0, Engine.exceptionCount);
+    }
+}
