@@ -12,7 +12,7 @@ using TimeCountItem = TimeCountExtension.TimeCountItem;
 /// The main scene as the editor would hold it: every object built inactive and wired, returned as
 /// the list of roots in boot order.
 /// </summary>
-public static class MainScene
+public static partial class MainScene
 {
     static List<GameObject> boot;
     static Transform canvas;
@@ -23,6 +23,13 @@ public static class MainScene
     static SpinControl spin;
     static ChestGroupControl chest;
     static GridView languageGrid;
+    static GameDefine define;
+
+    // Each job's own objects and wiring, in MainScene.<Job>.cs.
+    static partial void Campaign();
+    static partial void Modes();
+    static partial void ShopAndRewards();
+    static partial void Meta();
 
     public static List<GameObject> Build()
     {
@@ -44,6 +51,11 @@ public static class MainScene
         Services();
         boot.Add(ui);
         Background();
+        Campaign();
+        Modes();
+        ShopAndRewards();
+        Meta();
+        TestScenes.AddReporter(boot);
         ButtonImages(boot);
         return boot;
     }
@@ -130,6 +142,7 @@ public static class MainScene
     static void Define()
     {
         GameDefine d = Add<GameDefine>(Root("GameDefine"));
+        define = d;
         d.password = StringValuables.password;
         d.listAllDailyQuestModule = List(17, i => new DailyQuestSaveModule { id = (IDDailyQuest)i, valueNeed = questNeed[i] });
         d.listShipInfo = List(10, Ship);

@@ -21,7 +21,12 @@ public static class Game
             case "main":
                 SceneKit.Boot(MainScene.Build());
                 break;
-            // "test" and "testmove" (the Test and TestMove scenes) come with the gameplay work.
+            case "test":
+                SceneKit.Boot(TestScenes.BuildTest());
+                break;
+            case "testmove":
+                SceneKit.Boot(TestScenes.BuildTestMove());
+                break;
             default:
                 throw new ArgumentException("unknown scene: " + scene);
         }
@@ -120,6 +125,9 @@ public static class Program
         }
         Engine.Run(seconds);
         Engine.Quit();
-        Console.WriteLine(Game.Report());
+        if (scene == "main")
+        {
+            Console.WriteLine(Game.Report());
+        }
     }
 }

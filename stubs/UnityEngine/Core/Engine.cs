@@ -105,10 +105,6 @@ namespace UnityEngine
                 Guard(a);
             }
             Time.Advance(dt);
-            if (Time.deltaTime > 0f)
-            {
-                Guard(() => Physics2D.Step(Time.deltaTime));
-            }
             for (int n = 0; pendingStart.Count > 0 && n < 100; n++)
             {
                 MonoBehaviour[] starting = pendingStart.ToArray();
@@ -125,6 +121,10 @@ namespace UnityEngine
                         }
                     }
                 }
+            }
+            if (Time.deltaTime > 0f)
+            {
+                Guard(() => Physics2D.Step(Time.deltaTime));
             }
             Each("Update");
             RunInvokes();
