@@ -93,11 +93,12 @@ public static partial class MainScene
         for (int i = 1; i <= LevelCount; i++)
         {
             GameObject go = Obj("Level_" + i, select.levelButtonGroup.transform);
-            go.AddComponent<BoxCollider2D>();
+            go.layer = LevelButtonLayer;
+            go.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 1.2f);
             LevelButton button = go.AddComponent<LevelButton>();
             button.level = i;
             button.listStars = Many<SpriteRenderer>("Star", button.starGroup.transform, 3);
-            go.transform.localPosition = new Vector3(i % 2 == 0 ? 1.5f : -1.5f, -4f + i * 2.5f, 0f);
+            go.transform.localPosition = new Vector3(i % 2 == 0 ? 1.5f : -1.5f, -7f + i * 3f, 0f);
         }
 
         // The gameplay UI and the player come first, so they are awake when GameplayControl.OnEnable starts a game.
@@ -135,9 +136,9 @@ public static partial class MainScene
 
     // GAME DEFINE //
     static readonly int[] questNeed = { 1000, 2, 30, 1000, 1000, 3, 2, 1, 1000, 2, 5, 3, 1, 2, 1, 1, 1 };
-    static readonly string[] shipNames = { "Falcon", "Viper", "Hornet", "Raptor", "Phantom", "Titan", "Nova", "Reaper", "Specter", "Aurora" };
+    static readonly string[] shipNames = { "Falcon", "Viper", "Hornet", "Thunder Blade", "Phantom Assassin", "Sound Breaker", "Pirate King", "Terminator", "Specter", "Aurora" };
     static readonly int[] shipCoin = { 0, 5000, 10000, 20000, 40000, 60000, 80000, 100000, 150000, 0 };
-    static readonly int[] shipCrystal = { 0, 0, 0, 0, 0, 0, 0, 0, 0, 300 };
+    static readonly int[] shipCrystal = { 0, 0, 0, 0, 0, 0, 150, 200, 250, 300 };
 
     static void Define()
     {
@@ -258,7 +259,7 @@ public static partial class MainScene
     {
         go.AddComponent<SpriteRenderer>();
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        go.AddComponent<T>();
+        go.AddComponent<T>().isTrigger = true;
     }
 
     // SOUND //
@@ -385,6 +386,14 @@ public static partial class MainScene
         achievements.gridView = Grid<AchievementItem>(achievements.transform);
         AchievementItem row = achievements.gridView.itemTemplate.GetComponent<AchievementItem>();
         row.listStars = Many<Image>("Star", row.transform, 6);
+        row.bClaim.onClick.AddPersistentListener(row.GetReward);
+        row.sprButtonClaim = SceneKit.Sprite();
+        row.sprButtonClaimGrayScale = SceneKit.Sprite();
+        // Tabs: the daily quests show first, the achievements on their tab.
+        achievements.gameObject.SetActive(false);
+        Click("TabDaily", board, () => { quests.gameObject.SetActive(true); achievements.gameObject.SetActive(false); });
+        Click("TabAchievement", board, () => { quests.gameObject.SetActive(false); achievements.gameObject.SetActive(true); });
+        Click("Close", board, () => PopupManager.instance.HidePopup(PopupName.POPUP_QUEST));
     }
 
     static void Shop(GameObject go, Transform board)

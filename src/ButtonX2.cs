@@ -22,6 +22,7 @@ public class ButtonX2 : MonoBehaviour {
     {
         if (SUGame.Get<SUAdmob>().isUnityAdsReady)
         {
+            instance = this;
             SUGame.Get<SUAdmob>().ShowUnityAds(RewardVideoType.X2Gold);
             gameObject.SetActive(false);
         }

@@ -234,7 +234,7 @@ public class ChestGroupControl : MonoBehaviour
 
     public void OpenNormal()
     {
-        if (GameManager.dataSave.chestNormalCount.GetValue() > 0)
+        if (GameManager.dataSave.chestNormalCount.GetValue() > 0 && GameManager.dataSave.canOpenNormalChest)
         {
             // Count drops and the lock is set before rewards, so a chest won from this draw stays
             // counted in Init.
@@ -252,7 +252,7 @@ public class ChestGroupControl : MonoBehaviour
 
     public void OpenEpic()
     {
-        if (GameManager.dataSave.chestEpicCount.GetValue() > 0)
+        if (GameManager.dataSave.chestEpicCount.GetValue() > 0 && GameManager.dataSave.canOpenEpicChest)
         {
             GameManager.dataSave.chestEpicCount -= 1;
             GameManager.dataSave.canOpenEpicChest = false;

@@ -54,7 +54,7 @@ public class PopupLevel : MonoBehaviour
     {
         // The default difficulty is one above the stars already earned on this level. Zero stars
         // gives difficulty 1.
-        GameManager.difficultLevelCampaign = GameManager.dataSave.listStage[GameManager.currentLevel].star.GetValue() + 1;
+        GameManager.difficultLevelCampaign = Math.Min(GameManager.dataSave.listStage[GameManager.currentLevel].star.GetValue() + 1, 3);
         tStart.text = LanguageManager.GetText(LanguageKey.btn_play);
         switch (GameManager.currentGameMode)
         {

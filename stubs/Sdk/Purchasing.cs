@@ -6,6 +6,8 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
+        Consumable,
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult

@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Vector3 localScale { get { return scale; } set { scale = value; } }
         public Transform parent { get { return parentT; } }
-        public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index)
         {

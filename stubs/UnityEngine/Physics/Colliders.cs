@@ -49,8 +49,8 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
+        public bool isTrigger { internal get; set; }
+        internal Vector2 offset { get; set; }
 
         internal virtual Vector2 LocalSize { get { return Vector2.zero; } }
         internal virtual bool IsCircle { get { return false; } }
@@ -107,7 +107,7 @@ namespace UnityEngine
     {
         Vector2 m_Size = new Vector2(1f, 1f);
 
-        public Vector2 size { get { return m_Size; } set { m_Size = value; } }
+        public Vector2 size { internal get { return m_Size; } set { m_Size = value; } }
 
         internal override Vector2 LocalSize { get { return m_Size; } }
     }
@@ -116,7 +116,7 @@ namespace UnityEngine
     {
         float m_Radius = 0.5f;
 
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
+        public float radius { internal get { return m_Radius; } set { m_Radius = value; } }
 
         internal override Vector2 LocalSize { get { return new Vector2(m_Radius * 2f, m_Radius * 2f); } }
         internal override bool IsCircle { get { return true; } }
@@ -129,7 +129,7 @@ namespace UnityEngine
 
         public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public float angularVelocity { get; set; }
-        public float gravityScale { get { return m_GravityScale; } set { m_GravityScale = value; } }
+        public float gravityScale { internal get { return m_GravityScale; } set { m_GravityScale = value; } }
 
         internal void Simulate(float dt)
         {

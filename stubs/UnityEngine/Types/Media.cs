@@ -19,7 +19,7 @@ namespace UnityEngine
         public float volume { get { return m_Volume; } set { m_Volume = value; } }
         public AudioClip clip { get; set; }
         public bool isPlaying { get { return m_Playing; } }
-        public float maxDistance { get; set; }
+        public float maxDistance { internal get; set; }
 
         public void Play()
         {

@@ -8,8 +8,8 @@ namespace UnityEngine
         bool m_Enabled = true;
         Material m_Material;
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public int sortingOrder { get; set; }
+        public bool enabled { internal get { return m_Enabled; } set { m_Enabled = value; } }
+        public int sortingOrder { internal get; set; }
 
         public Material material
         {
@@ -30,12 +30,11 @@ namespace UnityEngine
         Color m_Color = Color.white;
 
         public Sprite sprite { get; set; }
-        public Color color { get { return m_Color; } set { m_Color = value; } }
+        public Color color { internal get { return m_Color; } set { m_Color = value; } }
     }
 
     public enum LineTextureMode
     {
-        Stretch,
         Tile
     }
 
@@ -43,12 +42,12 @@ namespace UnityEngine
     {
         internal readonly List<Vector3> positions = new List<Vector3>();
 
-        public Color startColor { get; set; }
-        public Color endColor { get; set; }
-        public float startWidth { get; set; }
-        public float endWidth { get; set; }
-        public bool useWorldSpace { get; set; }
-        public LineTextureMode textureMode { get; set; }
+        public Color startColor { internal get; set; }
+        public Color endColor { internal get; set; }
+        public float startWidth { internal get; set; }
+        public float endWidth { internal get; set; }
+        public bool useWorldSpace { internal get; set; }
+        public LineTextureMode textureMode { internal get; set; }
 
         public void SetPosition(int index, Vector3 position)
         {
@@ -118,6 +117,6 @@ namespace UnityEngine
 
     public class TextMesh : Component
     {
-        public string text { get; set; }
+        public string text { internal get; set; }
     }
 }

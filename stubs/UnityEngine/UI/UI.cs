@@ -41,7 +41,7 @@ namespace UnityEngine.UI
         string m_Text = "";
 
         public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public bool resizeTextForBestFit { get; set; }
+        public bool resizeTextForBestFit { internal get; set; }
     }
 
     public class Image : Graphic
