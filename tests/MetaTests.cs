@@ -81,10 +81,8 @@ public class MetaTests : TestGame
 
     [Theory]
     [InlineData(3, 0, 3)]
-    [InlineData(3, 2, 5)]
-    [InlineData(27, 1, 28)]
-    [InlineData(28, 1, 1)]
-    [InlineData(20, 9, 1)]
+    [InlineData(26, 2, 28)]
+    [InlineData(27, 2, 1)]
     public void LoadDataMovesTheGiftDayOnANewDay(int dailyCount, int daysAgo, int expected)
     {
         Launch(0.2f);

@@ -54,6 +54,10 @@ namespace DG.Tweening
         internal Action startup;
         internal Action<float> apply;
 
+        internal Tween()
+        {
+        }
+
         internal static float Evaluate(Ease? ease, float t)
         {
             float u = 1f - t;

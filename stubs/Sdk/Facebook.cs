@@ -22,7 +22,7 @@ namespace Facebook.Unity
     {
     }
 
-    public class FB
+    public static class FB
     {
         public static void Init()
         {
@@ -34,7 +34,7 @@ namespace Facebook.Unity
             if (callback != null) Engine.NextFrame(() => callback(new CancelledResult()));
         }
 
-        public class Mobile
+        public static class Mobile
         {
             public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl, FacebookDelegate<IAppInviteResult> callback)
             {

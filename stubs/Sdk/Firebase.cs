@@ -9,10 +9,10 @@ namespace Firebase.Invites
 {
     public class Invite
     {
-        public string TitleText { get; set; }
-        public string MessageText { get; set; }
-        public string CallToActionText { get; set; }
-        public Uri DeepLinkUrl { get; set; }
+        public string TitleText { internal get; set; }
+        public string MessageText { internal get; set; }
+        public string CallToActionText { internal get; set; }
+        public Uri DeepLinkUrl { internal get; set; }
     }
 
     public class SendInviteResult

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public class MobileAds
+    public static class MobileAds
     {
         public static void SetiOSAppPauseOnBackground(bool pause)
         {
@@ -43,10 +43,16 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
+        AdFailedToLoadEventArgs()
+        {
+        }
     }
 
     public class Reward : EventArgs
     {
+        internal Reward()
+        {
+        }
     }
 
     public class BannerView

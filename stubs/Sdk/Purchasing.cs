@@ -94,6 +94,10 @@ namespace UnityEngine.Purchasing
     {
         // No store here, so there is no localized price to show.
         public string localizedPriceString { get { return "-"; } }
+
+        internal ProductMetadata()
+        {
+        }
     }
 
     public class Product

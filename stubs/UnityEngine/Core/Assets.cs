@@ -20,7 +20,7 @@ namespace UnityEngine
         public string text { get { return m_Text; } }
     }
 
-    public class Resources
+    public static class Resources
     {
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
@@ -103,7 +103,7 @@ namespace UnityEngine
         }
     }
 
-    public class PlayerPrefs
+    public static class PlayerPrefs
     {
         static Dictionary<string, object> values = new Dictionary<string, object>();
         static string file;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Time
+    public static class Time
     {
         internal static float time;
 
@@ -57,7 +57,7 @@ namespace UnityEngine
         public int fingerId { get { return 0; } }
     }
 
-    public class Input
+    public static class Input
     {
         static Vector3 mouse;
         static bool wanted, pressed, down, up;
@@ -122,7 +122,7 @@ namespace UnityEngine
         public static int touchCount { get { return 0; } }
     }
 
-    public class Screen
+    public static class Screen
     {
         public static int width { get; private set; } = 720;
         public static int height { get; private set; } = 1280;
@@ -194,7 +194,7 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork
     }
 
-    public class Application
+    public static class Application
     {
         internal static readonly List<string> openedUrls = new List<string>();
 
@@ -212,13 +212,13 @@ namespace UnityEngine
         public static int targetFrameRate { internal get; set; } = -1;
     }
 
-    public class SystemInfo
+    public static class SystemInfo
     {
         public static string deviceModel { get { return "PC"; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
     }
 
-    public class WWW
+    public static class WWW
     {
         public static string EscapeURL(string s)
         {
@@ -238,7 +238,7 @@ namespace UnityEngine
         }
     }
 
-    public class Debug
+    public static class Debug
     {
         public static void Log(object message)
         {
@@ -252,6 +252,10 @@ namespace UnityEngine.EventSystems
     public class EventSystem
     {
         public static EventSystem current { get; } = new EventSystem();
+
+        EventSystem()
+        {
+        }
 
         public bool IsPointerOverGameObject(int pointerId)
         {

@@ -8,7 +8,7 @@ namespace UnityEngine
         public float r;
         public float g;
         public float b;
-        public float a;
+        internal float a;
 
         public Color(float r, float g, float b)
         {
@@ -39,7 +39,7 @@ namespace UnityEngine
         public byte r;
         public byte g;
         public byte b;
-        public byte a;
+        internal byte a;
 
         internal Color32(Color c)
         {

@@ -147,5 +147,8 @@ namespace UnityEngine
 
     public class MaterialPropertyBlock
     {
+        MaterialPropertyBlock()
+        {
+        }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Vector2 : IEquatable<Vector2>
+    public struct Vector2
     {
         public float x;
         public float y;
@@ -74,7 +74,7 @@ namespace UnityEngine
             return !(lhs == rhs);
         }
 
-        public bool Equals(Vector2 other)
+        bool Equals(Vector2 other)
         {
             return x.Equals(other.x) && y.Equals(other.y);
         }

@@ -45,12 +45,16 @@ namespace UnityEngine.Events
     {
         [System.NonSerialized] readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
+        internal UnityEvent()
+        {
+        }
+
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
         }
 
-        public void Invoke(T0 arg0)
+        internal void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> call in listeners.ToArray())
             {
