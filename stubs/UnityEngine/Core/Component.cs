@@ -77,7 +77,7 @@ namespace UnityEngine
 
         public bool enabled
         {
-            get { return m_Enabled; }
+            internal get { return m_Enabled; }
             set
             {
                 if (m_Enabled != value)

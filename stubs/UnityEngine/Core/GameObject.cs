@@ -35,8 +35,8 @@ namespace UnityEngine
 
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
+        public string tag { internal get; set; } = "Untagged";
+        public int layer { internal get; set; }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return !prefab && !dying && !destroyed && activeChain; } }
 
