@@ -10,10 +10,6 @@ public static partial class MainScene
 {
     static partial void Meta()
     {
-        define.sprCoin = define.sprCoin ?? SceneKit.Sprite();
-        define.sprCrystal = define.sprCrystal ?? SceneKit.Sprite();
-        define.sprChestNormal = define.sprChestNormal ?? SceneKit.Sprite();
-        define.sprChestEpic = define.sprChestEpic ?? SceneKit.Sprite();
 
         MenuControl m = menu.GetComponent<MenuControl>();
         Click("DailyGift", menu.transform, m.ShowDailyGift);
