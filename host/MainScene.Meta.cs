@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
@@ -10,7 +9,6 @@ public static partial class MainScene
 {
     static partial void Meta()
     {
-
         MenuControl m = menu.GetComponent<MenuControl>();
         Click("DailyGift", menu.transform, m.ShowDailyGift);
         Click("Quest", menu.transform, m.ShowDailyTask);
@@ -20,13 +18,13 @@ public static partial class MainScene
         DailyRewardControl daily = popups[PopupName.POPUP_DAILY_REWARD].GetComponent<DailyRewardControl>();
         Click("Close", Board(daily), daily.Close);
         DailyRewardItem day = daily.gridView.itemTemplate.GetComponent<DailyRewardItem>();
-        Add<Button>(day.gameObject).onClick.AddPersistentListener(day.Reward);
+        On(day.gameObject.AddComponent<Button>(), day.Reward);
 
         PopupSettingControl setting = popups[PopupName.POPUP_SETTING].GetComponent<PopupSettingControl>();
         Click("Language", Board(setting), setting.ChooseLanguage);
         Click("Close", Board(setting), setting.Close);
         ChooseLanguageItem flag = languageGrid.itemTemplate.GetComponent<ChooseLanguageItem>();
-        Add<Button>(flag.gameObject).onClick.AddPersistentListener(flag.Select);
+        On(flag.gameObject.AddComponent<Button>(), flag.Select);
         PopupChooseLanguageControl choose = popups[PopupName.POPUP_CHOOSE_LANGUAGE].GetComponent<PopupChooseLanguageControl>();
         Click("Close", Board(choose), choose.Close);
 
@@ -42,8 +40,6 @@ public static partial class MainScene
         Click("Close", Board(other), () => PopupManager.instance.HidePopup(PopupName.POPUP_OTHER));
 
         PopupRateControl rate = popups[PopupName.POPUP_RATE].GetComponent<PopupRateControl>();
-        rate.sprStarShow = SceneKit.Sprite();
-        rate.sprStarHide = SceneKit.Sprite();
         PopupMailUsControl mail = rate.popupMailUsControl;
         Click("MailUs", Board(mail), mail.MailUs);
         Click("NotNow", Board(mail), mail.NotNoew);
@@ -51,11 +47,5 @@ public static partial class MainScene
         PopupNotifyControl notify = popups[PopupName.POPUP_NOTIFY].GetComponent<PopupNotifyControl>();
         Click("Ok", Board(notify), notify.Ok);
         Click("Close", Board(notify), notify.Close);
-    }
-
-    /// <summary>The popup's board: its first child, the part that slides in.</summary>
-    static Transform Board(Component popup)
-    {
-        return popup.transform.GetChild(0);
     }
 }

@@ -12,8 +12,6 @@ public static partial class MainScene
 {
     static partial void Modes()
     {
-        Transform play = gamePlay.transform;
-        define.bossStartPoint = Obj("BossStartPoint", play).transform;
         define.bossStartPoint.position = new Vector3(0f, 3.5f, 0f);
         define.bossHpBar = HpBar("BossHpBar", out define.bossHpBarValue);
         define.bossHpBar2 = HpBar("BossHpBar2", out define.bossHpBarValue2);
@@ -22,7 +20,6 @@ public static partial class MainScene
             go.AddComponent<ParticleSystem>();
             go.AddComponent<AudioSource>();
         });
-        define.defaultBossBulletSpr = SceneKit.Sprite(32, 32);
         // Boss 0 fires rings with a gap below it, so a ship that holds still under it survives;
         // boss 1 fans and spirals at the ship and has to be dodged.
         define.listBossPrefap = new List<GameObject>
@@ -36,20 +33,12 @@ public static partial class MainScene
         };
 
         SelectLevelControl select = selectLevel.GetComponent<SelectLevelControl>();
-        for (int i = 0; i < select.listTabButton.Count; i++)
-        {
-            int mode = i;
-            if (select.listTabButton[i].onClick.GetPersistentEventCount() == 0)
-            {
-                select.listTabButton[i].onClick.AddPersistentListener(() => select.ShowGameModeUI(mode));
-            }
-        }
         BossMenu(select.bossUI);
         EndlessMenu(select.endlessUI);
     }
 
     /// <summary>Layer of enemies and bosses: the one PlayerController.maskCheck sees.</summary>
-    public const int EnemyLayer = 8;
+    const int EnemyLayer = 8;
 
     static Image HpBar(string name, out Image value)
     {
@@ -110,25 +99,22 @@ public static partial class MainScene
         menu.listCrystalDropText = Many<Text>("Drop", t, 3);
         menu.listCystalDropPercentText = Many<Text>("DropPercent", t, 3);
         menu.listStar = Many<Image>("Star", t, 3);
-        menu.star0 = SceneKit.Sprite();
-        menu.star1 = SceneKit.Sprite();
         menu.bClaim.transform.SetParent(menu.claimGroup.transform, false);
         menu.tClaim.transform.SetParent(menu.bClaim.transform, false);
-        menu.bNext.onClick.AddPersistentListener(menu.NextBoss);
-        menu.bBack.onClick.AddPersistentListener(menu.BackBoss);
-        menu.bClaim.onClick.AddPersistentListener(menu.Claim);
-        menu.bEasy.onClick.AddPersistentListener(() => menu.Play(1));
-        menu.bMedium.onClick.AddPersistentListener(() => menu.Play(2));
-        menu.bHard.onClick.AddPersistentListener(() => menu.Play(3));
+        On(menu.bNext, menu.NextBoss);
+        On(menu.bBack, menu.BackBoss);
+        On(menu.bClaim, menu.Claim);
+        On(menu.bEasy, () => menu.Play(1));
+        On(menu.bMedium, () => menu.Play(2));
+        On(menu.bHard, () => menu.Play(3));
     }
 
     static void EndlessMenu(GameObject ui)
     {
         EndlessMenuControl menu = ui.AddComponent<EndlessMenuControl>();
         menu.iProgressBarValue.transform.SetParent(Obj<Image>("ProgressBar", ui.transform).transform, false);
-        menu.bClaim.onClick.AddPersistentListener(menu.Claim);
-        Button play = Obj<Button>("Play", ui.transform);
+        On(menu.bClaim, menu.Claim);
+        Button play = Click("Play", ui.transform, menu.Play);
         menu.tPlay.transform.SetParent(play.transform, false);
-        play.onClick.AddPersistentListener(menu.Play);
     }
 }

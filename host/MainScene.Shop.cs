@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using static SceneKit;
@@ -15,31 +14,24 @@ public static partial class MainScene
     {
         MenuControl m = menu.GetComponent<MenuControl>();
         TopBarControl bar = topBar.GetComponent<TopBarControl>();
-        On(Obj<Button>("Upgrade", menu.transform), m.ShowUpgradeShipPopup);
-        On(Obj<Button>("Spin", menu.transform), m.ShowSpin);
-        On(Obj<Button>("Shop", topBar.transform), () => bar.ShowShop(0));
-        GameObject reward = popups[PopupName.POPUP_REWARDED];
-        On(Obj<Button>("Ok", reward.transform.GetChild(0)), reward.GetComponent<PopupRewardControl>().Close);
+        Click("Upgrade", menu.transform, m.ShowUpgradeShipPopup);
+        Click("Spin", menu.transform, m.ShowSpin);
+        Click("Shop", topBar.transform, () => bar.ShowShop(0));
+        PopupRewardControl reward = popups[PopupName.POPUP_REWARDED].GetComponent<PopupRewardControl>();
+        Click("Ok", Board(reward), reward.Close);
         UpgradeShipButtons();
         ShopProducts();
         SpinAndChestButtons();
     }
 
-    static void On(Button button, UnityAction call)
-    {
-        button.onClick.AddPersistentListener(call);
-    }
-
     static void UpgradeShipButtons()
     {
-        GameObject go = popups[PopupName.POPUP_UPGRADE_SHIP];
-        PopupUpgradeShip upgrade = go.GetComponent<PopupUpgradeShip>();
-        Transform board = go.transform.GetChild(0);
+        PopupUpgradeShip upgrade = popups[PopupName.POPUP_UPGRADE_SHIP].GetComponent<PopupUpgradeShip>();
         On(upgrade.bUpgradeLevelLimit, upgrade.UpgradeLevelMLimit);
         On(upgrade.bUpgradePower, upgrade.UpgradePower);
         On(upgrade.bUnlock, upgrade.Unlock);
-        On(Obj<Button>("Next", board), upgrade.NextId);
-        On(Obj<Button>("Back", board), upgrade.BackId);
+        Click("Next", Board(upgrade), upgrade.NextId);
+        Click("Back", Board(upgrade), upgrade.BackId);
     }
 
     // SHOP //
@@ -90,7 +82,7 @@ public static partial class MainScene
         foreach (GridView grid in new[] { gold.gridView, crystal.gridView, misc.gridView, pack.gridView })
         {
             ShopItemBase row = grid.itemTemplate.GetComponent<ShopItemBase>();
-            On(Obj<Button>("Buy", row.transform), row.BuyProduct);
+            Click("Buy", row.transform, row.BuyProduct);
         }
         for (int i = 0; i < 4; i++)
         {

@@ -41,12 +41,12 @@ public static partial class MainScene
         Windows();
         TopBarAndFade();
         Define();
-        Add<LanguageManager>(Root("LanguageManager"));
-        Add<GameManager>(Root("GameManager"));
+        Root("LanguageManager").AddComponent<LanguageManager>();
+        Root("GameManager").AddComponent<GameManager>();
         Sound();
         Popups();
-        Add<LoadGameData>(Root("LoadGameData"));
-        Add<PoolManager>(Root("PoolManager"));
+        Root("LoadGameData").AddComponent<LoadGameData>();
+        Root("PoolManager").AddComponent<PoolManager>();
         TimeCounts();
         Services();
         boot.Add(ui);
@@ -77,7 +77,7 @@ public static partial class MainScene
 
     // WINDOWS //
     /// <summary>Levels on the map: the ones the data files hold.</summary>
-    public const int LevelCount = 4;
+    const int LevelCount = 4;
 
     static void Windows()
     {
@@ -142,7 +142,7 @@ public static partial class MainScene
 
     static void Define()
     {
-        GameDefine d = Add<GameDefine>(Root("GameDefine"));
+        GameDefine d = Root("GameDefine").AddComponent<GameDefine>();
         define = d;
         d.password = StringValuables.password;
         d.listAllDailyQuestModule = List(17, i => new DailyQuestSaveModule { id = (IDDailyQuest)i, valueNeed = questNeed[i] });
@@ -192,7 +192,6 @@ public static partial class MainScene
         d.stonePrefap = Prefab("Stone", go =>
         {
             Body<CircleCollider2D>(go);
-            go.AddComponent<AudioSource>();
             go.AddComponent<Stone>();
         });
         d.bulletPrefap = Prefab("Bullet", go =>
@@ -241,11 +240,7 @@ public static partial class MainScene
             go.AddComponent<AudioSource>();
             go.AddComponent<StoneClearEffect>();
         });
-        d.starMoveEffectPrefap = Prefab("StarMoveEffect", go =>
-        {
-            go.AddComponent<SpriteRenderer>();
-            go.AddComponent<StarMoveEffect>();
-        });
+        d.starMoveEffectPrefap = Prefab("StarMoveEffect", go => go.AddComponent<StarMoveEffect>());
         d.rewardEffectPrefap = Prefab("RewardEffect", go =>
         {
             go.AddComponent<SpriteRenderer>();
@@ -265,20 +260,15 @@ public static partial class MainScene
     // SOUND //
     static void Sound()
     {
-        SoundManager sound = Add<SoundManager>(Root("SoundManager"));
-        Array types = Enum.GetValues(typeof(AudioClipType));
-        sound.ListAudio = new SoundManager.AudioStruct[types.Length];
-        for (int i = 0; i < types.Length; i++)
-        {
-            AudioClipType type = (AudioClipType)types.GetValue(i);
-            sound.ListAudio[i] = new SoundManager.AudioStruct { type = type, clip = new AudioClip { name = type.ToString() } };
-        }
+        SoundManager sound = Root("SoundManager").AddComponent<SoundManager>();
+        sound.ListAudio = Array.ConvertAll((AudioClipType[])Enum.GetValues(typeof(AudioClipType)),
+            type => new SoundManager.AudioStruct { type = type, clip = new AudioClip() });
     }
 
     // POPUPS //
     static void Popups()
     {
-        PopupManager manager = Add<PopupManager>(Root("PopupManager"));
+        PopupManager manager = Root("PopupManager").AddComponent<PopupManager>();
         Transform root = Obj("Popups", canvas).transform;
         foreach (PopupName name in Enum.GetValues(typeof(PopupName)))
         {
@@ -369,6 +359,12 @@ public static partial class MainScene
         }
     }
 
+    /// <summary>The popup's board: its first child, the part that slides in.</summary>
+    static Transform Board(Component popup)
+    {
+        return popup.transform.GetChild(0);
+    }
+
     /// <summary>A result value inside its own row (the popups show and hide the row).</summary>
     static Text Row(string name, Transform board)
     {
@@ -386,9 +382,7 @@ public static partial class MainScene
         achievements.gridView = Grid<AchievementItem>(achievements.transform);
         AchievementItem row = achievements.gridView.itemTemplate.GetComponent<AchievementItem>();
         row.listStars = Many<Image>("Star", row.transform, 6);
-        row.bClaim.onClick.AddPersistentListener(row.GetReward);
-        row.sprButtonClaim = SceneKit.Sprite();
-        row.sprButtonClaimGrayScale = SceneKit.Sprite();
+        On(row.bClaim, row.GetReward);
         // Tabs: the daily quests show first, the achievements on their tab.
         achievements.gameObject.SetActive(false);
         Click("TabDaily", board, () => { quests.gameObject.SetActive(true); achievements.gameObject.SetActive(false); });
@@ -451,7 +445,7 @@ public static partial class MainScene
     // TIMERS AND SERVICES //
     static void TimeCounts()
     {
-        TimeCount timers = Add<TimeCount>(Root("TimeCountExtension"));
+        TimeCount timers = Root("TimeCountExtension").AddComponent<TimeCount>();
         timers.listTimeCount = new List<TimeCountItem>
         {
             Timer("FreeSpin", 8 * 3600, spin.NewFreeSpin),

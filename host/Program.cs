@@ -64,7 +64,7 @@ public static class Game
         }
     }
 
-    public static string OpenWindow()
+    static string OpenWindow()
     {
         string name = WindowManager.GetOpeningWindowName();
         return name == string.Empty ? "none" : name + " (" + WindowManager.GetOpeningWindow() + ")";

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -28,20 +29,10 @@ public static class SceneKit
         return Obj(name, parent, active).AddComponent<T>();
     }
 
-    public static T Add<T>(GameObject go) where T : Component
-    {
-        return go.AddComponent<T>();
-    }
-
     /// <summary>n children named name0.., each with a T.</summary>
     public static List<T> Many<T>(string name, Transform parent, int n) where T : Component
     {
-        List<T> list = new List<T>();
-        for (int i = 0; i < n; i++)
-        {
-            list.Add(Obj<T>(name + i, parent));
-        }
-        return list;
+        return List(n, i => Obj<T>(name + i, parent));
     }
 
     /// <summary>Buttons that each hold a child of type T (an icon or a label), as the callers expect.</summary>
@@ -63,12 +54,7 @@ public static class SceneKit
 
     public static List<Sprite> Sprites(int n)
     {
-        List<Sprite> list = new List<Sprite>();
-        for (int i = 0; i < n; i++)
-        {
-            list.Add(Sprite());
-        }
-        return list;
+        return List(n, i => Sprite());
     }
 
     public static List<T> List<T>(int n, Func<int, T> make)
@@ -88,15 +74,25 @@ public static class SceneKit
     public static GameObject Prefab(string name, Action<GameObject> build, string tag = null)
     {
         GameObject go = new GameObject(name);
-        go.SetActive(false);
+        Engine.MakePrefab(go);
         if (tag != null)
         {
             go.tag = tag;
         }
         build(go);
-        Engine.MakePrefab(go);
-        go.SetActive(true);
         return go;
+    }
+
+    /// <summary>A button whose inspector onClick calls the handler.</summary>
+    public static Button Click(string name, Transform parent, UnityAction call)
+    {
+        return On(Obj<Button>(name, parent), call);
+    }
+
+    public static Button On(Button button, UnityAction call)
+    {
+        button.onClick.AddPersistentListener(call);
+        return button;
     }
 
     /// <summary>A grid view under parent whose row template carries T.</summary>

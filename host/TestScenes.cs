@@ -11,7 +11,7 @@ public static class TestScenes
     {
         // Disabled: Awake sets LoadGameData.instance and the data dictionaries; Start would open the menu.
         GameObject data = Obj("LoadGameData");
-        Add<LoadGameData>(data).enabled = false;
+        data.AddComponent<LoadGameData>().enabled = false;
         Test test = Obj<Test>("Test");
         test.enemyPrefap = Prefab("Enemy", go =>
         {
@@ -31,9 +31,9 @@ public static class TestScenes
         obj1.transform.position = new Vector3(-1f, 0f, 0f);
         GameObject obj2 = Obj("Obj2");
         obj2.transform.position = new Vector3(1f, 0f, 0f);
-        Rigidbody2D rig = Add<Rigidbody2D>(obj2);
+        Rigidbody2D rig = obj2.AddComponent<Rigidbody2D>();
         rig.gravityScale = 0f;
-        TestMove move = Add<TestMove>(obj1);
+        TestMove move = obj1.AddComponent<TestMove>();
         move.obj1 = obj1.transform;
         move.obj2 = obj2.transform;
         move.obj2Rig = rig;
@@ -43,8 +43,8 @@ public static class TestScenes
     public static void AddReporter(List<GameObject> mainRoots)
     {
         GameObject go = Obj("Reporter");
-        Add<Reporter>(go);
-        Add<ReporterGUI>(go);
+        go.AddComponent<Reporter>();
+        go.AddComponent<ReporterGUI>();
         mainRoots.Add(go);
     }
 }

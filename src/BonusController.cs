@@ -86,11 +86,7 @@ public class BonusController : MonoBehaviour
     /// </summary>
     public static List<int> GetUnlockedShips()
     {
-        List<int> list = new List<int>();
-        for (int i = 0; i < 9; i++)
-        {
-            list.Add(0);
-        }
+        List<int> list = new List<int>(new int[9]);
         foreach (var info in GameManager.dataSave.listShipSaveInfo)
         {
             int id = info.id.GetValue();

@@ -23,15 +23,8 @@ public class GridView : MonoBehaviour
             return;
         }
         isInitialized = true;
-        if (content == null)
-        {
-            content = transform;
-        }
         startPos = content.localPosition;
-        if (itemTemplate != null)
-        {
-            itemTemplate.SetActive(false);
-        }
+        itemTemplate.SetActive(false);
     }
 
     public GameObject AddContent()

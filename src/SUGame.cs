@@ -15,10 +15,7 @@ public class SUGame : MonoBehaviour
         instance = this;
         foreach (var unit in listUnit)
         {
-            if (unit != null)
-            {
-                unit.Init();
-            }
+            unit.Init();
         }
     }
 

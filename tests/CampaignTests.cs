@@ -24,28 +24,9 @@ public class CampaignTests : TestGame
         Engine.Step();
     }
 
-    static LevelButton Level(int level)
-    {
-        return SelectLevelControl.instance.levelButtonGroup.GetComponentsInChildren<LevelButton>().First(b => b.level == level);
-    }
-
-    static bool Open(PopupName popup)
-    {
-        return Game.OpenPopups().Contains(popup);
-    }
-
     static ItemModule Item(ItemType type)
     {
         return PopupLevel.instance.listItems.First(i => i.type == type);
-    }
-
-    /// <summary>Menu, Play, the level map, and the level popup of the given level (as its tap opens it).</summary>
-    static void OpenLevel(int level)
-    {
-        MenuControl.instance.Play();
-        Engine.Run(1.5f);
-        Level(level).OnClick();
-        Engine.Run(1f);
     }
 
     /// <summary>Play in that popup: after 4 s the ship is in and the game is PLAYING.</summary>
@@ -106,7 +87,7 @@ public class CampaignTests : TestGame
         Assert.False(popup.bNextDifficult.gameObject.activeSelf);
         popup.Play();
         Assert.True(Open(PopupName.POPUP_NOTIFY));
-        Assert.Contains("20", PopupManager.instance.GetPopupObject(PopupName.POPUP_NOTIFY).GetComponent<PopupNotifyControl>().tInfo.text);
+        Assert.Contains("20", Popup<PopupNotifyControl>(PopupName.POPUP_NOTIFY).tInfo.text);
         PopupManager.instance.HidePopup(PopupName.POPUP_NOTIFY);
         popup.bBackDifficult.onClick.Invoke();
         popup.bBackDifficult.onClick.Invoke();
@@ -208,7 +189,7 @@ public class CampaignTests : TestGame
         Assert.Equal("270", GameplayPopupControl.instance.tScore.text);
         Assert.True(Player.Instance.transform.position.y >= 10f);
         Engine.Run(1.5f);
-        PopupWin win = PopupManager.instance.GetPopupObject(PopupName.POPUP_WIN).GetComponent<PopupWin>();
+        PopupWin win = Popup<PopupWin>(PopupName.POPUP_WIN);
         Assert.Equal("1030", win.tTotalGold.text);
 
         GameManager.LoadData();
@@ -287,7 +268,7 @@ public class CampaignTests : TestGame
         Hit(player);
         Assert.True(Open(PopupName.POPUP_SAVE_LIFE));
         Assert.False(player.gameObject.activeSelf);
-        PopupSaveMe save = PopupManager.instance.GetPopupObject(PopupName.POPUP_SAVE_LIFE).GetComponent<PopupSaveMe>();
+        PopupSaveMe save = Popup<PopupSaveMe>(PopupName.POPUP_SAVE_LIFE);
         Assert.True(save.bBuy1.gameObject.activeSelf && save.bBuy2.gameObject.activeSelf);
         save.bBuy2.onClick.Invoke();
         Assert.True(Open(PopupName.POPUP_NOTIFY));
@@ -318,7 +299,7 @@ public class CampaignTests : TestGame
 
         // Replay: the level popup, a new game, where Skip on the first save-me loses.
         Engine.Run(1.5f);
-        PopupManager.instance.GetPopupObject(PopupName.POPUP_LOSE).GetComponent<PopupLose>().Replay();
+        Popup<PopupLose>(PopupName.POPUP_LOSE).Replay();
         Assert.True(Open(PopupName.POPUP_LEVEL));
         PopupLevel.instance.Play();
         Engine.Run(4f);
@@ -350,7 +331,7 @@ public class CampaignTests : TestGame
         Assert.True(GameplayControl.instance.time > time);
 
         Button pause = GameDefine.instance.gameplayPauseButton.GetComponent<Button>();
-        PopupPause popup = PopupManager.instance.GetPopupObject(PopupName.POPUP_PAUSE).GetComponent<PopupPause>();
+        PopupPause popup = Popup<PopupPause>(PopupName.POPUP_PAUSE);
         pause.onClick.Invoke();
         Assert.Equal(0f, Time.timeScale);
         popup.Resume();
@@ -423,7 +404,7 @@ public class CampaignTests : TestGame
         GameManager.gameState = GameState.WIN_POPUP;
         GameplayPopupControl.instance.ShowPopup();
         Engine.Run(1.5f);
-        PopupWin win = PopupManager.instance.GetPopupObject(PopupName.POPUP_WIN).GetComponent<PopupWin>();
+        PopupWin win = Popup<PopupWin>(PopupName.POPUP_WIN);
         Assert.Equal("253", win.tGold.text);
         // The boss level adds 1000 + (4 + 4) * 10; double gold doubles the total.
         Assert.Equal("1080", win.tBossKill.text);

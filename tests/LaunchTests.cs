@@ -4,12 +4,6 @@ using Xunit;
 
 public class LaunchTests : TestGame
 {
-    void Restart()
-    {
-        Engine.Quit();
-        Launch();
-    }
-
     [Fact]
     public void FirstStartSavesAndOpensTheMenuAndTheSecondOpensTheDailyGift()
     {

@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class MetaTests : TestGame
 {
-    static GameObject Popup(PopupName name)
-    {
-        return PopupManager.instance.GetPopupObject(name);
-    }
-
     static void Tap(GameObject root, string name)
     {
         List<Button> buttons = new List<Button>();
@@ -26,29 +20,6 @@ public class MetaTests : TestGame
         Popup(popup).GetComponentsInChildren<T>(true, rows);
         rows.RemoveAll(r => !r.gameObject.activeSelf);
         return rows;
-    }
-
-    void Restart()
-    {
-        Engine.Quit();
-        Game.Start(prefs);
-        Engine.Run(1.5f);
-    }
-
-    static string Logged(Action act)
-    {
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
     }
 
     [Fact]
@@ -72,7 +43,7 @@ public class MetaTests : TestGame
         Assert.DoesNotContain(PopupName.POPUP_DAILY_REWARD, Game.OpenPopups());
         Assert.Equal(days[2].itemStruct.quantity, GameManager.dataSave.crystal.GetValue());
 
-        Restart();
+        Restart(1.5f);
         Assert.Equal(1, GameManager.dataSave.listDailyGift[2]);
         Assert.Equal(days[2].itemStruct.quantity, GameManager.dataSave.crystal.GetValue());
         Assert.DoesNotContain(PopupName.POPUP_DAILY_REWARD, Game.OpenPopups());
@@ -94,11 +65,11 @@ public class MetaTests : TestGame
         GameManager.dataSave.lastDatePlayTicks = DateTime.Today.AddDays(-daysAgo).Ticks;
         GameManager.dataSave.dailyQuestReward[0] = ClaimStatus.CLAIMED;
 
-        Restart();
+        Restart(1.5f);
         Assert.Equal(expected, GameManager.dataSave.dailyCount);
         Assert.Equal(expected != 1, GameManager.dataSave.listDailyGift[0] == 1);
         Assert.Equal(daysAgo == 0 ? ClaimStatus.CLAIMED : ClaimStatus.CANT, GameManager.dataSave.dailyQuestReward[0]);
-        Assert.Equal(daysAgo > 0, Game.OpenPopups().Contains(PopupName.POPUP_DAILY_REWARD));
+        Assert.Equal(daysAgo > 0, Open(PopupName.POPUP_DAILY_REWARD));
         Assert.Equal(0, Engine.exceptionCount);
     }
 
@@ -175,7 +146,7 @@ public class MetaTests : TestGame
         Assert.Equal("PLAY", MenuControl.instance.tPlay.text);
         Tap(MenuControl.instance.gameObject, "Setting");
         Engine.Run(0.2f);
-        PopupSettingControl setting = Popup(PopupName.POPUP_SETTING).GetComponent<PopupSettingControl>();
+        PopupSettingControl setting = Popup<PopupSettingControl>(PopupName.POPUP_SETTING);
         setting.tgSound.isOn = false;
         Assert.Equal(0f, GameManager.dataSave.soundVolume);
 
@@ -187,7 +158,7 @@ public class MetaTests : TestGame
         Assert.Equal(LanguageManager.GetText(LanguageKey.title_setting), setting.tTitle.text);
         Assert.DoesNotContain(PopupName.POPUP_CHOOSE_LANGUAGE, Game.OpenPopups());
 
-        Restart();
+        Restart(1.5f);
         Assert.Equal(LanguageType.Vietnamese, LanguageManager.currentLanguage);
         Assert.Equal("CHƠI", MenuControl.instance.tPlay.text);
         Assert.Equal(0f, GameManager.dataSave.soundVolume);
@@ -244,10 +215,7 @@ public class MetaTests : TestGame
     public void X2VideoPaysItsOwnPopupsGoldOnceAndLeavingShowsAnInterstitial()
     {
         Launch(0.5f);
-        MenuControl.instance.Play();
-        Engine.Run(1.5f);
-        SelectLevelControl.instance.levelButtonGroup.GetComponentsInChildren<LevelButton>()[0].OnClick();
-        Engine.Run(1f);
+        OpenLevel(1);
         PopupLevel.instance.Play();
         Engine.Run(2f);
         ResultOfferingX2(PopupName.POPUP_WIN, GameState.WIN_POPUP);

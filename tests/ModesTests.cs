@@ -19,16 +19,6 @@ public class ModesTests : TestGame
         return GameplayControl.instance == null ? null : GameplayControl.instance.mainBoss;
     }
 
-    static bool Open(PopupName popup)
-    {
-        return Game.OpenPopups().Contains(popup);
-    }
-
-    static T Popup<T>(PopupName popup) where T : Component
-    {
-        return PopupManager.instance.GetPopupObject(popup).GetComponent<T>();
-    }
-
     static void BossHp(int boss, int hp)
     {
         GameDefine.instance.listBossPrefap[boss].GetComponent<BossController>().maxHpConst = hp;
@@ -39,8 +29,7 @@ public class ModesTests : TestGame
     {
         Launch();
         GameManager.dataSave.levelMax = new SafeInt(levelMax);
-        MenuControl.instance.Play();
-        Engine.Run(1.5f);
+        OpenMap();
         SelectLevelControl.instance.listTabButton[tab].onClick.Invoke();
     }
 
@@ -190,7 +179,7 @@ public class ModesTests : TestGame
     {
         OpenTab(0, 4);
         BossHp(0, 100);
-        SelectLevelControl.instance.levelButtonGroup.GetComponentsInChildren<LevelButton>().First(b => b.level == 4).OnClick();
+        Level(4).OnClick();
         Engine.Run(1f);
         PopupLevel.instance.Play();
         Assert.True(RunUntil(() => Boss() != null, 60f));

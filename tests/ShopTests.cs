@@ -15,7 +15,7 @@ public class ShopTests : TestGame
     {
         show();
         Engine.Run(1.2f, 0.05f);
-        return PopupManager.instance.GetPopupObject(name).transform.GetComponentInChildren<T>();
+        return Popup(name).transform.GetComponentInChildren<T>();
     }
 
     static void Tap(Button button, float seconds = 0.2f)

@@ -1,35 +1,17 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class TestScenesTests : IDisposable
+public class TestScenesTests : TestGame
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "scenes-" + Guid.NewGuid().ToString("N") + ".prefs");
-    readonly TextWriter console = Console.Out;
-    readonly StringWriter log = new StringWriter();
-
-    public TestScenesTests()
-    {
-        Console.SetOut(log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(console);
-        File.Delete(prefs);
-    }
-
     [Fact]
     public void TestSceneLoadsLevel26AndFliesWave1()
     {
-        Game.Start(prefs, "test");
-        Engine.Run(2.5f);
-        Assert.Contains("max wave la : 1", log.ToString());
+        string log = Logged(() => Launch(2.5f, "test"));
+        Assert.Contains("max wave la : 1", log);
         Assert.Equal(5, GameObject.FindGameObjectsWithTag("Enemy").Length);
         Assert.Contains(GameObject.FindGameObjectsWithTag("Enemy"), e => e.transform.position.x < -1f && e.transform.position.y > 3f);
         Engine.Run(2.5f);
@@ -44,9 +26,8 @@ public class TestScenesTests : IDisposable
     [Fact]
     public void TestMoveHeightsFallAtTheSameSpeed()
     {
-        Game.Start(prefs, "testmove");
-        Engine.Run(1f);
-        List<float[]> ys = Regex.Matches(log.ToString(), @"obj1Y : (\S+)/\s+obj2Y : (\S+) ")
+        string log = Logged(() => Launch(1f, "testmove"));
+        List<float[]> ys = Regex.Matches(log, @"obj1Y : (\S+)/\s+obj2Y : (\S+) ")
             .Select(m => new[] { float.Parse(m.Groups[1].Value, CultureInfo.CurrentCulture), float.Parse(m.Groups[2].Value, CultureInfo.CurrentCulture) })
             .ToList();
         Assert.Equal(60, ys.Count);

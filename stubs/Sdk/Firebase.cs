@@ -17,7 +17,7 @@ namespace Firebase.Invites
 
     public class SendInviteResult
     {
-        public IEnumerable<string> InvitationIds { get; private set; }
+        public IEnumerable<string> InvitationIds { get; }
 
         SendInviteResult()
         {

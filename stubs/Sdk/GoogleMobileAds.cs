@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): requested ads load and show on later frames.
+// Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): requested full-screen ads load and show on later frames.
 #pragma warning disable 0067
 using System;
 using UnityEngine;
@@ -55,39 +55,30 @@ namespace GoogleMobileAds.Api
         }
     }
 
+    // Nothing is drawn, so a banner keeps no state; only a tap (never here) would close it or leave the app.
     public class BannerView
     {
-        bool destroyed;
-        internal bool loaded, visible;
-
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
-            // A banner shows itself once loaded; only a tap (never here) would close it or leave the app.
-            visible = true;
         }
 
         public void LoadAd(AdRequest request)
         {
-            Engine.NextFrame(() => loaded = !destroyed);
         }
 
         public void Show()
         {
-            visible = !destroyed;
         }
 
         public void Hide()
         {
-            visible = false;
         }
 
         public void Destroy()
         {
-            destroyed = true;
-            loaded = visible = false;
         }
     }
 

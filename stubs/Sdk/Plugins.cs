@@ -16,12 +16,8 @@ public class AndroidNativeFunctions : MonoBehaviour
 
 public class HUDFPS : MonoBehaviour
 {
+    // Nothing adds the counter to a scene, so this stays null.
     public static HUDFPS instance;
-
-    void Awake()
-    {
-        instance = this;
-    }
 
     public static void ClearValue()
     {

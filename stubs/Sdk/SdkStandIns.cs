@@ -7,7 +7,6 @@ namespace UnityEngine
         {
             Purchasing.UnityPurchasing.deliverPurchasesForTests = false;
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
-            global::HUDFPS.instance = null;
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Spine runtime's Unity components (Spine.Unity): hold their data, draw nothing.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -47,16 +46,12 @@ namespace Spine.Unity
     public class SkeletonUtility : MonoBehaviour
     {
         // SkeletonUtilityConstraint lives in src (another assembly), so constraints are taken as MonoBehaviour.
-        internal readonly List<MonoBehaviour> constraints = new List<MonoBehaviour>();
-
         public void RegisterConstraint(MonoBehaviour constraint)
         {
-            constraints.Add(constraint);
         }
 
         public void UnregisterConstraint(MonoBehaviour constraint)
         {
-            constraints.Remove(constraint);
         }
     }
 

@@ -91,8 +91,7 @@ namespace UnityEngine
             }
             else if (ext == ".png" || ext == ".jpg")
             {
-                Texture2D tex = new Texture2D(4, 4);
-                o = type == typeof(Sprite) ? Sprite.Create(tex, new Rect(0f, 0f, 4f, 4f), new Vector2(0.5f, 0.5f)) : (Object)tex;
+                o = new Texture2D(4, 4);
             }
             if (o == null || !type.IsInstanceOfType(o))
             {
@@ -105,35 +104,30 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, object> values = new Dictionary<string, object>();
+        static Dictionary<string, string> values = new Dictionary<string, string>();
         static string file;
 
         internal static void Load(string path)
         {
             file = path;
-            values = new Dictionary<string, object>();
-            if (path == null || !File.Exists(path))
+            values = new Dictionary<string, string>();
+            if (path != null && File.Exists(path))
             {
-                return;
-            }
-            JsonSerializerSettings s = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
-            foreach (KeyValuePair<string, object> kv in JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(path), s) ?? values)
-            {
-                object v = kv.Value;
-                values[kv.Key] = v is long ? (int)(long)v : v is double ? (float)(double)v : (object)Convert.ToString(v);
+                JsonSerializerSettings s = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
+                values = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path), s) ?? values;
             }
         }
 
+        // Only strings are ever set, so no int key exists.
         public static int GetInt(string key, int defaultValue)
         {
-            object v;
-            return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+            return defaultValue;
         }
 
         public static string GetString(string key, string defaultValue)
         {
-            object v;
-            return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+            string v;
+            return values.TryGetValue(key, out v) ? v : defaultValue;
         }
 
         public static void SetString(string key, string value)

@@ -15,8 +15,7 @@ namespace UnityEngine
 
         static bool IsCore(Type t)
         {
-            return t == typeof(object) || t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour)
-                || t == typeof(MonoBehaviour) || t == typeof(Transform) || t == typeof(RectTransform);
+            return t == typeof(object) || t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour);
         }
 
         static bool IsUserClass(Type t)
@@ -82,7 +81,7 @@ namespace UnityEngine
             }
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<Component> pairs = new List<Component>();
-            GameObject clone = CloneTree(root, null, map, pairs);
+            GameObject clone = CloneTree(root, parent, map, pairs);
             foreach (Component c in pairs)
             {
                 Component n = (Component)map[c];
@@ -92,16 +91,10 @@ namespace UnityEngine
                 }
             }
             clone.name = root.name + "(Clone)";
-            Transform t = clone.transform;
-            if (!ReferenceEquals(parent, null))
+            if (ReferenceEquals(parent, null))
             {
-                t.parentT = parent;
-                parent.children.Add(t);
-            }
-            else
-            {
-                t.localPos = placed ? position : root.transform.position;
-                t.localAngle = placed ? rotation.eulerAngles.z : root.transform.worldAngle;
+                clone.transform.localPos = placed ? position : root.transform.position;
+                clone.transform.localAngle = placed ? rotation.eulerAngles.z : root.transform.worldAngle;
             }
             if (ReferenceEquals(parent, null) || !parent.go.prefab)
             {
@@ -262,12 +255,7 @@ namespace UnityEngine
                     return typeof(Transform).IsAssignableFrom(t) ? child.transform : (object)child.AddComponent(t, false);
                 }
                 ConstructorInfo ctor = t.GetConstructor(Type.EmptyTypes);
-                if (ctor != null)
-                {
-                    return ctor.Invoke(null);
-                }
-                ctor = t.GetConstructor(new Type[] { typeof(int), typeof(int) });
-                return ctor != null ? ctor.Invoke(new object[] { 4, 4 }) : null;
+                return ctor != null ? ctor.Invoke(null) : null;
             }
             if (IsUserClass(t) && t.GetConstructor(Fields & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null && path.Add(t))
             {

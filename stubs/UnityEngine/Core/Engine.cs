@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static int exceptionCount;
-        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Object> pendingDestroy = new List<Object>();
@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static void Reset(string prefsFile)
         {
-            foreach (GameObject g in live.ToArray())
+            foreach (GameObject g in live)
             {
                 g.destroyed = true;
                 foreach (Component c in g.components)
@@ -51,10 +51,9 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Screen.Reset();
-            Application.openedUrls.Clear();
-            Guard(DOTween.Reset);
-            Guard(Physics2D.Reset);
-            Guard(SdkStandIns.Reset);
+            DOTween.Reset();
+            Physics2D.Reset();
+            SdkStandIns.Reset();
             PlayerPrefs.Load(prefsFile);
         }
 
@@ -114,11 +113,7 @@ namespace UnityEngine
                     if (mb.isOn && !mb.started && !mb.destroyed)
                     {
                         mb.started = true;
-                        MethodInfo m = Find(mb.GetType(), "Start", null);
-                        if (m != null)
-                        {
-                            Run(mb, m, null, true);
-                        }
+                        Call(mb, "Start", true);
                     }
                 }
             }
@@ -170,11 +165,7 @@ namespace UnityEngine
             {
                 if (mb.isOn && mb.started && !mb.destroyed)
                 {
-                    MethodInfo m = Find(mb.GetType(), name, null);
-                    if (m != null)
-                    {
-                        Run(mb, m, null, false);
-                    }
+                    Call(mb, name);
                 }
             }
         }
@@ -210,31 +201,28 @@ namespace UnityEngine
             return found;
         }
 
-        static object Run(MonoBehaviour mb, MethodInfo m, object[] args, bool coroutine)
+        static void Run(MonoBehaviour mb, MethodInfo m, object[] args, bool coroutine)
         {
             try
             {
-                object r = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
-                IEnumerator e = r as IEnumerator;
+                IEnumerator e = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null) as IEnumerator;
                 if (coroutine && e != null)
                 {
                     StartCoroutine(mb, e);
                 }
-                return r;
             }
             catch (Exception e)
             {
                 Report(e);
-                return null;
             }
         }
 
-        static void Call(MonoBehaviour mb, string name)
+        static void Call(MonoBehaviour mb, string name, bool coroutine = false)
         {
             MethodInfo m = Find(mb.GetType(), name, null);
             if (m != null)
             {
-                Run(mb, m, null, false);
+                Run(mb, m, null, coroutine);
             }
         }
 
@@ -275,7 +263,7 @@ namespace UnityEngine
                 mb.awoken = true;
                 Call(mb, "Awake");
             }
-            bool on = g.activeInHierarchy && mb.enabled && !mb.destroyed;
+            bool on = g.activeInHierarchy && mb.enabled;
             if (on && !mb.isOn)
             {
                 mb.isOn = true;
@@ -516,7 +504,7 @@ namespace UnityEngine
                 }
                 if (!best.owner.destroyed)
                 {
-                    Run(best.owner, Find(best.owner.GetType(), best.name, null), null, false);
+                    Call(best.owner, best.name);
                 }
             }
         }
@@ -582,7 +570,7 @@ namespace UnityEngine
                 co.kind = EndOfFrame;
                 co.frame = inStep && !pastEof ? frame : frame + 1;
             }
-            else if (nested != null && co.owner.go.activeInHierarchy)
+            else if (nested != null)
             {
                 child = StartCoroutine(co.owner, nested);
             }

@@ -63,11 +63,6 @@ namespace UnityEngine
             return o;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         public static void Destroy(Object obj)
         {
             Engine.Destroy(obj);

@@ -196,12 +196,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        internal static readonly List<string> openedUrls = new List<string>();
-
         public static void OpenURL(string url)
         {
             Console.WriteLine("OpenURL: " + url);
-            openedUrls.Add(url);
         }
 
         public static string identifier { get { return "com.example.game"; } }
@@ -209,7 +206,7 @@ namespace UnityEngine
         public static bool isMobilePlatform { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static int targetFrameRate { internal get; set; } = -1;
+        public static int targetFrameRate { set { } }
     }
 
     public static class SystemInfo

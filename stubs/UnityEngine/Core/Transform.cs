@@ -1,5 +1,4 @@
 // Stand-in for Unity's Transform and RectTransform: a 2D hierarchy (position, z rotation, scale; world = parent x local).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -41,22 +40,11 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
-        internal static Vector3 Rotate(float degrees, Vector3 v)
-        {
-            if (degrees == 0f)
-            {
-                return v;
-            }
-            double r = degrees * Math.PI / 180.0;
-            float c = (float)Math.Cos(r), s = (float)Math.Sin(r);
-            return new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z);
-        }
-
         internal Vector3 TransformPoint(Vector3 p)
         {
             for (Transform t = this; !ReferenceEquals(t, null); t = t.parentT)
             {
-                p = t.localPos + Rotate(t.localAngle, Mul(t.scale, p));
+                p = t.localPos + Vector3.RotateZ(Mul(t.scale, p), t.localAngle);
             }
             return p;
         }
@@ -67,7 +55,7 @@ namespace UnityEngine
             {
                 p = parentT.InverseTransformPoint(p);
             }
-            Vector3 q = Rotate(-localAngle, p - localPos);
+            Vector3 q = Vector3.RotateZ(p - localPos, -localAngle);
             return new Vector3(Div(q.x, scale.x), Div(q.y, scale.y), Div(q.z, scale.z));
         }
 
@@ -89,15 +77,14 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            internal get { return Quaternion.Euler(0f, 0f, worldAngle); }
             set { eulerAngles = value.eulerAngles; }
         }
 
-        public Vector3 up { get { return Rotate(worldAngle, new Vector3(0f, 1f, 0f)); } }
+        public Vector3 up { get { return Vector3.RotateZ(new Vector3(0f, 1f, 0f), worldAngle); } }
 
         public void Translate(Vector3 translation)
         {
-            position = position + Rotate(worldAngle, translation);
+            position = position + Vector3.RotateZ(translation, worldAngle);
         }
 
         public void SetParent(Transform parent)

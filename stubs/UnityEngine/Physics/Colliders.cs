@@ -49,8 +49,7 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { internal get; set; }
-        internal Vector2 offset { get; set; }
+        public bool isTrigger { set { } }
 
         internal virtual Vector2 LocalSize { get { return Vector2.zero; } }
         internal virtual bool IsCircle { get { return false; } }
@@ -65,10 +64,8 @@ namespace UnityEngine
             Transform t = transform;
             Vector3 s = t.lossyScale;
             float ang = t.eulerAngles.z;
-            Vector3 off = Vector3.RotateZ(new Vector3(offset.x * s.x, offset.y * s.y, 0f), ang);
-            Vector3 p = t.position + off;
             Shape2D sh = new Shape2D();
-            sh.c = new Vector2(p.x, p.y);
+            sh.c = t.position;
             sh.circle = IsCircle;
             Vector2 ls = LocalSize;
             if (sh.circle)
@@ -86,28 +83,13 @@ namespace UnityEngine
             }
             return sh;
         }
-
-        internal Rigidbody2D AttachedBody()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                foreach (Component c in t.gameObject.components)
-                {
-                    if (c is Rigidbody2D)
-                    {
-                        return (Rigidbody2D)c;
-                    }
-                }
-            }
-            return null;
-        }
     }
 
     public class BoxCollider2D : Collider2D
     {
         Vector2 m_Size = new Vector2(1f, 1f);
 
-        public Vector2 size { internal get { return m_Size; } set { m_Size = value; } }
+        public Vector2 size { set { m_Size = value; } }
 
         internal override Vector2 LocalSize { get { return m_Size; } }
     }
@@ -116,7 +98,7 @@ namespace UnityEngine
     {
         float m_Radius = 0.5f;
 
-        public float radius { internal get { return m_Radius; } set { m_Radius = value; } }
+        public float radius { set { m_Radius = value; } }
 
         internal override Vector2 LocalSize { get { return new Vector2(m_Radius * 2f, m_Radius * 2f); } }
         internal override bool IsCircle { get { return true; } }
@@ -129,7 +111,7 @@ namespace UnityEngine
 
         public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public float angularVelocity { get; set; }
-        public float gravityScale { internal get { return m_GravityScale; } set { m_GravityScale = value; } }
+        public float gravityScale { set { m_GravityScale = value; } }
 
         internal void Simulate(float dt)
         {

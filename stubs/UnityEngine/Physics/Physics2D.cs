@@ -58,25 +58,28 @@ namespace UnityEngine
             prevCenters.Clear();
         }
 
-        static List<Collider2D> ActiveColliders()
+        static List<T> Active<T>() where T : Component
         {
-            List<Collider2D> list = new List<Collider2D>();
+            List<T> list = new List<T>();
             foreach (GameObject go in GameObject.live)
             {
-                if (go == null || !go.activeInHierarchy)
+                if (go != null && go.activeInHierarchy)
                 {
-                    continue;
-                }
-                foreach (Component c in go.components)
-                {
-                    Collider2D col = c as Collider2D;
-                    if (col != null && col.GetType() != typeof(Collider2D) && col.enabled)
+                    foreach (Component c in go.components)
                     {
-                        list.Add(col);
+                        if (c is T)
+                        {
+                            list.Add((T)c);
+                        }
                     }
                 }
             }
             return list;
+        }
+
+        static List<Collider2D> ActiveColliders()
+        {
+            return Active<Collider2D>().FindAll(c => c != null && c.GetType() != typeof(Collider2D) && c.enabled);
         }
 
         internal static void Step(float deltaTime)
@@ -89,21 +92,7 @@ namespace UnityEngine
                     prevCenters[c] = c.GetShape().c;
                 }
             }
-            List<Rigidbody2D> bodies = new List<Rigidbody2D>();
-            foreach (GameObject go in GameObject.live)
-            {
-                if (go != null && go.activeInHierarchy)
-                {
-                    foreach (Component c in go.components)
-                    {
-                        if (c is Rigidbody2D)
-                        {
-                            bodies.Add((Rigidbody2D)c);
-                        }
-                    }
-                }
-            }
-            foreach (Rigidbody2D rb in bodies)
+            foreach (Rigidbody2D rb in Active<Rigidbody2D>())
             {
                 rb.Simulate(deltaTime);
             }
@@ -115,7 +104,7 @@ namespace UnityEngine
             {
                 Entry e = new Entry();
                 e.col = cols[i];
-                e.body = e.col.AttachedBody();
+                e.body = e.col.GetComponentInParent<Rigidbody2D>();
                 e.shape = e.col.GetShape();
                 Vector2 p;
                 e.prev = prevCenters.TryGetValue(e.col, out p) && Vector2.Sub(p, e.shape.c).magnitude <= jump ? p : e.shape.c;
@@ -192,7 +181,7 @@ namespace UnityEngine
             }
             GameObject go = self.gameObject;
             go.Message("OnTriggerEnter2D", other);
-            Rigidbody2D rb = self.AttachedBody();
+            Rigidbody2D rb = self.GetComponentInParent<Rigidbody2D>();
             if (rb != null && !ReferenceEquals(rb.gameObject, go) && self.Usable && other.Usable)
             {
                 rb.gameObject.Message("OnTriggerEnter2D", other);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Color (float RGBA) and Color32 (byte RGBA).
+// Stand-in for Unity's Color (float RGBA) and Color32 (byte RGB, the channels read back).
 using System;
 
 namespace UnityEngine
@@ -27,11 +27,6 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-        public override string ToString()
-        {
-            return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";
-        }
     }
 
     public struct Color32
@@ -39,14 +34,12 @@ namespace UnityEngine
         public byte r;
         public byte g;
         public byte b;
-        internal byte a;
 
         internal Color32(Color c)
         {
             r = ToByte(c.r);
             g = ToByte(c.g);
             b = ToByte(c.b);
-            a = ToByte(c.a);
         }
 
         static byte ToByte(float f)

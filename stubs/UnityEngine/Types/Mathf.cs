@@ -49,30 +49,15 @@ namespace UnityEngine
             return (float)Math.Round(f, MidpointRounding.ToEven);
         }
 
-        internal static float Repeat(float t, float length)
-        {
-            return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-        }
-
-        internal static float DeltaAngle(float current, float target)
-        {
-            float d = Repeat(target - current, 360f);
-            return d > 180f ? d - 360f : d;
-        }
-
-        internal static float MoveTowards(float current, float target, float maxDelta)
-        {
-            return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
-        }
-
         public static float MoveTowardsAngle(float current, float target, float maxDelta)
         {
-            float d = DeltaAngle(current, target);
-            if (-maxDelta < d && d < maxDelta)
+            float t = target - current;
+            float d = Clamp(t - (float)Math.Floor(t / 360f) * 360f, 0f, 360f);
+            if (d > 180f)
             {
-                return target;
+                d -= 360f;
             }
-            return MoveTowards(current, current + d, maxDelta);
+            return -maxDelta < d && d < maxDelta ? target : current + Math.Sign(d) * maxDelta;
         }
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for Unity's Animator, AudioSource/AudioClip (silent), Sprite, Texture2D, Material and MaterialPropertyBlock.
-using System.Collections.Generic;
-
+// Stand-in for Unity's Animator, AudioSource/AudioClip (silent), Sprite, Texture2D, Material (values dropped) and MaterialPropertyBlock.
 namespace UnityEngine
 {
     public class Animator : Behaviour
@@ -19,7 +17,7 @@ namespace UnityEngine
         public float volume { get { return m_Volume; } set { m_Volume = value; } }
         public AudioClip clip { get; set; }
         public bool isPlaying { get { return m_Playing; } }
-        public float maxDistance { internal get; set; }
+        public float maxDistance { set { } }
 
         public void Play()
         {
@@ -89,7 +87,6 @@ namespace UnityEngine
     {
         Texture2D m_Texture;
         Rect m_Rect;
-        Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
         public Texture2D texture { get { return EnsureTexture(); } }
 
@@ -108,8 +105,7 @@ namespace UnityEngine
             get
             {
                 EnsureTexture();
-                Vector3 size = new Vector3(m_Rect.width / 100f, m_Rect.height / 100f, 0.2f);
-                return new Bounds(new Vector3((0.5f - m_Pivot.x) * size.x, (0.5f - m_Pivot.y) * size.y, 0f), size);
+                return new Bounds(new Vector3(m_Rect.width / 100f, m_Rect.height / 100f, 0.2f));
             }
         }
 
@@ -118,30 +114,18 @@ namespace UnityEngine
             Sprite s = new Sprite();
             s.m_Texture = texture;
             s.m_Rect = rect;
-            s.m_Pivot = pivot;
             return s;
         }
     }
 
     public class Material : Object
     {
-        Dictionary<string, object> values = new Dictionary<string, object>();
-
-        void Set(string name, object value)
-        {
-            Dictionary<string, object> copy = new Dictionary<string, object>(values);
-            copy[name] = value;
-            values = copy;
-        }
-
         public void SetFloat(string name, float value)
         {
-            Set(name, value);
         }
 
         public void SetTextureOffset(string name, Vector2 value)
         {
-            Set(name + "_ST", value);
         }
     }
 

@@ -1,36 +1,25 @@
-// Stand-in for Unity's Rect (x, y, width, height) and Bounds (center, size).
+// Stand-in for Unity's Rect and Bounds: only the sizes are kept (nothing reads positions).
 namespace UnityEngine
 {
     public struct Rect
     {
-        internal float x;
-        internal float y;
-        float w;
-        float h;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            w = width;
-            h = height;
+            this.width = width;
+            this.height = height;
         }
 
-        public float width { get { return w; } }
-        public float height { get { return h; } }
+        public float width { get; }
+        public float height { get; }
     }
 
     public struct Bounds
     {
-        internal Vector3 center;
-        Vector3 s;
-
-        internal Bounds(Vector3 center, Vector3 size)
+        internal Bounds(Vector3 size)
         {
-            this.center = center;
-            s = size;
+            this.size = size;
         }
 
-        public Vector3 size { get { return s; } }
+        public Vector3 size { get; }
     }
 }

@@ -1,15 +1,12 @@
-// Stand-in for Unity's renderers (Renderer, SpriteRenderer, LineRenderer, TrailRenderer), ParticleSystem and TextMesh: they only hold values.
-using System.Collections.Generic;
-
+// Stand-in for Unity's renderers (Renderer, SpriteRenderer, LineRenderer, TrailRenderer), ParticleSystem and TextMesh: nothing is drawn, so values only the drawing would read are dropped.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        bool m_Enabled = true;
         Material m_Material;
 
-        public bool enabled { internal get { return m_Enabled; } set { m_Enabled = value; } }
-        public int sortingOrder { internal get; set; }
+        public bool enabled { set { } }
+        public int sortingOrder { set { } }
 
         public Material material
         {
@@ -27,10 +24,8 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        Color m_Color = Color.white;
-
         public Sprite sprite { get; set; }
-        public Color color { internal get { return m_Color; } set { m_Color = value; } }
+        public Color color { set { } }
     }
 
     public enum LineTextureMode
@@ -40,22 +35,15 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        internal readonly List<Vector3> positions = new List<Vector3>();
-
-        public Color startColor { internal get; set; }
-        public Color endColor { internal get; set; }
-        public float startWidth { internal get; set; }
-        public float endWidth { internal get; set; }
-        public bool useWorldSpace { internal get; set; }
-        public LineTextureMode textureMode { internal get; set; }
+        public Color startColor { set { } }
+        public Color endColor { set { } }
+        public float startWidth { set { } }
+        public float endWidth { set { } }
+        public bool useWorldSpace { set { } }
+        public LineTextureMode textureMode { set { } }
 
         public void SetPosition(int index, Vector3 position)
         {
-            while (positions.Count <= index)
-            {
-                positions.Add(new Vector3(0f, 0f, 0f));
-            }
-            positions[index] = position;
         }
     }
 
@@ -68,55 +56,33 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        internal bool playing;
-        internal Color startColor = Color.white;
-        internal Vector3 shapeBox = new Vector3(1f, 1f, 1f);
-
-        public MainModule main { get { return new MainModule(this); } }
-        public ShapeModule shape { get { return new ShapeModule(this); } }
+        public MainModule main { get { return new MainModule(); } }
+        public ShapeModule shape { get { return new ShapeModule(); } }
 
         public void Play()
         {
-            playing = true;
         }
 
         public struct MainModule
         {
-            readonly ParticleSystem ps;
-
-            internal MainModule(ParticleSystem ps)
-            {
-                this.ps = ps;
-            }
-
-            public MinMaxGradient startColor { set { ps.startColor = value.color; } }
+            public MinMaxGradient startColor { set { } }
         }
 
         public struct ShapeModule
         {
-            readonly ParticleSystem ps;
-
-            internal ShapeModule(ParticleSystem ps)
-            {
-                this.ps = ps;
-            }
-
-            public Vector3 box { set { ps.shapeBox = value; } }
+            public Vector3 box { set { } }
         }
 
         public struct MinMaxGradient
         {
-            internal Color color;
-
             public MinMaxGradient(Color color)
             {
-                this.color = color;
             }
         }
     }
 
     public class TextMesh : Component
     {
-        public string text { internal get; set; }
+        public string text { set { } }
     }
 }

@@ -41,7 +41,7 @@ namespace UnityEngine.UI
         string m_Text = "";
 
         public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public bool resizeTextForBestFit { internal get; set; }
+        public bool resizeTextForBestFit { set { } }
     }
 
     public class Image : Graphic
@@ -54,21 +54,10 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        UnityEvent m_OnClick;
+        UnityEvent m_OnClick = new UnityEvent();
 
         public Image image { get { return GetComponent<Image>(); } }
-
-        public UnityEvent onClick
-        {
-            get
-            {
-                if (m_OnClick == null)
-                {
-                    m_OnClick = new UnityEvent();
-                }
-                return m_OnClick;
-            }
-        }
+        public UnityEvent onClick { get { return m_OnClick; } }
     }
 
     public class Toggle : Behaviour
