@@ -17,6 +17,7 @@ public static partial class MainScene
         Click("Upgrade", menu.transform, m.ShowUpgradeShipPopup);
         Click("Spin", menu.transform, m.ShowSpin);
         Click("Shop", topBar.transform, () => bar.ShowShop(0));
+        On(bar.bBack, bar.Back);
         PopupRewardControl reward = popups[PopupName.POPUP_REWARDED].GetComponent<PopupRewardControl>();
         Click("Ok", Board(reward), reward.Close);
         UpgradeShipButtons();
@@ -30,6 +31,9 @@ public static partial class MainScene
         On(upgrade.bUpgradeLevelLimit, upgrade.UpgradeLevelMLimit);
         On(upgrade.bUpgradePower, upgrade.UpgradePower);
         On(upgrade.bUnlock, upgrade.Unlock);
+        upgrade.bUnlock.transform.SetParent(upgrade.locked.transform, false);
+        upgrade.bUpgradePower.transform.SetParent(upgrade.unlocked.transform, false);
+        upgrade.bUpgradeLevelLimit.transform.SetParent(upgrade.unlocked.transform, false);
         Click("Next", Board(upgrade), upgrade.NextId);
         Click("Back", Board(upgrade), upgrade.BackId);
     }

@@ -352,6 +352,7 @@ public class PopupWin : MonoBehaviour
                 if (GameManager.currentLevel >= GameManager.dataSave.levelMax.GetValue() - 1)
                 {
                     GameManager.currentLevel = GameManager.dataSave.levelMax.GetValue();
+                    GameManager.isBossLevel = GameManager.currentLevel % 4 == 0;
                     GameManager.isAutoShowPopupLevel = true;
                 }
                 break;

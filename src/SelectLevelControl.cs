@@ -83,7 +83,7 @@ public class SelectLevelControl : MonoBehaviour
     private void Start()
     {
         float heightTop = 0, heightBot = 0;
-        levelsButton = levelButtonGroup.GetComponentsInChildren<LevelButton>();
+        levelsButton = levelButtonGroup.GetComponentsInChildren<LevelButton>(true);
 
         if (levelsButton[0].transform.position.y < heightBot)
             heightBot = levelsButton[0].transform.position.y;

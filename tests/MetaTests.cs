@@ -78,7 +78,7 @@ public class MetaTests : TestGame
     {
         Launch(0.5f);
         List<DailyQuestSaveModule> quests = GameManager.dataSave.listDailyQuest;
-        quests[0] = new DailyQuestSaveModule { id = IDDailyQuest.CAMPAIN_GET_VICTORY_2_TIME, valueNeed = 2 };
+        quests[0] = new DailyQuestSaveModule { id = IDDailyQuest.BOSS_DEFEAT_3_BOSS_EASY, valueNeed = 3 };
         quests[4] = new DailyQuestSaveModule { id = IDDailyQuest.SOCIAL_GO_FANPAGE, valueNeed = 1 };
         Tap(MenuControl.instance.gameObject, "Other");
         string log = Logged(() => Tap(Popup(PopupName.POPUP_OTHER), "LikePage"));
@@ -108,7 +108,7 @@ public class MetaTests : TestGame
         rows[0].bGo.onClick.Invoke();
         Engine.Run(1.5f);
         Assert.Equal(GameWindow.GW_SELECT_LEVEL, WindowManager.GetOpeningWindow());
-        Assert.Equal(GameMode.CAMPAIGN, GameManager.currentGameMode);
+        Assert.Equal(GameMode.BOSS, GameManager.currentGameMode);
         Assert.Equal(0, Engine.exceptionCount);
     }
 

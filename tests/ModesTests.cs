@@ -193,6 +193,9 @@ public class ModesTests : TestGame
         Assert.Equal(1, GameManager.dataSave.listStage[4].star.GetValue());
         Engine.Run(2f);
         Assert.Equal("1800", Popup<PopupWin>(PopupName.POPUP_WIN).tBossKill.text);
+        Popup<PopupWin>(PopupName.POPUP_WIN).bNext.onClick.Invoke();
+        Assert.Equal(5, GameManager.currentLevel);
+        Assert.False(GameManager.isBossLevel);
         Assert.Equal(0, Engine.exceptionCount);
     }
 

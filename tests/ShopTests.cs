@@ -59,12 +59,14 @@ public class ShopTests : TestGame
         Save.coin = new SafeInt(100000);
         Save.crystal = new SafeInt(1000);
         PopupUpgradeShip popup = Open<PopupUpgradeShip>(PopupName.POPUP_UPGRADE_SHIP, MenuControl.instance.ShowUpgradeShipPopup);
+        Assert.False(popup.bUnlock.gameObject.activeInHierarchy);
         Tap(popup.bUpgradeLevelLimit);
         Tap(popup.bUpgradeLevelLimit);
         Assert.Equal(10, GameManager.GetShipSaveInfo(0, 0).levelLimit.GetValue());
 
         Tap(popup.listShipSmallButton[3]);
         Assert.Equal("Thunder Blade", popup.tShipName.text);
+        Assert.False(popup.bUpgradePower.gameObject.activeInHierarchy);
         Tap(popup.bUnlock);
         Assert.Equal(0, GameManager.GetShipSaveInfo(3, 0).isUnlocked.GetValue());
 
@@ -82,6 +84,8 @@ public class ShopTests : TestGame
         Assert.Equal(1, GameManager.GetShipSaveInfo(6, 0).isUnlocked.GetValue());
         Assert.Equal(850, Save.crystal.GetValue());
         Assert.Equal(78000, Save.coin.GetValue());
+        Tap(TopBarControl.instance.bBack, 1f);
+        Assert.False(Open(PopupName.POPUP_UPGRADE_SHIP));
         Assert.Equal(0, Engine.exceptionCount);
     }
 

@@ -83,10 +83,10 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
-            Collect(false, list);
+            Collect(includeInactive, list);
             return list.ToArray();
         }
 
