@@ -259,7 +259,7 @@ public class Player : MonoBehaviour
     // Counts down super power time
     void Update()
     {
-        // Super time pauses outside GamePlay and runs in scaled time.
+        // Super time pauses outside PLAYING and runs in scaled time.
         if (superPowerTime > 0f && GameManager.gameState == GameState.PLAYING)
         {
             superPowerTime -= Time.deltaTime;
@@ -341,7 +341,7 @@ public class Player : MonoBehaviour
     // Handles collision triggers (e.g., death logic)
     void OnTriggerEnter2D(Collider2D col)
     {
-        // Touching a boss or its bullets kills the player only during GamePlay.
+        // Touching a boss or its bullets kills the player only while PLAYING.
         if (col.CompareTag("BossBull") || col.CompareTag("Boss"))
         {
             if (GameManager.gameState == GameState.PLAYING)

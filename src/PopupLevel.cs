@@ -52,8 +52,8 @@ public class PopupLevel : MonoBehaviour
     // init 
     public void Init()
     {
-        // The default difficulty is one above the stars already earned on this level. Zero stars
-        // gives difficulty 1.
+        // The default difficulty is one above the stars already earned on this level, at most 3.
+        // Zero stars gives difficulty 1.
         GameManager.difficultLevelCampaign = Math.Min(GameManager.dataSave.listStage[GameManager.currentLevel].star.GetValue() + 1, 3);
         tStart.text = LanguageManager.GetText(LanguageKey.btn_play);
         switch (GameManager.currentGameMode)

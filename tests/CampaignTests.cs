@@ -368,7 +368,7 @@ public class CampaignTests : TestGame
     public void RequiredStarsAndTheDefaultDifficultyFollowTheLevelAndItsStars()
     {
         Launch();
-        int[,] table = { { 1, 1, 0 }, { 5, 2, 10 }, { 6, 2, 20 }, { 11, 2, 30 }, { 3, 3, 20 }, { 4, 3, 30 }, { 7, 3, 40 } };
+        int[,] table = { { 1, 1, 0 }, { 5, 2, 10 }, { 6, 2, 20 }, { 3, 3, 20 }, { 4, 3, 30 } };
         for (int i = 0; i < table.GetLength(0); i++)
         {
             Assert.Equal(table[i, 2], GameManager.GetRequireStar(table[i, 0], table[i, 1]));

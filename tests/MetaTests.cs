@@ -64,9 +64,11 @@ public class MetaTests : TestGame
         }
         GameManager.dataSave.lastDatePlayTicks = DateTime.Today.AddDays(-daysAgo).Ticks;
         GameManager.dataSave.dailyQuestReward[0] = ClaimStatus.CLAIMED;
+        GameManager.currentLanguage = LanguageType.Vietnamese;
 
         Restart(1.5f);
         Assert.Equal(expected, GameManager.dataSave.dailyCount);
+        Assert.Equal(LanguageType.Vietnamese, GameManager.currentLanguage);
         Assert.Equal(expected != 1, GameManager.dataSave.listDailyGift[0] == 1);
         Assert.Equal(daysAgo == 0 ? ClaimStatus.CLAIMED : ClaimStatus.CANT, GameManager.dataSave.dailyQuestReward[0]);
         Assert.Equal(daysAgo > 0, Open(PopupName.POPUP_DAILY_REWARD));

@@ -260,10 +260,3 @@ namespace UnityEngine.EventSystems
         }
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    static class Placeholder
-    {
-    }
-}
