@@ -474,7 +474,6 @@ public static partial class MainScene
         GameObject go = Root("Background");
         LoopBackgroundControl background = go.AddComponent<LoopBackgroundControl>();
         background.loopType = BackgroundLoopType.VERTICAL;
-        background.moveSpeed = -2f;
         background.listBgSprites = List(4, i => SceneKit.Sprite(720, 1280));
         background.listBgImage = List(3, i =>
         {

@@ -52,8 +52,8 @@ public class AchievementControl : MonoBehaviour {
 		for (int i = 0; i < GameManager.dataSave.listAchievement.Count; i++) {
 			if (GameManager.dataSave.listAchievement [i].msg == msg.ToString ()) {
 				// The tier row is i * 6 + levelRewarded, e.g. i = 2 with levelRewarded 3 gives row
-				// 15.
-				return GameManager.AchievementDataList[i * 6 + GameManager.dataSave.listAchievement[i].levelRewarded];
+				// 15. Once all six tiers are claimed (levelRewarded 6) it stays on the last tier, 5.
+				return GameManager.AchievementDataList[i * 6 + System.Math.Min(GameManager.dataSave.listAchievement[i].levelRewarded, 5)];
 			}
 		}
 		return null;

@@ -164,6 +164,8 @@ public class AchievementItem : MonoBehaviour {
 
 	public void GetReward(){
 		if (canReward) {
+			// A second tap before the delayed Init pays nothing.
+			canReward = false;
 			GameManager.dataSave.crystal = GameManager.dataSave.crystal + new SafeInt(aObj.rewardCount);
             GameManager.CreateRewardEffect (aObj.rewardCount, bClaim.transform.position,GameDefine.instance.sprCrystal, aObj.rewardCount, true);
 			// The tier advances only after the crystals are credited, and it is saved right away.

@@ -195,8 +195,9 @@ public class BossController : MonoBehaviour
             if (PlayerController.Instance.levelBull < PlayerController.Instance.maxPower)
             {
                 // Below max power, half of the drops are another unlocked weapon and the rest are
-                // 9 (80%) or 10 (20%). At max power, only weapons drop.
-                if (Random.Range(0, 100) < 50)
+                // 9 (80%) or 10 (20%). At max power, only weapons drop. With no other weapon
+                // unlocked, only 9 or 10 can drop, and nothing at max power.
+                if (list.Count > 0 && Random.Range(0, 100) < 50)
                     Drop(list[Random.Range(0, list.Count)]);
                 else
                 {
@@ -207,7 +208,7 @@ public class BossController : MonoBehaviour
                         Drop(10);
                 }
             }
-            else
+            else if (list.Count > 0)
                 Drop(list[Random.Range(0, list.Count)]);
         }
     }

@@ -441,14 +441,15 @@ public class BossGun : MonoBehaviour {
         // the angles 170, 180 and 190 are skipped, and 33 bullets are fired.
         float angleInc = 360f / bulletCount;
 
-		// listBullet is a shared field. Clearing it here means only this wave's bullets are
-		// switched to homing later.
+		// listBullet is a shared field that the next wave clears and refills, so the homing step
+		// below works on its own copy of this wave's bullets.
 		listBullet.Clear();
 
         for (int i = 0; i < bulletCount; i++)
         {
             float rot = angleInc * i;
-            if (zMin <= rot && rot <= zMax)
+            // The hole wraps past 0 and 360, e.g. a centre of 5 with size 20 also skips 355.
+            if ((zMin <= rot && rot <= zMax) || rot + 360 <= zMax || rot - 360 >= zMin)
             {
                 continue;
             }            	
@@ -476,6 +477,7 @@ public class BossGun : MonoBehaviour {
 				
 			}
 		}
+		List<BossBullet> waveBullets = new List<BossBullet>(listBullet);
 		// The next wave is started before the homing wait, so it does not wait for these bullets
 		// to turn.
 		OnShotWaveEnd();
@@ -484,9 +486,9 @@ public class BossGun : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(1f);
 
-			for (int i = 0; i < listBullet.Count; i++)
+			for (int i = 0; i < waveBullets.Count; i++)
 			{
-				listBullet[i].SetHoming();
+				waveBullets[i].SetHoming();
 			}
 		}
     }
@@ -550,6 +552,8 @@ public class BossGun : MonoBehaviour {
 			// bulletInWay is the number of volleys. Each volley fires one bullet per stream.
 			tempBulletInWay -= 1;
 		}
+		// Another wave may clear and refill listBullet during the homing wait.
+		List<BossBullet> waveBullets = new List<BossBullet>(listBullet);
 		OnShotWaveEnd();
 
 		if (isHoming)
@@ -558,9 +562,9 @@ public class BossGun : MonoBehaviour {
 			// the last volley.
 			yield return new WaitForSeconds(7f / (speed / 2));
 
-			for (int i = 0; i < listBullet.Count; i++)
+			for (int i = 0; i < waveBullets.Count; i++)
 			{
-				listBullet[i].SetHoming();
+				waveBullets[i].SetHoming();
 			}
 		}
 	
@@ -769,7 +773,7 @@ public class BossGun : MonoBehaviour {
 			for (int j = 0; j < way; j++)
 			{
 				float angle = angleInc * j;
-				if (zMin <= angle && angle <= zMax)
+				if ((zMin <= angle && angle <= zMax) || angle + 360 <= zMax || angle - 360 >= zMin)
 				{
 					continue;
 				}
@@ -843,8 +847,12 @@ public class BossGun : MonoBehaviour {
 				bullet.SetBullet(bossId, speed);
 				var delayHoming = 2f;
 				
-				// Every bullet from this pattern is set to homing 2 seconds after it spawns.
-				bullet.Invoke("SetHoming" , 2f);
+				// With isHoming, each bullet from this pattern is set to homing 2 seconds after it
+				// spawns.
+				if (isHoming)
+				{
+					bullet.Invoke("SetHoming" , delayHoming);
+				}
 			}
 			
 			yield return new WaitForSeconds(spam);

@@ -65,13 +65,13 @@ public class BossMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Picks a random waypoint other than the last one; with fewer than two waypoints this loop
-	/// never ends.
+	/// Picks a random waypoint other than the last one; with a single waypoint it stays on that
+	/// one.
 	/// </summary>
 	private void NewMove() {
 		do {
 			this.CurrrentPoint = UnityEngine.Random.Range(0, this.CountPoint);
-		} while (this.CurrrentPoint == this.BeforePoint);
+		} while (this.CurrrentPoint == this.BeforePoint && this.CountPoint > 1);
 		this.BeforePoint = this.CurrrentPoint;
 		this.mTransform.DOMove(this.listvector[this.CurrrentPoint], 2f, false).SetEase(Ease.OutCubic).OnComplete(new TweenCallback(this.NewMove)).SetUpdate(false);
 	}

@@ -108,6 +108,8 @@ public class BulletController : MonoBehaviour
 		}
 
 		this.speed = sp;
+		// A pooled bullet last fired as type 30 or 31 keeps its negative gravity otherwise.
+		this.mRigidbody2D.gravityScale = 0f;
 		if (dir != null)
 		{
 			this.trail.enabled = true;

@@ -146,8 +146,8 @@ public class ChestGroupControl : MonoBehaviour
         tEpicPrice.text = epicPrice.ToString();
         
         // kiem tra co du tien de mua chest ko
-        GrayScaleExtension.SetGrayScale(bNormalBuy.image, GameManager.dataSave.crystal.GetValue() > normalPrice ? false : true);
-        GrayScaleExtension.SetGrayScale(bEpicBuy.image, GameManager.dataSave.crystal.GetValue() > epicPrice ? false : true);
+        GrayScaleExtension.SetGrayScale(bNormalBuy.image, GameManager.dataSave.crystal.GetValue() >= normalPrice ? false : true);
+        GrayScaleExtension.SetGrayScale(bEpicBuy.image, GameManager.dataSave.crystal.GetValue() >= epicPrice ? false : true);
 
         // kiem tra co du chest de mo hoac phai qua thoi gian cool down de mo
         GrayScaleExtension.SetGrayScale(bOpenNormal.image, GameManager.dataSave.chestNormalCount.GetValue() > 0 && GameManager.dataSave.canOpenNormalChest == true ? false : true);
@@ -165,8 +165,8 @@ public class ChestGroupControl : MonoBehaviour
     }
     public void BuyNormal()
     {
-        // Strict comparison: the player must hold more than the price, not just equal to it.
-        if (GameManager.dataSave.crystal.GetValue() > normalPrice)
+        // Holding exactly the price is enough.
+        if (GameManager.dataSave.crystal.GetValue() >= normalPrice)
         {
             GameManager.dataSave.crystal -= normalPrice;
             GameManager.dataSave.chestNormalCount += 1;
@@ -180,7 +180,7 @@ public class ChestGroupControl : MonoBehaviour
 
     public void BuyEpic()
     {
-        if (GameManager.dataSave.crystal.GetValue() > epicPrice)
+        if (GameManager.dataSave.crystal.GetValue() >= epicPrice)
         {
             GameManager.dataSave.crystal -= epicPrice;
             GameManager.dataSave.chestEpicCount += 1;

@@ -98,8 +98,7 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// The isFire parameter hides the field, so the moveToChar branch below only changes the local
-    /// copy, not this.isFire.
+    /// Enemies that move toward the player always fire, whatever isFire says.
     /// </summary>
     public void SetInfo(int hp, int percentDrop, int point, float delayFireStart
         , float speedBullet, bool isFire, bool isLoop, float timeLoop
@@ -116,9 +115,11 @@ public class Enemy : MonoBehaviour
         this.delayStartFire = delayFireStart;
         this.typeEnemy = type;
         checkTake = false;
+        // Jitter from a previous life of this pooled enemy is dropped.
+        randomTimeShot = 0;
         if (eObj.moveToChar == true)
         {
-            isFire = true;
+            this.isFire = true;
             // The lower bound reads eObj's delay and the upper bound the field just set; with both
             // equal to 4 this draws from -2 to 2.
             randomTimeShot = Random.Range(-eObj.delayStartFire / 2, delayStartFire / 2);

@@ -61,6 +61,8 @@ public class EnemyFly : MonoBehaviour
         mTransform.DOKill();
         CancelInvoke();
         checkHit = false;
+        // The CancelStun a previous life may have had pending is gone with CancelInvoke.
+        checkStun = false;
         this.paths = paths;
         this.delayTimeStart = delayTimeStart;
         this.loopPath = loopPath;
@@ -163,7 +165,7 @@ public class EnemyFly : MonoBehaviour
         if (pc != null)
         {
             if (newType == false)
-                mTransform.DOMove(pc.transform.position, durationMoveToChar + UnityEngine.Random.Range(-1, 1)).SetUpdate(false).SetEase(Ease.Linear).OnComplete(MoveToChar);
+                mTransform.DOMove(pc.transform.position, durationMoveToChar + UnityEngine.Random.Range(-1f, 1f)).SetUpdate(false).SetEase(Ease.Linear).OnComplete(MoveToChar);
             else
             {
                 Vector3 v = pc.transform.position;
@@ -174,7 +176,7 @@ public class EnemyFly : MonoBehaviour
                     v.y = 6.2f;
                 }
                 v.x = v.x + UnityEngine.Random.Range(-0.8f, 0.8f);
-                mTransform.DOMove(v, durationMoveToChar + UnityEngine.Random.Range(-1, 1)).SetUpdate(false).SetEase(Ease.InOutQuad).OnComplete(MoveToChar);
+                mTransform.DOMove(v, durationMoveToChar + UnityEngine.Random.Range(-1f, 1f)).SetUpdate(false).SetEase(Ease.InOutQuad).OnComplete(MoveToChar);
             }
         }
         else

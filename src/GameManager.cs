@@ -80,15 +80,19 @@ public class GameManager : MonoBehaviour
             // The hash covers the ciphertext plus the key, in this order, as in SaveData.
             string md5Check = Md5.ComputeHash(sData + md5key);
 
-            // On a mismatch nothing is decrypted and dataSave keeps its previous value.
+            // On a mismatch nothing is decrypted and a new save is made below, as on a first start.
             if (md5Check.Equals(md5Save))
             {
                 string data = AES.Decrypt(sData, GameDefine.instance.password);
                 dataSave = JsonUtility.FromJson<DataSaveModule>(data);
             }
+            else
+            {
+                sData = string.Empty;
+            }
 
         }
-        else //Nghĩa là chưa có mới lần đầu chơi game
+        if (sData == string.Empty) //Nghĩa là chưa có mới lần đầu chơi game
         {
             dataSave = new DataSaveModule();
 
@@ -749,7 +753,11 @@ public class GameManager : MonoBehaviour
                 GameManager.GetShipSaveInfo(8, 0).itemCount += new SafeInt(addValue);
                 break;
             case PackItemType.Ship9:
-                GameManager.GetShipSaveInfo(9, 0).itemCount += new SafeInt(addValue);
+                // Saves hold ships 0-8 only; with no ship 9 entry the reward is ignored.
+                if (GameManager.GetShipSaveInfo(9, 0) != null)
+                {
+                    GameManager.GetShipSaveInfo(9, 0).itemCount += new SafeInt(addValue);
+                }
                 break;
         }
     }
@@ -790,10 +798,10 @@ public class GameManager : MonoBehaviour
                 // GetPixels32 is row-major from the bottom row, so the pixel at (x, y) is at index
                 // x + y * width.
                 Color32 pix = pixels[x + y * spr.texture.width];
-                // Unpacking gives high = r, mid = b, low = g; the 65536 term adds a multiple of
-                // 2^32 that wraps out of unchecked int arithmetic. For r=10, b=20, g=30: packed
+                // Unpacking gives high = r, mid = g, low = b; the 65536 term adds a multiple of
+                // 2^32 that wraps out of unchecked int arithmetic. For r=10, g=20, b=30: packed
                 // wraps to 660510, so low 30, mid 20, high 10.
-                int packed = ((65536 + pix.r) * 256 + pix.b) * 256 + pix.g;
+                int packed = ((65536 + pix.r) * 256 + pix.g) * 256 + pix.b;
                 int low = packed % 256;
                 packed = Mathf.FloorToInt(packed / 256);
                 int mid = packed % 256;
@@ -809,6 +817,8 @@ public class GameManager : MonoBehaviour
                 newTex.SetPixel(x, y, p);
             }
         }
+        // Uploads the set pixels; without it the sprite shows the blank default texture.
+        newTex.Apply();
 
         Sprite graySprite = Sprite.Create(newTex, new Rect(0f, 0f, newTex.width, newTex.height), pivot: new Vector2(0.5f, 0.5f));
 

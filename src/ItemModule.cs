@@ -30,6 +30,11 @@ public class ItemModule : MonoBehaviour {
         set
         {
             _isSelected = value;
+            // The start-ship slot keeps its own background, as in the quantity setter.
+            if (type == ItemType.IT_START_SHIP)
+            {
+                return;
+            }
             // Reads the current stock, so the quantity must already be set before the selection
             // changes. Awake therefore assigns quantity first.
             if (quantity.GetValue() <= 0)

@@ -155,8 +155,9 @@ public class LevelButton : MonoBehaviour {
                 text.gameObject.SetActive(false);
             }
             // The boss icon colour is set only while GameDefine exists, which is the same
-            // condition under which passType is computed.
-            if (isBossLevel)
+            // condition under which passType is computed. The first enable runs before Start sets
+            // isBossLevel, so the rule is read from the level itself.
+            if (level % 4 == 0)
             {
                 if(passType == LevelPassType.LOCK)
                 {
@@ -234,16 +235,13 @@ public class LevelButton : MonoBehaviour {
         // chirp sound
         SoundManager.instance.PlaySound(AudioClipType.CLICK);
         // actions
-        if (!GameManager.isUnlockAll)
+        // The current level and passed levels open the popup, and locked levels do nothing.
+        // When isUnlockAll is set, every level opens the popup.
+        if (GameManager.isUnlockAll || level <= GameManager.dataSave.levelMax.GetValue())
         {
-            // The current level and passed levels open the popup, and locked levels do nothing.
-            // When isUnlockAll is set, this handler never opens the popup.
-            if (level <= GameManager.dataSave.levelMax.GetValue())
-            {
-                GameManager.currentLevel = level;
-                GameManager.isBossLevel = isBossLevel;
-                PopupManager.instance.ShowPopup(PopupName.POPUP_LEVEL, 0.7f);
-            }
+            GameManager.currentLevel = level;
+            GameManager.isBossLevel = isBossLevel;
+            PopupManager.instance.ShowPopup(PopupName.POPUP_LEVEL, 0.7f);
         }
     }
 }

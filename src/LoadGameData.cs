@@ -40,7 +40,12 @@ public class LoadGameData : MonoBehaviour
             {
                 try
                 {
-                    LoadConfig(level, i);
+                    // A config whose source wave cannot be loaded ends the count like a missing
+                    // wave.
+                    if (!LoadConfig(level, i))
+                    {
+                        return i - 1;
+                    }
                 }
                 catch
                 {
@@ -57,9 +62,8 @@ public class LoadGameData : MonoBehaviour
                 }
             }
         }
-        // Reaching here means waves 1 to 14 all loaded, yet 15 is returned, one more than were
-        // checked.
-        return 15;
+        // Reaching here means waves 1 to 14 all loaded.
+        return 14;
 
     }
 
@@ -74,8 +78,7 @@ public class LoadGameData : MonoBehaviour
         {
             try
             {
-                LoadConfig(level, tempWave);
-                return true;
+                return LoadConfig(level, tempWave);
             }
             catch
             {
@@ -174,8 +177,7 @@ public class LoadGameData : MonoBehaviour
             LoadEnemyData(data.dataLevel, data.dataRound);
             if (GameManager.EnemyDataDict.ContainsKey(level))
             {
-                // The list is shared, not copied, so the boss hp set below also changes the source
-                // level's wave.
+                // The list is shared, not copied, unless boss hp is set below.
                 GameManager.EnemyDataDict[level].Add(wave, GameManager.EnemyDataDict[data.dataLevel][data.dataRound]);
             }
             else
@@ -187,6 +189,8 @@ public class LoadGameData : MonoBehaviour
             List<EnemyObject> listEnemy = GameManager.EnemyDataDict[level][wave];
             if (data.bossCount > 0)
             {
+                // Boss hp goes on copies, so the source wave keeps its own enemies.
+                listEnemy = GameManager.EnemyDataDict[level][wave] = listEnemy.ConvertAll(e => e.Clone());
                 for (int i = 0; i < listEnemy.Count; i++)
                 {
                     listEnemy[i].hp = data.bossHp;
@@ -200,9 +204,9 @@ public class LoadGameData : MonoBehaviour
             try
             {
                 LoadStoneData(data.dataLevel, data.dataRound);
-                // If the source is the same level, LoadStoneData has already stored the list under
-                // level, so adding it again would throw.
-                if (level != data.dataLevel)
+                // If the source is this very wave, LoadStoneData has already stored the list under
+                // it, so adding it again would throw.
+                if (level != data.dataLevel || wave != data.dataRound)
                 {
                     if (GameManager.StoneDataDict.ContainsKey(level))
                     {
@@ -216,11 +220,12 @@ public class LoadGameData : MonoBehaviour
                     }
                 }
                 List<StoneObject> listStone = GameManager.StoneDataDict[level][wave];
-                // The offset is applied to the shared list every time this runs for a new wave, so
-                // x keeps growing if several configs point at the same source; y is replaced only
-                // when posSpawn.y is positive.
+                // The offset is applied to copies, so the source wave and other configs that
+                // point at it keep their positions; y is replaced only when posSpawn.y is
+                // positive.
                 if (data.posSpawn.x != 0)
                 {
+                    listStone = GameManager.StoneDataDict[level][wave] = listStone.ConvertAll(s => s.Clone());
                     for (int i = 0; i < listStone.Count; i++)
                     {
 

@@ -66,7 +66,8 @@ public class LoopBackgroundControl : MonoBehaviour
         {
             if (loopType == BackgroundLoopType.VERTICAL)
             {
-                listBgImage[i].transform.position += new Vector3(0, Time.deltaTime * moveSpeed, 0);
+                // Vertical images scroll down, as LateUpdate wraps them once below the camera.
+                listBgImage[i].transform.position -= new Vector3(0, Time.deltaTime * moveSpeed, 0);
             }
             else
             {

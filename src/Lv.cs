@@ -30,6 +30,11 @@ public class StoneObject
         posSpawn = new Vector3(0, 0, 0);
     }
 
+    public StoneObject Clone()
+    {
+        return (StoneObject)MemberwiseClone();
+    }
+
     void ToJson()
     {
     }
@@ -74,6 +79,11 @@ public class EnemyObject
     public EnemyObject()
     {
 
+    }
+
+    public EnemyObject Clone()
+    {
+        return (EnemyObject)MemberwiseClone();
     }
     public void SetInfo(int hp, int percentDrop, int point, float delayFireStart, float speedBullet, bool isFire, bool isLoop, float timeLoop, int type)
     {

@@ -136,6 +136,9 @@ public class Player : MonoBehaviour
         // Deactivate shield if ship doesn't use it
         if (type != 7 && shieldShip8.activeInHierarchy)
         {
+            // Its countdown and percentage text stop with it.
+            StopCoroutine(deactiveShieldCrt);
+            tShieldPercent.gameObject.SetActive(false);
             DeactiveShield();
         }
 

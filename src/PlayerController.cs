@@ -285,6 +285,8 @@ public class PlayerController : MonoBehaviour {
 			PoolManager.ClearAll<BulletController>();
 			StopAllCoroutines();
 			CancelInvoke();
+			// EndSub was cancelled with the rest, so the type 7 side shots are freed here.
+			checkFire = false;
 			player.CancelInvoke();
 			player.StopAllCoroutines();
 			// A continue offer (SAVE_LIFE) is shown only while the continue count is below the
@@ -1025,7 +1027,7 @@ public class PlayerController : MonoBehaviour {
 				damage += dmg;
 				idImg = 39;
 			}
-			b.setBull(typeBull, idSkin, (type - 5) / 2, damage, 23);
+			b.setBull(typeBull, idSkin, (type - 5) / 2, damage, speed);
 		}
 	}
 

@@ -189,15 +189,12 @@ public class PoolManager : MonoBehaviour
         // The keys are copied first so that ClearAll can run while ObjectDict is being enumerated.
         foreach (string item in ObjectDict.Keys.ToArray())
         {
-            // An idle list that is empty gives no type to read, so if every instance of a type is
-            // active, that type is skipped and nothing of it is cleared.
-            if (ObjectDict[item].Count > 0)
-            {
-                Type t = ObjectDict[item][0].GetType();
-                // ClearAll is generic, so reflection is used to call it with each type found at
-                // run time.
-                instance.GetType().GetMethod("ClearAll").MakeGenericMethod(t).Invoke(instance, null);
-            }
+            // The key is the type's name, so the type is found even when every instance of it is
+            // active and its idle list is empty.
+            Type t = Type.GetType(item);
+            // ClearAll is generic, so reflection is used to call it with each type found at
+            // run time.
+            instance.GetType().GetMethod("ClearAll").MakeGenericMethod(t).Invoke(instance, null);
         }
 	}
     public static Vector3 startPos = new Vector3(0,20,0);

@@ -85,7 +85,7 @@ public class PopupManager : MonoBehaviour
 
                 // The board starts 15 units above the camera and drops back to where it sat in the
                 // scene; SetUpdate(true) lets the slide run while Time.timeScale is 0.
-                popupBoard.transform.position = new Vector3(0f, Camera.main.transform.position.y + 15f, popupBoard.transform.position.z);
+                popupBoard.transform.position = new Vector3(popupBoardFinalPos.x, Camera.main.transform.position.y + 15f, popupBoard.transform.position.z);
                 popupBoard.transform.DOMoveY(popupBoardFinalPos.y, 1f).SetUpdate(true).SetEase(Ease.OutQuint).SetDelay(delayTime).OnComplete(() => { GameManager.canClickBackButton = true; });
 
 

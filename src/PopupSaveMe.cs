@@ -85,9 +85,8 @@ public class PopupSaveMe : MonoBehaviour
         {
             case ContinueType.ByCoin:
                
-                // A coin revive costs 2000, but the check is strictly greater, so exactly 2000
-                // gold is not enough.
-                if (GameManager.dataSave.coin.GetValue() > 2000)
+                // A coin revive costs 2000; exactly 2000 gold is enough.
+                if (GameManager.dataSave.coin.GetValue() >= 2000)
                 {
                     GameManager.dataSave.coin -= new SafeInt(2000);
                     ResumeGame();

@@ -347,7 +347,8 @@ public class PopupUpgradeShip : MonoBehaviour
     public void Unlock()
     {
         SoundManager.instance.PlaySound(AudioClipType.CLICK);
-        int requireLevel = unlockLevel[currentShipId - 3];
+        // Ships 0-2 have no level requirement; unlockLevel starts at ship 3.
+        int requireLevel = currentShipId >= 3 ? unlockLevel[currentShipId - 3] : 0;
         if (GameManager.dataSave.levelMax.GetValue() >= requireLevel)
         {
             if (crystalUnlock > 0 && GameManager.dataSave.crystal.GetValue() >= crystalUnlock)
@@ -364,7 +365,7 @@ public class PopupUpgradeShip : MonoBehaviour
             else if (coinUnlock > 0 && coinUnlock <= GameManager.dataSave.coin.GetValue())
             {
                 GameManager.dataSave.coin = new SafeInt(GameManager.dataSave.coin.GetValue() - coinUnlock);
-                GameManager.GetShipSaveInfo(currentShipId, 0).isUnlocked = new SafeInt(1); ;
+                GameManager.GetShipSaveInfo(currentShipId, currentShipSkin).isUnlocked = new SafeInt(1); ;
                 InitShipInfo();
                 SoundManager.instance.PlaySound(AudioClipType.COIN);
                 GameManager.SaveData();

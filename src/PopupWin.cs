@@ -162,9 +162,9 @@ public class PopupWin : MonoBehaviour
                 switch (GameManager.difficultLevelCampaign)
                 {
                     case 1:
-                        // Star is overwritten with the current difficulty, so a lower-difficulty
-                        // win lowers a saved higher star.
-                        GameManager.dataSave.listBossSaveData[type].star = 1;
+                        // Star rises to the current difficulty; a lower-difficulty win keeps a
+                        // saved higher star.
+                        GameManager.dataSave.listBossSaveData[type].star = System.Math.Max(GameManager.dataSave.listBossSaveData[type].star, 1);
                         dropPercent = GameManager.bossInfo.bossInfo[type].easyCrystalDropPercent;
                         // Crystal drops per boss and difficulty are capped by the configured
                         // maximum count.
@@ -182,7 +182,7 @@ public class PopupWin : MonoBehaviour
                         }
                         break;
                     case 2:
-                        GameManager.dataSave.listBossSaveData[type].star = 2;
+                        GameManager.dataSave.listBossSaveData[type].star = System.Math.Max(GameManager.dataSave.listBossSaveData[type].star, 2);
                         dropPercent = GameManager.bossInfo.bossInfo[type].mediumCrystalDropPercent;
                         if (GameManager.dataSave.listBossSaveData[type].mediumCrystalDropCount < GameManager.bossInfo.bossInfo[type].mediumMax)
                         {
@@ -196,7 +196,7 @@ public class PopupWin : MonoBehaviour
                         }
                         break;
                     case 3:
-                        GameManager.dataSave.listBossSaveData[type].star = 3;
+                        GameManager.dataSave.listBossSaveData[type].star = System.Math.Max(GameManager.dataSave.listBossSaveData[type].star, 3);
                         dropPercent = GameManager.bossInfo.bossInfo[type].hardCrystalDropPercent;
                         if (GameManager.dataSave.listBossSaveData[type].hardCrystalDropCount < GameManager.bossInfo.bossInfo[type].hardMax)
                         {

@@ -63,7 +63,7 @@ public class SUAdmob : BaseSUUnit
     /// </summary>
     public override void Init()
     {
-        admob_VideoUnit = admob_VideoUnit;
+        admob_VideoUnit = Admob_AdroidUnit;
         MobileAds.SetiOSAppPauseOnBackground(true);
         isNetwordConnected = true;
         rewardBasedVideo = RewardBasedVideoAd.Instance;
@@ -83,6 +83,7 @@ public class SUAdmob : BaseSUUnit
             GA_Banner.OnAdLeavingApplication += GA_Banner_OnAdLeavingApplication;
         }
         RequestInterstitial();
+        unityAdsId = UnityAdsIDs.GooglePlayStoreID;
         Advertisement.Initialize(unityAdsId);
     }
     int loadCount;
@@ -330,7 +331,7 @@ public class SUAdmob : BaseSUUnit
             GA_Iad.OnAdClosed -= GA_Iad_OnAdClosed;
             GA_Iad.OnAdFailedToLoad -= GA_Iad_OnAdFailedToLoad;
             GA_Iad.OnAdLoaded -= GA_Iad_OnAdLoaded;
-            GA_Iad.OnAdOpening -= GA_Banner_OnAdOpening;
+            GA_Iad.OnAdOpening -= GA_Iad_OnAdOpening;
             GA_Iad.Destroy ();
 		}
             GA_Iad = new InterstitialAd(AndroidIadsId);

@@ -87,6 +87,8 @@ public class SelectLevelControl : MonoBehaviour
 
         if (levelsButton[0].transform.position.y < heightBot)
             heightBot = levelsButton[0].transform.position.y;
+        if (levelsButton[0].level == GameManager.dataSave.levelMax.GetValue())
+            cameraDrag.target = new Vector3(0, levelsButton[0].transform.position.y, -10);
         for (int i = 1; i < levelsButton.Length; i++)
         {
             // Each button draws a line to the one before it, so hierarchy order defines the path.

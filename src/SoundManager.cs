@@ -219,9 +219,8 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySoundVolume(AudioClipType type, float volume)
     {
-        // This volume stays on the source for later plays, and it overrides the on or off level
-        // set by isSoundOn.
-        AS_SOUND_VOLUME.volume = volume;
+        // This volume stays on the source for later plays; while sound is off it stays 0.
+        AS_SOUND_VOLUME.volume = isSoundOn ? volume : 0f;
         AS_SOUND_VOLUME.PlayOneShot(AudioDic[type]);
     }
 

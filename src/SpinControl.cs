@@ -25,6 +25,8 @@ public class SpinControl : MonoBehaviour {
 	public Button bSpin;
 	
 	bool canSpin;
+	// True while the wheel turns, so a tap then starts no second spin.
+	bool isSpinning;
 	
 	public Animator bSpinAnimation;
 	
@@ -104,6 +106,8 @@ public class SpinControl : MonoBehaviour {
 	
 	void OnEnable()
 	{
+		// Closing the popup stops a spin's coroutine, so the wheel is free again.
+		isSpinning = false;
 		Init();
         InitText();
 	}
@@ -175,8 +179,9 @@ public class SpinControl : MonoBehaviour {
 	
 	public void StartSpin()
 	{
-        if (canSpin)
+        if (canSpin && !isSpinning)
         {
+            isSpinning = true;
             // The integer overload is used, so rot is a whole number from 50 to 149.
             float rot = Random.Range(50, 150);
             // The turn is spent before the animation; Init then greys the button if none remain.
@@ -223,6 +228,7 @@ public class SpinControl : MonoBehaviour {
 		GameManager.CreateRewardEffect((currentSpinItem.item.quantity <= 5) ? currentSpinItem.item.quantity : 5, currentSpinItem.img.transform.position, currentSpinItem.iItemIcon.sprite, currentSpinItem.item.quantity);
 		GameManager.UpdateSaveItem(currentSpinItem.item.type, currentSpinItem.item.quantity);
 		GameManager.SaveData();
+		isSpinning = false;
 	}
 	
 	public void GetFreeSpin()

@@ -68,6 +68,14 @@ public class CampaignTests : TestGame
         Engine.Run(0.5f);
         Assert.True(Open(PopupName.POPUP_LEVEL));
         Assert.Equal(2, GameManager.currentLevel);
+
+        // With every level unlocked, a locked level opens too.
+        PopupLevel.instance.Close();
+        GameManager.isUnlockAll = true;
+        Level(3).OnClick();
+        GameManager.isUnlockAll = false;
+        Assert.Equal(3, GameManager.currentLevel);
+        Assert.True(Open(PopupName.POPUP_LEVEL));
         Assert.Equal(0, Engine.exceptionCount);
     }
 
@@ -79,6 +87,7 @@ public class CampaignTests : TestGame
         GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_MISSILE].number = new SafeInt(1);
         OpenLevel(1);
         PopupLevel popup = PopupLevel.instance;
+        Assert.NotSame(GameDefine.instance.sprItemBgDontHave, Item(ItemType.IT_START_SHIP).GetComponent<Button>().image.sprite);
         Assert.False(popup.bBackDifficult.gameObject.activeSelf);
         popup.bNextDifficult.onClick.Invoke();
         popup.bNextDifficult.onClick.Invoke();
@@ -149,6 +158,13 @@ public class CampaignTests : TestGame
         }
         Assert.Equal(30, GameplayControl.instance.score.GetValue());
         Assert.Equal(4, PlayerController.Instance.typeBull);
+
+        // A pooled bullet last fired as type 30 (rising gravity) flies straight as a sub-bullet.
+        BulletController bullet = PoolManager.Spawn<BulletController>("BulletController", new Vector3(0f, -4f, 0f), Quaternion.identity);
+        bullet.setBull(null, 8, 1f, 10f, null, 30);
+        bullet.setBullet(1f, 10f);
+        Engine.Run(0.2f);
+        Assert.Equal(5f, bullet.GetComponent<Rigidbody2D>().velocity.y, 3);
         Assert.Equal(0, Engine.exceptionCount);
     }
 
@@ -188,6 +204,8 @@ public class CampaignTests : TestGame
         Assert.Equal(new[] { "Round 1/3", "Round 2/3", "Round 3/3" }, rounds.OrderBy(r => r));
         Assert.Equal("270", GameplayPopupControl.instance.tScore.text);
         Assert.True(Player.Instance.transform.position.y >= 10f);
+        // The background scrolls down and its images wrap around the camera.
+        Assert.All(LoopBackgroundControl.instance.listBgImage, i => Assert.InRange(i.transform.position.y, -20f, 40f));
         Engine.Run(1.5f);
         PopupWin win = Popup<PopupWin>(PopupName.POPUP_WIN);
         Assert.Equal("1030", win.tTotalGold.text);
@@ -311,6 +329,11 @@ public class CampaignTests : TestGame
         Assert.Equal(0, Engine.exceptionCount);
     }
 
+    static ShipDieEffect Effect()
+    {
+        return PoolManager.Spawn<ShipDieEffect>("ShipDieEffect", new Vector3(0f, 0f, 0f), Quaternion.identity);
+    }
+
     [Fact]
     public void PauseStopsTheGameEscapeResumesAndMainMenuSaves()
     {
@@ -340,12 +363,33 @@ public class CampaignTests : TestGame
         pause.onClick.Invoke();
         Assert.Equal(GameState.PAUSING, GameManager.gameState);
         GameManager.dataSave.coin = new SafeInt(777);
+        // Leaving the game returns every pooled object, also of a pool that is all in use.
+        ShipDieEffect[] effects = { Effect(), Effect() };
         popup.MainMenu();
+        Assert.All(effects, e => Assert.False(e.gameObject.activeSelf));
         Engine.Run(1.2f);
         Assert.Equal(GameWindow.GW_MENU, WindowManager.GetOpeningWindow());
         Assert.Equal(1f, Time.timeScale);
         GameManager.LoadData();
         Assert.Equal(777, GameManager.dataSave.coin.GetValue());
+        Assert.Equal(0, Engine.exceptionCount);
+    }
+
+    [Fact]
+    public void EnemiesThatFlyAtTheShipShootAtIt()
+    {
+        Launch();
+        GameManager.dataSave.levelMax = new SafeInt(3);
+        OpenLevel(3);
+        PopupLevel.instance.Play();
+        // Round 1 of level 3: enemies that fly at the ship, with isFire false in their data.
+        GameObject bullets = PoolManager.GetGroup(true, "EnemyBullet_Active_Group");
+        for (int i = 0; i < 480 && bullets.GetComponentsInChildren<EnemyBullet>().Length == 0; i++)
+        {
+            Engine.Step();
+        }
+        Assert.Equal(1, GameplayControl.instance.waveCount);
+        Assert.NotEmpty(bullets.GetComponentsInChildren<EnemyBullet>());
         Assert.Equal(0, Engine.exceptionCount);
     }
 
@@ -361,6 +405,16 @@ public class CampaignTests : TestGame
         Assert.Equal(6, GameManager.EnemyDataDict[2][2].Count);
         Assert.Equal(5, GameManager.StoneDataDict[2][3].Count);
         Assert.False(GameManager.EnemyDataDict[1].ContainsKey(3));
+
+        // Test data (tests/Resources), level 90: stones; two configs shifting those stones by 1; a config
+        // giving level 1 wave 1 boss hp; a config whose source is missing, which ends the count.
+        Assert.Equal(4, LoadGameData.LoadData(90));
+        Assert.Equal(0.5f, GameManager.StoneDataDict[90][1][0].x);
+        Assert.Equal(1.5f, GameManager.StoneDataDict[90][2][0].x);
+        Assert.Equal(1.5f, GameManager.StoneDataDict[90][3][0].x);
+        Assert.Equal(500, GameManager.EnemyDataDict[90][4][0].hp);
+        Assert.Equal(3, GameManager.EnemyDataDict[1][1][0].hp);
+        Assert.False(LoadGameData.LoadWave(90, 5));
         Assert.Equal(0, Engine.exceptionCount);
     }
 

@@ -130,6 +130,8 @@ public class MetaTests : TestGame
         int[] paid = { 2, 7, 17, 32, 52, 82, 82 };
         foreach (int total in paid)
         {
+            // A second tap before the row redraws pays nothing.
+            rows[0].bClaim.onClick.Invoke();
             rows[0].bClaim.onClick.Invoke();
             Engine.Run(0.2f);
             Assert.Equal(total, GameManager.dataSave.crystal.GetValue());

@@ -145,6 +145,15 @@ public class ModesTests : TestGame
         menu.bBack.onClick.Invoke();
         Assert.Equal(Color.white, menu.aniUi.color);
         Assert.Equal(new[] { menu.star1, menu.star1, menu.star0 }, menu.listStar.Select(s => s.sprite));
+
+        // A win on easy keeps the higher star.
+        Assert.True(starts(1));
+        Engine.Run(4f);
+        GameManager.gameState = GameState.WIN_POPUP;
+        GameplayPopupControl.instance.ShowPopup();
+        Engine.Run(1.5f);
+        Assert.True(Open(PopupName.POPUP_WIN));
+        Assert.Equal(2, GameManager.dataSave.listBossSaveData[0].star);
         Assert.Equal(0, Engine.exceptionCount);
     }
 
@@ -220,7 +229,8 @@ public class ModesTests : TestGame
         Assert.True(RunUntil(() => GameplayControl.instance.waveCount == 11, 30f));
         Assert.Equal(1, GameplayControl.instance.endlessBossKilledCount);
 
-        for (int life = 2; life >= 0; life--)
+        // Enemies that chase the ship also shoot, so a life may already be gone.
+        for (int life = GameplayControl.instance.endlessModeLife - 1; life >= 0; life--)
         {
             PoolManager.Spawn<BossBullet>("BossBullet", Player.Instance.transform.position, Quaternion.identity);
             Engine.Run(4.5f, 0.05f);
@@ -258,7 +268,7 @@ public class ModesTests : TestGame
         Assert.Equal("40", menu.tStartprogressValue.text);
         Assert.Equal("60", menu.tEndProgressValue.text);
         Assert.False(menu.bClaim.gameObject.activeSelf);
-        Assert.Equal(0.75f, menu.iProgressBarValue.fillAmount, 3);
+        Assert.Equal(0.25f, menu.iProgressBarValue.fillAmount, 3);
         Assert.Equal(0, Engine.exceptionCount);
     }
 }

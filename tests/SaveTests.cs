@@ -4,7 +4,7 @@ using Xunit;
 public class SaveTests : TestGame
 {
     [Fact]
-    public void SaveLoadsBackAndAlteredHashIsNotDecrypted()
+    public void SaveLoadsBackAndAlteredHashStartsANewSave()
     {
         Launch();
         GameManager.dataSave.coin = new SafeInt(4321);
@@ -14,10 +14,11 @@ public class SaveTests : TestGame
         GameManager.LoadData();
         Assert.Equal(4321, GameManager.dataSave.coin.GetValue());
 
-        GameManager.dataSave.coin = new SafeInt(1);
+        // As at a launch: no save in memory yet.
+        GameManager.dataSave = null;
         PlayerPrefs.SetString("md5", "0" + PlayerPrefs.GetString("md5", ""));
         GameManager.LoadData();
-        Assert.Equal(1, GameManager.dataSave.coin.GetValue());
+        Assert.Equal(0, GameManager.dataSave.coin.GetValue());
         Assert.Equal(0, Engine.exceptionCount);
     }
 }

@@ -84,6 +84,15 @@ public class ShopTests : TestGame
         Assert.Equal(1, GameManager.GetShipSaveInfo(6, 0).isUnlocked.GetValue());
         Assert.Equal(850, Save.crystal.GetValue());
         Assert.Equal(78000, Save.coin.GetValue());
+        // Other skins: coins unlock the chosen skin, and ships 0-2 have no level to wait for.
+        popup.currentShipSkin = 2;
+        Tap(popup.listShipSmallButton[3]);
+        Tap(popup.bUnlock);
+        Assert.Equal(1, GameManager.GetShipSaveInfo(3, 2).isUnlocked.GetValue());
+        Assert.Equal(58000, Save.coin.GetValue());
+        Tap(popup.listShipSmallButton[0]);
+        Assert.True(popup.bUnlock.gameObject.activeInHierarchy);
+        Tap(popup.bUnlock);
         Tap(TopBarControl.instance.bBack, 1f);
         Assert.False(Open(PopupName.POPUP_UPGRADE_SHIP));
         Assert.Equal(0, Engine.exceptionCount);
@@ -200,6 +209,10 @@ public class ShopTests : TestGame
 
         Tap(spin.bVideo, 1f);
         Assert.Equal(4, Save.spinCount.GetValue());
+        // A tap while the wheel still turns starts no second spin.
+        Tap(spin.bSpin);
+        Tap(spin.bSpin);
+        Assert.Equal(3, Save.spinCount.GetValue());
 
         RunOutTimer("FreeSpin");
         Assert.Equal(1, Save.haveFreeSpin.GetValue());
@@ -210,12 +223,12 @@ public class ShopTests : TestGame
     public void ChestIsBoughtForCrystalsAndOpensOnlyAfterItsCooldown()
     {
         Launch();
-        Save.crystal = new SafeInt(20);
+        Save.crystal = new SafeInt(10);
         ChestGroupControl chest = OpenSpin().transform.parent.GetComponentInChildren<ChestGroupControl>();
         Tap(chest.bNormalBuy);
         Tap(chest.bNormalBuy);
         Assert.Equal(1, Save.chestNormalCount.GetValue());
-        Assert.Equal(10, Save.crystal.GetValue());
+        Assert.Equal(0, Save.crystal.GetValue());
 
         Tap(chest.bOpenNormal);
         Assert.Equal(1, Save.chestNormalCount.GetValue());

@@ -23,9 +23,9 @@ namespace TimeCountExtension
         }
 
         /// <summary>
-        /// Elapsed seconds are split into completed cycles and a remainder. maxCountValue must be
-        /// nonzero or the division throws. Example: closed for 250 s with maxCountValue 60 gives 4
-        /// completions and count 10.
+        /// Elapsed seconds are split into completed cycles, added to the saved ones, and a remainder.
+        /// maxCountValue must be nonzero or the division throws. Example: closed for 250 s with
+        /// maxCountValue 60 adds 4 completions and gives count 10.
         /// </summary>
         void LoadTimeCount()
         {
@@ -50,7 +50,7 @@ namespace TimeCountExtension
 
                     int totalSec = (int)dateDiff.TotalSeconds;
 
-                    _item.numCountCompleted = (int)totalSec / _item.maxCountValue;
+                    _item.numCountCompleted += (int)totalSec / _item.maxCountValue;
 
                     _item.count = totalSec % _item.maxCountValue;
 

@@ -81,6 +81,11 @@ namespace UnityEngine
                 Pixels[x + y * m_Width] = new Color32(color);
             }
         }
+
+        // No GPU here: SetPixel already writes the pixels that GetPixels32 reads.
+        public void Apply()
+        {
+        }
     }
 
     public class Sprite : Object
