@@ -51,7 +51,7 @@ public class BossMove : MonoBehaviour {
 
 	private void Start() {
 		// A zero speed would make the entry tween instant, so it falls back to 3 seconds.
-		if ((double)this.speed == 0.0) {
+		if (this.speed == 0f) {
 			this.speed = 3f;
 		}
 		if (!this.NewBossMove) {

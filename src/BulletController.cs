@@ -81,15 +81,15 @@ public class BulletController : MonoBehaviour
 		this.isRocket = false;
 		this.typeBull = type;
 		this.dmg = dmg;
-		bool flag = false;
+		bool isSkin2Type6 = false;
 		// Skin 2 with player bullet type 6 gets 50% more damage and the alternate sub-bullet
 		// sprite.
 		if (Player.Instance.indexSkin == 2 && PlayerController.Instance.typeBull == 6) {
 			this.dmg += this.dmg * 0.5f;
-			flag = true;
+			isSkin2Type6 = true;
 		}
 		if (type == 20) {
-			Sprite bulletSprite = flag ? GameDefine.instance.listShipInfo[6].listSubBulletSprites[1] : GameDefine.instance.listShipInfo[6].listSubBulletSprites[0];
+			Sprite bulletSprite = isSkin2Type6 ? GameDefine.instance.listShipInfo[6].listSubBulletSprites[1] : GameDefine.instance.listShipInfo[6].listSubBulletSprites[0];
 			if (this.mSpriteRenderer == null) {
 				this.mSpriteRenderer = base.GetComponent<SpriteRenderer>();
 			}
@@ -97,13 +97,13 @@ public class BulletController : MonoBehaviour
 				this.mSpriteRenderer.sprite = bulletSprite;
 			}
 		}
-		else if (flag) {
-			Sprite bulletSprite2 = GameDefine.instance.listShipInfo[6].listSubBulletSprites[0];
+		else if (isSkin2Type6) {
+			Sprite bulletSprite = GameDefine.instance.listShipInfo[6].listSubBulletSprites[0];
 			if (this.mSpriteRenderer == null) {
 				this.mSpriteRenderer = base.GetComponent<SpriteRenderer>();
 			}
-			if (this.mSpriteRenderer != null && bulletSprite2 != null) {
-				this.mSpriteRenderer.sprite = bulletSprite2;
+			if (this.mSpriteRenderer != null && bulletSprite != null) {
+				this.mSpriteRenderer.sprite = bulletSprite;
 			}
 		}
 
@@ -236,7 +236,7 @@ public class BulletController : MonoBehaviour
 		this.typeBull = type;
 		this.dmg = dmg;
 		// Each CardDamage level adds 5% of base damage, e.g. base 20 with level 3 gives 23.
-		this.dmg += this.dmg / 20f * (float)PlayerPrefs.GetInt("CardDamage", 0);
+		this.dmg += this.dmg / 20f * PlayerPrefs.GetInt("CardDamage", 0);
 		if (spr != null && this.mSpriteRenderer != null)
 		{
 			this.mSpriteRenderer.sprite = spr;
@@ -263,10 +263,8 @@ public class BulletController : MonoBehaviour
 			if (dir != null && dir.gameObject.activeSelf)
 			{
 				float zangle = this.GetZangleFromTwoPosition(this.mTransform, dir);
-				Vector3 eulerAngles = this.mTransform.eulerAngles;
-				float z = eulerAngles.z;
-				float z2 = Mathf.MoveTowardsAngle(z, zangle, dirMaxDelta);
-				this.mTransform.eulerAngles = new Vector3(0f, 0f, z2);
+				float turnedZ = Mathf.MoveTowardsAngle(this.mTransform.eulerAngles.z, zangle, dirMaxDelta);
+				this.mTransform.eulerAngles = new Vector3(0f, 0f, turnedZ);
 			}
 			else
 			{
@@ -281,7 +279,7 @@ public class BulletController : MonoBehaviour
 	/// Curves the rocket to the target over half a second, bowing sideways by up to one unit at the
 	/// midpoint.
 	/// </summary>
-	private IEnumerator MoveDir(Transform _dir, float speed)
+	private IEnumerator MoveDir(Transform _dir, float dirMaxDelta)
 	{
 		float percent = 0f;
 		Vector3 startPos = base.transform.position;
@@ -298,13 +296,13 @@ public class BulletController : MonoBehaviour
 				yield break;
 			}
 			Vector3 pos = Vector3.Lerp(startPos, _dir.position, percent);
-			pos.x += ranDir * Mathf.Sin(Mathf.Clamp01(percent) * 3.1415927f);
-			pos.y -= ranDir * Mathf.Sin(Mathf.Clamp01(percent) * 3.1415927f);
+			pos.x += ranDir * Mathf.Sin(Mathf.Clamp01(percent) * Mathf.PI);
+			pos.y -= ranDir * Mathf.Sin(Mathf.Clamp01(percent) * Mathf.PI);
 			base.transform.position = new Vector3(pos.x, pos.y, 0f);
-			Vector2 vector = _dir.position - base.transform.position;
+			Vector2 toTarget = _dir.position - base.transform.position;
 			// Rotation is offset by -90 so the sprite's up axis points at the target.
-			float num = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
-			base.transform.rotation = Quaternion.Euler(0f, 0f, num - 90f);
+			float angle = Mathf.Atan2(toTarget.y, toTarget.x) * Mathf.Rad2Deg;
+			base.transform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
 			yield return null;
 		}
 		// Reaching the end of the curve counts as arrival and returns the rocket to the pool.
@@ -319,7 +317,7 @@ public class BulletController : MonoBehaviour
 		}
 		// Atan2 takes x before y, so 0 degrees is straight up; the sign is flipped for Unity's
 		// counter-clockwise z rotation.
-		return -this.Get360Angle(Mathf.Atan2(toTrans.position.x - fromTrans.position.x, toTrans.position.y - fromTrans.position.y) * 57.29578f);
+		return -this.Get360Angle(Mathf.Atan2(toTrans.position.x - fromTrans.position.x, toTrans.position.y - fromTrans.position.y) * Mathf.Rad2Deg);
 	}
 
 	public float Get360Angle(float angle)

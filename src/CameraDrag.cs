@@ -60,7 +60,7 @@ public class CameraDrag : MonoBehaviour
                 && Mathf.Abs(upmousePos.y - inpuMousePos.y) < 20)
             {
                 Ray touchRay = Camera.main.ScreenPointToRay(Input.mousePosition);
-                RaycastHit2D hit = Physics2D.GetRayIntersection(touchRay, Mathf.Infinity, (int)buttonLayer);
+                RaycastHit2D hit = Physics2D.GetRayIntersection(touchRay, Mathf.Infinity, buttonLayer);
 
                 if (hit.transform != null)
                 {
@@ -75,7 +75,7 @@ public class CameraDrag : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             Ray touchRay = Camera.main.ScreenPointToRay(Input.mousePosition);
-            RaycastHit2D hit = Physics2D.GetRayIntersection(touchRay, Mathf.Infinity, (int)buttonLayer);
+            RaycastHit2D hit = Physics2D.GetRayIntersection(touchRay, Mathf.Infinity, buttonLayer);
 
             // Holding on a level button does not start a drag.
             if (hit.transform != null)

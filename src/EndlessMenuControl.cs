@@ -63,7 +63,7 @@ public class EndlessMenuControl : MonoBehaviour
         // The fill runs across the 20 waves from this milestone to the next, e.g. a best wave of
         // 45 at reward level 2 gives 0.25. Not clamped: a best wave above the next milestone gives
         // a fill above 1, which Unity draws as full.
-        iProgressBarValue.fillAmount = (float)(GameManager.dataSave.endlessHighestWave.GetValue() - GameManager.dataSave.endlessRewardLevel.GetValue() * 20) / 20f;
+        iProgressBarValue.fillAmount = (GameManager.dataSave.endlessHighestWave.GetValue() - GameManager.dataSave.endlessRewardLevel.GetValue() * 20) / 20f;
     }
 
     public void Play()

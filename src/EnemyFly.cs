@@ -193,7 +193,7 @@ public class EnemyFly : MonoBehaviour
         PlayerController pc = PlayerController.Instance;
         if (pc != null)
 
-            mTransform.DOJump(pc.transform.position, mTransform.position.y + 1, 1, (float)((durationHit * PlayerPrefs.GetInt("CardSnowEnemy", 0) / 10f) + (durationHit - ((GameManager.difficultLevelCampaign * 2) + 1) / 10f * durationHit))).SetUpdate(false).SetEase(Ease.OutSine).OnComplete(EndJump);
+            mTransform.DOJump(pc.transform.position, mTransform.position.y + 1, 1, (durationHit * PlayerPrefs.GetInt("CardSnowEnemy", 0) / 10f) + (durationHit - ((GameManager.difficultLevelCampaign * 2) + 1) / 10f * durationHit)).SetUpdate(false).SetEase(Ease.OutSine).OnComplete(EndJump);
     }
     public void StopMove()
     {

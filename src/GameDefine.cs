@@ -123,7 +123,7 @@ public class GameDefine : MonoBehaviour
         // aspect gives 6.0, which is raised to 6.2, so wider screens show less width.
         float tileNumber = 6f;
         float width = 0.5625f * tileNumber;
-        float cameraRatio = (float)Camera.main.pixelWidth / (float)Camera.main.pixelHeight;
+        float cameraRatio = (float)Camera.main.pixelWidth / Camera.main.pixelHeight;
         float orthoSize = width / cameraRatio;
         if (orthoSize < 6.2f)
         {

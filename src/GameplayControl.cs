@@ -54,7 +54,7 @@ public class GameplayControl : MonoBehaviour
 		{
 			_time = value;
 			// 125 seconds shows as "02:05".
-			int m = (int)(value / 60);
+			int m = value / 60;
 			int s = value % 60;
 			gameplayPopupControl.tTime.text = m.ToString("00") + ":" + s.ToString("00");
 		}
@@ -117,16 +117,16 @@ public class GameplayControl : MonoBehaviour
 		{
 			SoundManager.instance.StopSound();
 			// Int Range gives 0..99, and <= 50 covers 51 of those values for PLAY_2.
-			AudioClipType rd = UnityEngine.Random.Range(0, 100) <= 50 ? AudioClipType.PLAY_2 : AudioClipType.PLAY_1;
+			AudioClipType musicType = UnityEngine.Random.Range(0, 100) <= 50 ? AudioClipType.PLAY_2 : AudioClipType.PLAY_1;
 			// The track restarts only if music is stopped or a different clip is playing, so the
 			// same track carries on across runs.
 			if (!SoundManager.instance.AS_MUSIC.isPlaying)
 			{
-				SoundManager.instance.PlayMusic(rd);
+				SoundManager.instance.PlayMusic(musicType);
 			}
-			else if (SoundManager.instance.AS_MUSIC.clip != SoundManager.instance.GetMusicClip(rd))
+			else if (SoundManager.instance.AS_MUSIC.clip != SoundManager.instance.GetMusicClip(musicType))
 			{
-				SoundManager.instance.PlayMusic(rd);
+				SoundManager.instance.PlayMusic(musicType);
 			}
 		}
 
@@ -188,9 +188,9 @@ public class GameplayControl : MonoBehaviour
 				// Random.Range with ints excludes the max, so wave i draws a level-define index
 				// from (i-1)*4 to i*4-1. For example, wave 3 picks one of 8..11. The data file is
 				// loaded now so the wave can start without loading.
-				int levelToWave = UnityEngine.Random.Range((i - 1) * 4, i * 4);
-				listEndlessId.Add(levelToWave);
-				LevelDefine.LevelDefineItem item = GameManager.levelDefine.listLevelDefine[levelToWave];
+				int levelDefineIndex = UnityEngine.Random.Range((i - 1) * 4, i * 4);
+				listEndlessId.Add(levelDefineIndex);
+				LevelDefine.LevelDefineItem item = GameManager.levelDefine.listLevelDefine[levelDefineIndex];
 				switch (item.dataFileType)
 				{
 					case LevelDefine.DataFileType.CONFIG:
@@ -277,9 +277,9 @@ public class GameplayControl : MonoBehaviour
 
 	WaitForSeconds waitCreateEnemy = new WaitForSeconds(0.005f);
 
-	IEnumerator SpawEnemy(EnemyObject eObj, float time, float timeMoveLoop)
+	IEnumerator SpawEnemy(EnemyObject eObj, float delay, float timeMoveLoop)
 	{
-		yield return new WaitForSeconds(time);
+		yield return new WaitForSeconds(delay);
 		enemy = PoolManager.Spawn<Enemy>("Enemy", new Vector3(0, 30, 0), Quaternion.Euler(0, 0, 0), null);
 		if (enemy != null)
 		{
@@ -307,10 +307,10 @@ public class GameplayControl : MonoBehaviour
 				// 1.5 with durations 2 and 1 give 2.5 s.
 				float totalTime = item.timeLoop - item.delayTimeStart;
 				float flyTime = item.durationMove;
-				float value = flyTime + item.delayTimeStart;
-				if (value > max)
+				float moveEndTime = flyTime + item.delayTimeStart;
+				if (moveEndTime > max)
 				{
-					max = value;
+					max = moveEndTime;
 				}
 			}
 			Invoke("MoveEnemyLoop", max);
@@ -460,14 +460,14 @@ public class GameplayControl : MonoBehaviour
 					//Random 1 file prefab
 					if (waveCount < listEndlessId.Count)
 					{
-						int levelToWave = listEndlessId[waveCount - 1];
-						LevelDefine.LevelDefineItem item = GameManager.levelDefine.listLevelDefine[levelToWave];
+						int levelDefineIndex = listEndlessId[waveCount - 1];
+						LevelDefine.LevelDefineItem item = GameManager.levelDefine.listLevelDefine[levelDefineIndex];
 						StartCoroutine(StartWave(item.level, item.wave));
 					}
 					else
 					{
-						int levelToWave = UnityEngine.Random.Range((waveCount - 1) * 4, waveCount * 4);
-						LevelDefine.LevelDefineItem item = GameManager.levelDefine.listLevelDefine[levelToWave];
+						int levelDefineIndex = UnityEngine.Random.Range((waveCount - 1) * 4, waveCount * 4);
+						LevelDefine.LevelDefineItem item = GameManager.levelDefine.listLevelDefine[levelDefineIndex];
 						switch (item.dataFileType)
 						{
 							case LevelDefine.DataFileType.CONFIG:
@@ -599,7 +599,7 @@ public class GameplayControl : MonoBehaviour
 		}
 		stoneScr.transform.rotation = Quaternion.Euler(0, 0, rot);
 		stoneScr.stoneObj = stoneObject;
-		float scale = (float)stoneObject.hp / maxHp;
+		float scale = stoneObject.hp / maxHp;
 		stoneScr.transform.localScale = new Vector3(scale, scale, 1);
 	}
 

@@ -44,7 +44,7 @@ public class Player : MonoBehaviour
     // Private fields
     private Transform mTransform;
     private SpriteRenderer shipRender;
-    private SkeletonRenderer component;
+    private SkeletonRenderer skeletonRenderer;
     private int currentBullLevel = 1;
     private bool safeLife; // Flag for temporary protection
     private ShieldType currentShieldType = ShieldType.NOONE;
@@ -58,7 +58,7 @@ public class Player : MonoBehaviour
         mTransform = transform;
         playerCtrl = GetComponent<PlayerController>();
         shipRender = GetComponent<SpriteRenderer>();
-        component = shipAnimation.gameObject.GetComponent<SkeletonRenderer>();
+        skeletonRenderer = shipAnimation.gameObject.GetComponent<SkeletonRenderer>();
     }
 
     // Method to change spine data asset (ship skin)
@@ -67,15 +67,15 @@ public class Player : MonoBehaviour
         shipAnimation.skeletonDataAsset = skeleton;
         // Clearing the cached atlas and skeleton data forces Initialize(true) to rebuild the
         // skeleton instead of reusing data loaded for the previous skin.
-        if (component.skeletonDataAsset != null)
+        if (skeletonRenderer.skeletonDataAsset != null)
         {
-            for (int i = 0; i < component.skeletonDataAsset.atlasAssets.Length; i++)
+            for (int i = 0; i < skeletonRenderer.skeletonDataAsset.atlasAssets.Length; i++)
             {
-                component.skeletonDataAsset.atlasAssets[i].Clear();
+                skeletonRenderer.skeletonDataAsset.atlasAssets[i].Clear();
             }
-            component.skeletonDataAsset.Clear();
+            skeletonRenderer.skeletonDataAsset.Clear();
         }
-        component.Initialize(true);
+        skeletonRenderer.Initialize(true);
     }
 
     void Start()
@@ -386,10 +386,10 @@ public class Player : MonoBehaviour
             enemy.Destroy2(true);
         }
         // The int Range excludes the max: 5 to 9 effects, at x from -5 to 4 and y from -10 to 9.
-        int num2 = UnityEngine.Random.Range(5, 10);
-        for (int i = 0; i < num2; i++)
+        int effectCount = UnityEngine.Random.Range(5, 10);
+        for (int i = 0; i < effectCount; i++)
         {
-            PoolManager.Spawn<EnemyClearEffect>("EnemyClearEffect", new Vector3((float)UnityEngine.Random.Range(-5, 5), (float)UnityEngine.Random.Range(-10, 10), 0f), Quaternion.Euler(0f, 0f, 0f), null);
+            PoolManager.Spawn<EnemyClearEffect>("EnemyClearEffect", new Vector3(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-10, 10), 0f), Quaternion.Euler(0f, 0f, 0f), null);
         }
     }
 }

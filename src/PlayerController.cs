@@ -557,16 +557,16 @@ public class PlayerController : MonoBehaviour {
 		if (b != null) {
 			var damage = dmg + (float)(dmg * 10 * powerPlus / 100.0);
 			var type = 1;
-			var idSkin = 0;
+			var idImg = 0;
 			if (type == 1) {
 				damage += dmg * 0.25f;
-				idSkin = 24;
+				idImg = 24;
 			} else if (type == 2) {
 				damage += dmg * 0.5f;
-				idSkin = 25;
+				idImg = 25;
 			} else if (type == 3) {
 				damage += dmg;
-				idSkin = 26;
+				idImg = 26;
 			}
 			b.setBull(typeBull, player.indexSkin, 8, damage, speed, null);
 		}
@@ -720,14 +720,14 @@ public class PlayerController : MonoBehaviour {
 		BulletController b = PoolManager.Spawn<BulletController>("BulletController", posFire, Quaternion.Euler(new Vector3(0f, 0f, rot)));
 		if (b != null) {
 			var damage = dmg + (float)(powerPlus * 10 * dmg / 100.0);
-			int type2 = player.indexSkin;
-			if (type2 == 1) {
+			int idSkin = player.indexSkin;
+			if (idSkin == 1) {
 				damage += dmg * 0.6f;
 			}
-			if (type2 == 2) {
+			if (idSkin == 2) {
 				damage += dmg * 1.5f;
 			}
-			b.setBull(typeBull, type2, 1, damage, speed);
+			b.setBull(typeBull, idSkin, 1, damage, speed);
 		}
 	}
 
@@ -885,10 +885,10 @@ public class PlayerController : MonoBehaviour {
 		if (b != null) {
 			dmg += (float)(dmg * 10 * powerPlus / 100.0);
 			int skin = player.indexSkin;
-			int i2Prefab = 5;
+			int idImg = 5;
 			if (skin == 1) {
 				dmg += dmg * 0.5f;
-				i2Prefab = 42;
+				idImg = 42;
 			}
 			b.setBull(typeBull, skin, 0, dmg, speed);
 		}
@@ -1190,13 +1190,13 @@ public class PlayerController : MonoBehaviour {
 	/// The laser hits only one target per volley. The centre ray wins, then left, then right. The
 	/// side rays spread wider with level; for example, level 10 puts them 0.3 either side.
 	/// </summary>
-	private void FireLaze(float[] dmgLaze, bool sp = false) {
-		RaycastHit2D hitCenter = Physics2D.Raycast((mTransform.position + Vector3.up / 2), mTransform.up, (float)12.8, (int)maskCheck);
-		RaycastHit2D hitLeft = Physics2D.Raycast((mTransform.position + new Vector3(-0.1f - 0.02f * levelBull, 1f, 0f)), mTransform.up, (float)12.8, (int)maskCheck);
-		RaycastHit2D hitRight = Physics2D.Raycast((mTransform.position + new Vector3(0.1f + 0.02f * levelBull, 1f, 0f)), mTransform.up, (float)12.8, (int)maskCheck);
+	private void FireLaze(float[] dmgLaze, bool isSuper = false) {
+		RaycastHit2D hitCenter = Physics2D.Raycast((mTransform.position + Vector3.up / 2), mTransform.up, 12.8f, maskCheck);
+		RaycastHit2D hitLeft = Physics2D.Raycast((mTransform.position + new Vector3(-0.1f - 0.02f * levelBull, 1f, 0f)), mTransform.up, 12.8f, maskCheck);
+		RaycastHit2D hitRight = Physics2D.Raycast((mTransform.position + new Vector3(0.1f + 0.02f * levelBull, 1f, 0f)), mTransform.up, 12.8f, maskCheck);
 		// levelBull indexes the table directly, so it must stay within 0..13.
 		float damage = dmgLaze[levelBull];
-		if (sp) {
+		if (isSuper) {
 			damage = dmgLaze[13];
 		}
 		// Skin 1 adds 70% before the power bonus, so the two compound.
@@ -1211,7 +1211,7 @@ public class PlayerController : MonoBehaviour {
 		if (hitCenter.collider != null) {
 			Player.Instance.SetLevelLaze(hitCenter.point, hitCenter.collider);
 			Enemy enemy = hitCenter.collider.gameObject.GetComponent<Enemy>();
-			Stone enenyStone = hitCenter.collider.gameObject.GetComponent<Stone>();
+			Stone enemyStone = hitCenter.collider.gameObject.GetComponent<Stone>();
 			BossController boss = hitCenter.collider.GetComponent<BossController>();
 			if (boss != null) {
 				boss.hp -= damageTotal;
@@ -1221,8 +1221,8 @@ public class PlayerController : MonoBehaviour {
 				enemy.TakeDamage(damageTotal);
 				PoolManager.Spawn<HitEnemyEffect>("HitEnemyEffect", hitCenter.transform.position, Quaternion.Euler(0f, 0f, 0f));
 			}
-			if (enenyStone != null) {
-				enenyStone.TakeDamage(damageTotal);
+			if (enemyStone != null) {
+				enemyStone.TakeDamage(damageTotal);
 				PoolManager.Spawn<HitEnemyEffect>("HitEnemyEffect", hitCenter.transform.position, Quaternion.Euler(0f, 0f, 0f));
 			}
 		} else {
@@ -1319,78 +1319,78 @@ public class PlayerController : MonoBehaviour {
 	private void FireBull6(int level) {
 		Vector3 pos = mTransform.position;
 		pos.y += 0.7f;
-		Vector3 mini = pos;
+		Vector3 posFire1 = pos;
 		Vector3 posFire2 = pos;
-		mini.x -= 0.52f;
+		posFire1.x -= 0.52f;
 		posFire2.x += 0.52f;
 		switch (level) {
 			case 0:
-				FireBull6(mini, 0.5f, 10f, 16, 7, 0);
+				FireBull6(posFire1, 0.5f, 10f, 16, 7, 0);
 				FireBull6(posFire2, 0.5f, 10f, 16, 7, 0);
 				FireBull6(pos, 1f, 20f);
 				break;
 			case 1:
-				FireBull6(mini, 1f, 10f, 16, 7, 0);
+				FireBull6(posFire1, 1f, 10f, 16, 7, 0);
 				FireBull6(posFire2, 1f, 10f, 16, 7, 0);
 				FireBull6(pos, 2f, 20f, 11, 6, 2);
 				break;
 			case 2:
-				FireBull6(mini, 1.5f, 10f, 16, 7, 0);
+				FireBull6(posFire1, 1.5f, 10f, 16, 7, 0);
 				FireBull6(posFire2, 1.5f, 10f, 16, 7, 0);
 				FireBull6(pos, 3f, 20f, 11, 6, 3);
 				break;
 			case 3:
-				FireBull6(mini, 2, 15f, 16, 7, 0);
+				FireBull6(posFire1, 2, 15f, 16, 7, 0);
 				FireBull6(posFire2, 2, 15f, 16, 7, 0);
 				FireBull6(pos, 4f, 25f, 12, 6, 4);
 				break;
 			case 4:
-				FireBull6(mini, 2.5f, 15f, 17, 7, 0);
+				FireBull6(posFire1, 2.5f, 15f, 17, 7, 0);
 				FireBull6(posFire2, 2.5f, 15f, 17, 7, 0);
 				FireBull6(pos, 5f, 25f, 12, 6, 5);
 				break;
 			case 5:
-				FireBull6(mini, 2.5f, 15f, 17, 7, 0);
+				FireBull6(posFire1, 2.5f, 15f, 17, 7, 0);
 				FireBull6(posFire2, 2.5f, 15f, 17, 7, 0);
 				FireBull6(pos, 6f, 25f, 12, 6, 6);
 				break;
 			case 6:
-				FireBull6(mini, 2.5f, 20f, 17, 7, 0);
+				FireBull6(posFire1, 2.5f, 20f, 17, 7, 0);
 				FireBull6(posFire2, 2.5f, 20f, 17, 7, 0);
 				FireBull6(pos, 7f, 25f, 13, 6, 7);
 				break;
 			case 7:
-				FireBull6(mini, 2.5f, 20f, 17, 7, 0);
+				FireBull6(posFire1, 2.5f, 20f, 17, 7, 0);
 				FireBull6(posFire2, 2.5f, 20f, 17, 7, 0);
 				FireBull6(pos, 7.5f, 25f, 13, 6, 8);
 				break;
 			case 8:
-				FireBull6(mini, 2.5f, 20f, 18, 7, 0);
+				FireBull6(posFire1, 2.5f, 20f, 18, 7, 0);
 				FireBull6(posFire2, 2.5f, 20f, 18, 7, 0);
 				FireBull6(pos, 8, 25f, 13, 6, 9);
 				break;
 			case 9:
-				FireBull6(mini, 3, 25f, 18, 7, 0);
+				FireBull6(posFire1, 3, 25f, 18, 7, 0);
 				FireBull6(posFire2, 3, 25f, 18, 7, 0);
 				FireBull6(pos, 8f, 30f, 14, 6, 10);
 				break;
 			case 10:
-				FireBull6(mini, 3, 25f, 18, 7, 0);
+				FireBull6(posFire1, 3, 25f, 18, 7, 0);
 				FireBull6(posFire2, 3, 25f, 18, 7, 0);
 				FireBull6(pos, 8.5f, 30f, 14, 6, 11);
 				break;
 			case 11:
-				FireBull6(mini, 3.5f, 25f, 18, 7, 0);
+				FireBull6(posFire1, 3.5f, 25f, 18, 7, 0);
 				FireBull6(posFire2, 3.5f, 25f, 18, 7, 0);
 				FireBull6(pos, 8.5f, 30f, 14, 6, 12);
 				break;
 			case 12:
-				FireBull6(mini, 3.5f, 30f, 18, 7, 0);
+				FireBull6(posFire1, 3.5f, 30f, 18, 7, 0);
 				FireBull6(posFire2, 3.5f, 30f, 18, 7, 0);
 				FireBull6(pos, 9, 30f, 14, 6, 13);
 				break;
 			case 13:
-				FireBull6(mini, 4, 40f, 18, 7, 0);
+				FireBull6(posFire1, 4, 40f, 18, 7, 0);
 				FireBull6(posFire2, 4, 40f, 18, 7, 0);
 				FireBull6(pos, 12f, 40f, 14, 6, 16);
 				break;
@@ -1625,7 +1625,7 @@ public class PlayerController : MonoBehaviour {
 	private void FireSubBull7Skill(Vector3 posFire, float damage, float speed = 10f)
 	{
 		if (secCD > 0) return;
-		int powerPlus = (int)shipSaveInfo.power.GetValue() - 10;
+		int powerPlus = shipSaveInfo.power.GetValue() - 10;
 		damage = damage + (float)(powerPlus * 10 * damage / 100.0 * 0.8f);
 		// For skin 1 the net effect is 0.75 times the boosted damage (x1.5 then x0.5).
 		if (player.indexSkin == 1)
@@ -1663,7 +1663,7 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	private void FireAimBull7(Vector3 posFire, float damage, float rot, Transform dir, float speed = 10f) {
 		if (secCD > 0) return;
-		int powerPlus = (int)shipSaveInfo.power.GetValue() - 10;
+		int powerPlus = shipSaveInfo.power.GetValue() - 10;
 		damage = damage + (float)(powerPlus * 10 * damage / 100.0 * 0.8f);
 		int idSkin = player.indexSkin;
 		if (idSkin == 2) {
@@ -1815,14 +1815,14 @@ public class PlayerController : MonoBehaviour {
 		}
 		Vector3 pos = mTransform.position;
 		pos.y += 0.7f;
-		Vector3 minientity = pos;
+		Vector3 posFire1 = pos;
 		Vector3 posFire2 = pos;
-		minientity.x -= 0.38f;
-		minientity.y -= 0.2f;
+		posFire1.x -= 0.38f;
+		posFire1.y -= 0.2f;
 		posFire2.x += 0.38f;
 		posFire2.y -= 0.2f;
 		FireBull6(posFire2, level + 1, 30f, 23, 8, 30);
-		FireBull6(minientity, level + 1, 30f, 23, 8, 30);
+		FireBull6(posFire1, level + 1, 30f, 23, 8, 30);
 		checkFire = true;
 		Invoke("EndSub", 0.8f - level * 0.05f);
 	}
@@ -1867,7 +1867,7 @@ public class PlayerController : MonoBehaviour {
 		// ones 0..44°, and speeds are 15..19.
 		if (secSubBulet9 > bullet9SubDuration[level]) {
 			for (int index = 0; index < maxSubBullet[level]; index++) {
-				FireBull9Rotate(posFire, index % 2 == 0 ? (float)UnityEngine.Random.Range(-45, 0) : (float)UnityEngine.Random.Range(0, 45), 1f, UnityEngine.Random.Range(15, 20));
+				FireBull9Rotate(posFire, index % 2 == 0 ? UnityEngine.Random.Range(-45, 0) : UnityEngine.Random.Range(0, 45), 1f, UnityEngine.Random.Range(15, 20));
 			}
 			secSubBulet9 = 0f;
 		}
@@ -1881,20 +1881,20 @@ public class PlayerController : MonoBehaviour {
 		int powerPlus = shipSaveInfo.power.GetValue() - 10;
 		dmg = dmg + (float)(powerPlus * 10 * dmg / 100.0 * 0.8f);
 		dmgPerEnemy = dmgPerEnemy + (float)(powerPlus * 10 * dmgPerEnemy / 100.0 * 0.8f);
-		RaycastHit2D[] hit2s = Physics2D.RaycastAll((mTransform.position + Vector3.up / 2), mTransform.up, 12.8f, (int)maskCheck);
-		for (int index = 0; index < hit2s.Length; index++) {
-			Enemy enemy = hit2s[index].collider.GetComponent<Enemy>();
+		RaycastHit2D[] hits = Physics2D.RaycastAll((mTransform.position + Vector3.up / 2), mTransform.up, 12.8f, maskCheck);
+		for (int index = 0; index < hits.Length; index++) {
+			Enemy enemy = hits[index].collider.GetComponent<Enemy>();
 			if (enemy != null) {
 				enemy.TakeDamage(dmg + dmgPerEnemy);
 			}
-			Stone enemyStone = hit2s[index].collider.GetComponent<Stone>();
+			Stone enemyStone = hits[index].collider.GetComponent<Stone>();
 			if (enemyStone != null) {
 				enemyStone.TakeDamage(dmg + dmgPerEnemy);
 			}
-			BossController boss = hit2s[index].collider.GetComponent<BossController>();
+			BossController boss = hits[index].collider.GetComponent<BossController>();
 			if (boss != null) {
 				boss.hp -= dmg + dmgPerEnemy;
-				PoolManager.Spawn<HitBossEffect>("HitBossEffect", hit2s[index].point, Quaternion.Euler(0f, 0f, 0f));
+				PoolManager.Spawn<HitBossEffect>("HitBossEffect", hits[index].point, Quaternion.Euler(0f, 0f, 0f));
 			}
 		}
 	}
@@ -1949,22 +1949,22 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	private void FireSubAimBull9(Vector3 posFire) {
 		if (secSubAimBulet9 > bullet9SubArmDuration[levelBull]) {
-			Vector3 posMini = posFire;
-			posMini.x = posMini.x - 1;
-			posMini.y = posMini.y;
-			Vector3 posMini9 = posFire;
-			posMini9.x = posMini9.x + 1;
-			posMini9.y = posMini9.y;
-			FireAimBull9(posMini, bullet9RocketDamage[levelBull], 30, getDirLeft());
-			FireAimBull9(posMini9, bullet9RocketDamage[levelBull], -30f, getDirRight());
-			Vector3 posMini2 = posFire;
-			posMini2.x -= 1;
-			posMini2.y -= 1;
-			Vector3 posMini29 = posFire;
-			posMini29.x += 1;
-			posMini29.y -= 1;
-			FireAimBull9(posMini2, bullet9RocketDamage[levelBull], 120, getDirLeft());
-			FireAimBull9(posMini29, bullet9RocketDamage[levelBull], -120, getDirRight());
+			Vector3 posUpperLeft = posFire;
+			posUpperLeft.x = posUpperLeft.x - 1;
+			posUpperLeft.y = posUpperLeft.y;
+			Vector3 posUpperRight = posFire;
+			posUpperRight.x = posUpperRight.x + 1;
+			posUpperRight.y = posUpperRight.y;
+			FireAimBull9(posUpperLeft, bullet9RocketDamage[levelBull], 30, getDirLeft());
+			FireAimBull9(posUpperRight, bullet9RocketDamage[levelBull], -30f, getDirRight());
+			Vector3 posLowerLeft = posFire;
+			posLowerLeft.x -= 1;
+			posLowerLeft.y -= 1;
+			Vector3 posLowerRight = posFire;
+			posLowerRight.x += 1;
+			posLowerRight.y -= 1;
+			FireAimBull9(posLowerLeft, bullet9RocketDamage[levelBull], 120, getDirLeft());
+			FireAimBull9(posLowerRight, bullet9RocketDamage[levelBull], -120, getDirRight());
 			secSubAimBulet9 = 0;
 		}
 	}

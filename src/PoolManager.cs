@@ -18,7 +18,7 @@ public class PoolManager : MonoBehaviour
     public static Dictionary<string, int> ObjectMaxDict;
     public static  Component scr;
     GameObject PoolGroup;
-    List<Component> l;
+    List<Component> idleList;
     public static List<GameObject> listActiveGroup;
     public static List<string> listActiveGroupName;
     public static List<string> listInactiveGroupName;
@@ -26,7 +26,7 @@ public class PoolManager : MonoBehaviour
     List<EnemyBullet> listAllEnemyBullet = new List<EnemyBullet>();
 	string textTest = string.Empty;
     string key;
-    GameObject _group;
+    GameObject groupToClear;
     bool isLast;
     List<Component> listComponentInDic;
     List<Component> listActiveComponent = new List<Component>();
@@ -41,13 +41,13 @@ public class PoolManager : MonoBehaviour
         if (isActive) {
             // Group names and group objects sit in parallel lists, so index j in the name list
             // must always match index j in the object list.
-            for (int i = listActiveGroup.Count, j = 0; j < i; j++) {
+            for (int count = listActiveGroup.Count, j = 0; j < count; j++) {
                 if (string.Equals(listActiveGroupName[j], groupName)) {
                     return listActiveGroup[j];
                 }
             }
         } else {
-            for (int i = listInActiveGroup.Count, j = 0; j < i; j++) {
+            for (int count = listInActiveGroup.Count, j = 0; j < count; j++) {
                 if (string.Equals(listInactiveGroupName[j], groupName)) {
                     return listInActiveGroup[j];
                 }
@@ -127,27 +127,27 @@ public class PoolManager : MonoBehaviour
         // The key is the type's full name, so it matches the plain class name only for types
         // outside a namespace; "EnemyBullet" below relies on that.
         string key = typeof(T) + "";
-        GameObject temp = new GameObject();
-        temp.transform.SetParent(PoolGroup.transform);
-        temp.name = key + "_Group";
-        listInActiveGroup.Add(temp);
-        listInactiveGroupName.Add(temp.name);
-        GameObject temp1 = new GameObject();
-        temp1.transform.SetParent(PoolGroup.transform);
-        temp1.name = key + "_Active_Group";
-        listActiveGroup.Add(temp1);
-        listActiveGroupName.Add(temp1.name);
+        GameObject inactiveGroup = new GameObject();
+        inactiveGroup.transform.SetParent(PoolGroup.transform);
+        inactiveGroup.name = key + "_Group";
+        listInActiveGroup.Add(inactiveGroup);
+        listInactiveGroupName.Add(inactiveGroup.name);
+        GameObject activeGroup = new GameObject();
+        activeGroup.transform.SetParent(PoolGroup.transform);
+        activeGroup.name = key + "_Active_Group";
+        listActiveGroup.Add(activeGroup);
+        listActiveGroupName.Add(activeGroup.name);
 
         for (int i = 0; i < num; i++)
         {
             // Instances start at startPos, the same parking spot Clear uses.
-            T temp2 = (T)Instantiate(prefap, startPos, Quaternion.Euler(0, 0, 0)).GetComponent<T>();
-            temp2.transform.SetParent(temp.transform);
-            list.Add(temp2);
-            temp2.gameObject.SetActive(false);
+            T pooledItem = Instantiate(prefap, startPos, Quaternion.Euler(0, 0, 0)).GetComponent<T>();
+            pooledItem.transform.SetParent(inactiveGroup.transform);
+            list.Add(pooledItem);
+            pooledItem.gameObject.SetActive(false);
             if (key.Equals("EnemyBullet"))
             {
-                listAllEnemyBullet.Add(temp2.GetComponent<EnemyBullet>());
+                listAllEnemyBullet.Add(pooledItem.GetComponent<EnemyBullet>());
             }
         }
         // Add throws on a duplicate key, so each component type can be pooled only once.
@@ -163,17 +163,17 @@ public class PoolManager : MonoBehaviour
     public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation, string poolkey = null) where T : Component
 	{
         string key = typeof(T) + "";
-		instance.l = ObjectDict[prefapName];
+		instance.idleList = ObjectDict[prefapName];
 		// An empty pool returns null; the pool never grows past its size from Start.
-		if (instance.l.Count > 0)
+		if (instance.idleList.Count > 0)
         {
 			// If the head item isn't a T, it stays in the list and null is returned, so later
 			// calls fail the same way.
-			scr = instance.l[0] as T;
+			scr = instance.idleList[0] as T;
             int index = 0;
 			if (scr != null)
 			{
-                instance.l.RemoveAt(index);
+                instance.idleList.RemoveAt(index);
 				scr.gameObject.SetActive(true);
 				scr.transform.position = position;
 				scr.transform.rotation = rotation;
@@ -201,11 +201,11 @@ public class PoolManager : MonoBehaviour
     public static void ClearAll<T>() where T : Component
     {
         instance.key = typeof(T).ToString();
-        instance._group = GetGroup(true, instance.key + "_Active_Group");
+        instance.groupToClear = GetGroup(true, instance.key + "_Active_Group");
         List<T> list = new List<T>();
         // Passing true also gathers inactive children, so hidden instances are returned to the
         // pool too.
-        instance._group.GetComponentsInChildren<T>(true, list);
+        instance.groupToClear.GetComponentsInChildren<T>(true, list);
         foreach (T item in list)
         {
             Clear<T>(item);

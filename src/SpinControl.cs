@@ -82,7 +82,7 @@ public class SpinControl : MonoBehaviour {
         // slots evenly around the wheel.
         for (int i = 0; i < 14; i++)
         {
-			GameObject go = (GameObject)Instantiate(spinItemPrefap, new Vector3(0, 0.9f, 0), Quaternion.Euler(0, 0, 25.715f * i));
+			GameObject go = Instantiate(spinItemPrefap, new Vector3(0, 0.9f, 0), Quaternion.Euler(0, 0, 25.715f * i));
 			// With worldPositionStays false, the spawn position and rotation become local to
 			// itemGroup.
 			go.transform.SetParent(itemGroup.transform, false);

@@ -50,7 +50,7 @@ namespace TimeCountExtension
 
                     int totalSec = (int)dateDiff.TotalSeconds;
 
-                    _item.numCountCompleted += (int)totalSec / _item.maxCountValue;
+                    _item.numCountCompleted += totalSec / _item.maxCountValue;
 
                     _item.count = totalSec % _item.maxCountValue;
 
