@@ -91,97 +91,97 @@ public class DailyQuestItem: MonoBehaviour {
 	{
 		
 		string info = string.Empty;
-		int value = 0;
+		int targetCount = 0;
 		switch(idDailyQuest)
 		{
 		case IDDailyQuest.BOSS_DEFEAT_1_BOSS_HARD:
 			info = LanguageManager.GetText(LanguageKey.msg_defeat_boss_hard);
 			typeQuest = TypeDailyQuest.BOSS;
-			value = 1;
+			targetCount = 1;
 			break;
 		case IDDailyQuest.BOSS_DEFEAT_2_BOSS_MEDIUM:
 			typeQuest = TypeDailyQuest.BOSS;
 			info = LanguageManager.GetText(LanguageKey.msg_defeat_boss_medium);
-			value = 2;
+			targetCount = 2;
 			break;
 		case IDDailyQuest.BOSS_DEFEAT_3_BOSS_EASY:
 			typeQuest = TypeDailyQuest.BOSS;
 			info = LanguageManager.GetText(LanguageKey.msg_defeat_boss_easy);
-			value = 3;
+			targetCount = 3;
 			break;
 		case IDDailyQuest.BOSS_GET_1000_GOLD:
 			typeQuest = TypeDailyQuest.BOSS;
 			info = LanguageManager.GetText(LanguageKey.msg_bonus_gold_boss_kille);
-			value = 1000;
+			targetCount = 1000;
 			break;
 		case IDDailyQuest.CAMPAIN_GET_1000_GOLD:
 			typeQuest = TypeDailyQuest.CAMPAIN;
 			info = LanguageManager.GetText(LanguageKey.msg_earn_gold_campaign);
-			value = 1000;
+			targetCount = 1000;
 			break;
 		case IDDailyQuest.CAMPAIN_GET_VICTORY_2_TIME:
 			typeQuest = TypeDailyQuest.CAMPAIN;
 			info = LanguageManager.GetText(LanguageKey.msg_get_victory_campaign);
-			value = 2;
+			targetCount = 2;
 			break;
 		case IDDailyQuest.CAMPAIN_KILL_1000_ALIEN:
 			typeQuest = TypeDailyQuest.CAMPAIN;
 			info = LanguageManager.GetText(LanguageKey.msg_kill_aliens);
-			value = 1000;
+			targetCount = 1000;
 			break;
 		case IDDailyQuest.CAMPAIN_PASS_30_WAVE:
 			typeQuest = TypeDailyQuest.CAMPAIN;
 			info = LanguageManager.GetText(LanguageKey.msg_pass_wave_campaign);
-			value = 30;
+			targetCount = 30;
 			break;
 		case IDDailyQuest.ENDLESS_GET_1000_GOLD:
 			typeQuest = TypeDailyQuest.ENDLESS;
 			info = LanguageManager.GetText(LanguageKey.msg_earn_gold_endless);
-			value = 1000;
+			targetCount = 1000;
 			break;
 		case IDDailyQuest.ENDLESS_KILL_5_BOSSES:
 			typeQuest = TypeDailyQuest.ENDLESS;
 			info = LanguageManager.GetText(LanguageKey.msg_kill_boss_endless);
-			value = 5;
+			targetCount = 5;
 			break;
 		case IDDailyQuest.ENDLESS_PLAY_2_TIME:
 			typeQuest = TypeDailyQuest.ENDLESS;
 			info = LanguageManager.GetText(LanguageKey.msg_play_endless);
-			value = 2;
+			targetCount = 2;
 			break;
 		case IDDailyQuest.OTHER_ROLL_SPIN_2_TIMES:
 			typeQuest = TypeDailyQuest.OTHER;
 			info = LanguageManager.GetText(LanguageKey.msg_roll_lucky);
-			value = 2;
+			targetCount = 2;
 			break;
 		case IDDailyQuest.OTHER_UPGRADE_SPACESHIP_1_TIME:
 			typeQuest = TypeDailyQuest.OTHER;
 			info = LanguageManager.GetText(LanguageKey.msg_upgrade);
-			value = 1;
+			targetCount = 1;
 			break;
 		case IDDailyQuest.OTHER_USE_3_BOOSTERS:
 			typeQuest = TypeDailyQuest.OTHER;
 			info = LanguageManager.GetText(LanguageKey.msg_use_booster);
-			value = 3;
+			targetCount = 3;
 			break;
 		case IDDailyQuest.SOCIAL_GO_FANPAGE:
 			typeQuest = TypeDailyQuest.SOCIAL;
 			info = LanguageManager.GetText(LanguageKey.msg_go_to_fan_page);
-			value = 1;
+			targetCount = 1;
 			break;
 		case IDDailyQuest.SOCIAL_INVITE_FRIEND:
 			typeQuest = TypeDailyQuest.SOCIAL;
 			info = LanguageManager.GetText(LanguageKey.msg_invite_friends_by_facebook);
-			value = 1;
+			targetCount = 1;
 			break;
 		case IDDailyQuest.SOCIAL_WATCH_VIDEO:
 			typeQuest = TypeDailyQuest.SOCIAL;
 			info = LanguageManager.GetText(LanguageKey.msg_watch_video);
-			value = 1;
+			targetCount = 1;
 			break;
 		}
 		// The shown target comes from this switch, not from valueNeed in the save.
-		info = info.Replace("{0}", value.ToString());
+		info = info.Replace("{0}", targetCount.ToString());
 		tInfo.text = info;
 	}
 
@@ -218,8 +218,8 @@ public class DailyQuestItem: MonoBehaviour {
 			SoundManager.instance.PlaySound(AudioClipType.CLICK);
 			// isCompleted moves the row to state 2 on the UpdateProgressBar below.
 			dailyQuestModule.isCompleted = true;
-			GameManager.dataSave.coin = new SafeInt (GameManager.dataSave.coin.GetValue () + 500);
-			GameManager.CreateRewardEffect (5, bGo.transform.position, GameDefine.instance.sprCoin,500);
+			GameManager.dataSave.coin = new SafeInt (GameManager.dataSave.coin.GetValue () + coinReward);
+			GameManager.CreateRewardEffect (5, bGo.transform.position, GameDefine.instance.sprCoin,coinReward);
 			MenuControl.instance.InitUINotify ();
 		} else if (canGetReward == 0) {
 			switch (idDailyQuest) 

@@ -164,8 +164,8 @@ public class GameManager : MonoBehaviour
             }
 
             dataSave.listItemSaveInfo = new List<ItemSaveInfo>();
-            // One entry per ItemType in enum order. UpdateSaveItem indexes this list by position
-            // 0-4, so reordering the enum changes which item a reward lands in.
+            // One entry per ItemType in enum order. UpdateSaveItem indexes this list by
+            // (int)ItemType, so reordering the enum changes which item a reward lands in.
             var datas = Enum.GetValues(typeof(ItemType));
             for (int i = 0; i < datas.Length; i++)
             {
@@ -212,11 +212,11 @@ public class GameManager : MonoBehaviour
 
             for(int i = 0; i < 50; i++)
             {
-                BossModeSaveData datsa = new BossModeSaveData();
+                BossModeSaveData bossSaveData = new BossModeSaveData();
 
-                datsa.star = 0;
+                bossSaveData.star = 0;
 
-                dataSave.listBossSaveData.Add(datsa);
+                dataSave.listBossSaveData.Add(bossSaveData);
             }
 
             dataSave.dailyCount = 1;
@@ -422,11 +422,11 @@ public class GameManager : MonoBehaviour
 
             for(int i = 0; i < 50; i++)
             {
-                BossModeSaveData datsa = new BossModeSaveData();
+                BossModeSaveData bossSaveData = new BossModeSaveData();
 
-                datsa.star = 0;
+                bossSaveData.star = 0;
 
-                dataSave.listBossSaveData.Add(datsa);
+                dataSave.listBossSaveData.Add(bossSaveData);
             }
         }
 
@@ -655,15 +655,15 @@ public class GameManager : MonoBehaviour
             case PackItemType.ItemHeart:
                 // Sprite indexes follow the same item positions as listItemSaveInfo in
                 // UpdateSaveItem: power 0, super power 1, heart 2, missile 3, shield 4.
-                return GameDefine.instance.listItemsSpr[2];
+                return GameDefine.instance.listItemsSpr[(int)ItemType.IT_HEART];
             case PackItemType.ItemMissile:
-                return GameDefine.instance.listItemsSpr[3];
+                return GameDefine.instance.listItemsSpr[(int)ItemType.IT_MISSILE];
             case PackItemType.ItemPower:
-                return GameDefine.instance.listItemsSpr[0];
+                return GameDefine.instance.listItemsSpr[(int)ItemType.IT_POWER];
             case PackItemType.ItemShield:
-                return GameDefine.instance.listItemsSpr[4];
+                return GameDefine.instance.listItemsSpr[(int)ItemType.IT_SHIELD];
             case PackItemType.ItemSuperPower:
-                return GameDefine.instance.listItemsSpr[1];
+                return GameDefine.instance.listItemsSpr[(int)ItemType.IT_SUPER_POWER];
             case PackItemType.Ship0:
                 // A ship reward is shown with its skin 0 sprite.
                 return GameDefine.instance.listShipInfo[0].listSkinSprites[0];
@@ -711,19 +711,19 @@ public class GameManager : MonoBehaviour
                 GameManager.dataSave.crystal += new SafeInt(addValue);
                 break;
             case PackItemType.ItemHeart:
-                GameManager.dataSave.listItemSaveInfo[2].number += new SafeInt(addValue);
+                GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_HEART].number += new SafeInt(addValue);
                 break;
             case PackItemType.ItemMissile:
-                GameManager.dataSave.listItemSaveInfo[3].number += new SafeInt(addValue);
+                GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_MISSILE].number += new SafeInt(addValue);
                 break;
             case PackItemType.ItemPower:
-                GameManager.dataSave.listItemSaveInfo[0].number += new SafeInt(addValue);
+                GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_POWER].number += new SafeInt(addValue);
                 break;
             case PackItemType.ItemShield:
-                GameManager.dataSave.listItemSaveInfo[4].number += new SafeInt(addValue);
+                GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_SHIELD].number += new SafeInt(addValue);
                 break;
             case PackItemType.ItemSuperPower:
-                GameManager.dataSave.listItemSaveInfo[1].number += new SafeInt(addValue);
+                GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_SUPER_POWER].number += new SafeInt(addValue);
                 break;
             case PackItemType.Ship0:
                 GameManager.GetShipSaveInfo(0, 0).itemCount += new SafeInt(addValue);

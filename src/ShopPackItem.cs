@@ -72,19 +72,19 @@ public class ShopPackItem : ShopItemBase {
 			case PackItemType.ItemPower:
 				// Indices 0 to 4 must stay in step with the listItemsSpr indices in
 				// PackItemTypeToSprite.
-				GameManager.dataSave.listItemSaveInfo[0].number += new SafeInt(pack.listItems[i].num);
+				GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_POWER].number += new SafeInt(pack.listItems[i].num);
 				break;
 			case PackItemType.ItemSuperPower:
-				GameManager.dataSave.listItemSaveInfo[1].number += new SafeInt(pack.listItems[i].num);
+				GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_SUPER_POWER].number += new SafeInt(pack.listItems[i].num);
 				break;
 			case PackItemType.ItemHeart:
-				GameManager.dataSave.listItemSaveInfo[2].number += new SafeInt(pack.listItems[i].num);
+				GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_HEART].number += new SafeInt(pack.listItems[i].num);
 				break;
 			case PackItemType.ItemMissile:
-				GameManager.dataSave.listItemSaveInfo[3].number += new SafeInt(pack.listItems[i].num);
+				GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_MISSILE].number += new SafeInt(pack.listItems[i].num);
 				break;
 			case PackItemType.ItemShield:
-				GameManager.dataSave.listItemSaveInfo[4].number += new SafeInt(pack.listItems[i].num);
+				GameManager.dataSave.listItemSaveInfo[(int)ItemType.IT_SHIELD].number += new SafeInt(pack.listItems[i].num);
 				break;
 			case PackItemType.Ship0:
 			case PackItemType.Ship1:
@@ -100,13 +100,13 @@ public class ShopPackItem : ShopItemBase {
                 // itemCount.
                 if (num == 0)
                 {
-                    // The ship index is the enum value minus 2, so Ship0..Ship9 must keep their
-                    // values relative to that offset.
-                    GameManager.GetShipSaveInfo((int)pack.listItems[i].type - 2, 0).isUnlocked = new SafeInt(1);
+                    // The ship index is the enum value minus Ship0's, so Ship0..Ship9 must stay in
+                    // order.
+                    GameManager.GetShipSaveInfo((int)pack.listItems[i].type - (int)PackItemType.Ship0, 0).isUnlocked = new SafeInt(1);
                 }
                 else
                 {
-                    GameManager.GetShipSaveInfo((int)pack.listItems[i].type - 2, 0).itemCount += new SafeInt(num);
+                    GameManager.GetShipSaveInfo((int)pack.listItems[i].type - (int)PackItemType.Ship0, 0).itemCount += new SafeInt(num);
                 }
 				break;
 			default:
@@ -131,10 +131,10 @@ public class ShopPackItem : ShopItemBase {
 				int num = pack.listItems[i].num;
 				// Integer division truncates, so 2500 shows "2k". Exactly 1000 is not abbreviated
 				// and shows "+1000" or "X1000". Zero or negative amounts show no text.
-				int num2 = (num <= 1000) ? num : (num / 1000);
+				int shortValue = (num <= 1000) ? num : (num / 1000);
 				if (num > 1000)
 				{
-					listItemValue[i].text = num2.ToString() + "k";
+					listItemValue[i].text = shortValue.ToString() + "k";
 				}
                 else if (pack.listItems[i].type == PackItemType.Coin)
                 {
@@ -182,15 +182,15 @@ public class ShopPackItem : ShopItemBase {
 		case PackItemType.Crystal:
 			return GameDefine.instance.sprCrystal;
 		case PackItemType.ItemHeart:
-			return GameDefine.instance.listItemsSpr[2];
+			return GameDefine.instance.listItemsSpr[(int)ItemType.IT_HEART];
 		case PackItemType.ItemMissile:
-			return GameDefine.instance.listItemsSpr[3];
+			return GameDefine.instance.listItemsSpr[(int)ItemType.IT_MISSILE];
 		case PackItemType.ItemPower:
-			return GameDefine.instance.listItemsSpr[0];
+			return GameDefine.instance.listItemsSpr[(int)ItemType.IT_POWER];
 		case PackItemType.ItemShield:
-			return GameDefine.instance.listItemsSpr[4];
+			return GameDefine.instance.listItemsSpr[(int)ItemType.IT_SHIELD];
 		case PackItemType.ItemSuperPower:
-			return GameDefine.instance.listItemsSpr[1];
+			return GameDefine.instance.listItemsSpr[(int)ItemType.IT_SUPER_POWER];
 		case PackItemType.Ship0:
 			return GameDefine.instance.listShipInfo[0].listSkinSprites[0];
 		case PackItemType.Ship1:

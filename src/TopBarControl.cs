@@ -82,10 +82,10 @@ public class TopBarControl : MonoBehaviour
         }
     }
 
-    public void ShowShop(int shopTabId = 0)
+    public void ShowShop(int shopTabId = (int)ShopTab.GOLD)
     {
-        GameObject iShop = PopupManager.instance.ShowPopup(PopupName.POPUP_SHOP, 1);
-        iShop.GetComponent<PopupShopControl>().tab = (ShopTab)shopTabId;
+        GameObject shop = PopupManager.instance.ShowPopup(PopupName.POPUP_SHOP, 1);
+        shop.GetComponent<PopupShopControl>().tab = (ShopTab)shopTabId;
     }
 
 }
