@@ -21,10 +21,10 @@ public class AchievementControl : MonoBehaviour {
 		// AchievementDataList holds six tier rows per achievement, so stepping by 6 yields one
 		// grid item per achievement.
 		for (int i = 0; i < GameManager.AchievementDataList.Count; i += 6) {
-			AchievementItem p = gridView.AddContent ().GetComponent<AchievementItem> ();
+			AchievementItem item = gridView.AddContent ().GetComponent<AchievementItem> ();
 			// Setting id runs Init through the property setter, so the item is filled in as soon
 			// as it is created.
-			p.id =  i / 6;
+			item.id =  i / 6;
 		}
 	}
 

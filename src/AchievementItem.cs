@@ -55,10 +55,10 @@ public class AchievementItem : MonoBehaviour {
 
 	public void Init(){
 		int completedValue = GameManager.dataSave.listAchievement [id].completedValue;
-		int levelRweard = GameManager.dataSave.listAchievement [id].levelRewarded;
+		int levelRewarded = GameManager.dataSave.listAchievement [id].levelRewarded;
 		// levelRewarded can reach 6 after all six tiers are claimed, so it is clamped to the last
 		// tier, 5, to stay inside this achievement's six rows.
-		int objLevel = levelRweard <= 5 ? levelRweard : 5;
+		int objLevel = levelRewarded <= 5 ? levelRewarded : 5;
 		aObj = GameManager.AchievementDataList [id*6 + objLevel];
 
         // Throws if the tier's title is not a LanguageKey name.
@@ -71,7 +71,7 @@ public class AchievementItem : MonoBehaviour {
 
 		for (int i = 0; i < listStars.Count; i++) {
 			// Stars lit equal tiers already claimed, e.g. levelRewarded 2 lights the first two.
-			if (i < levelRweard) {
+			if (i < levelRewarded) {
                 listStars[i].color = starShowColor;
 			} else {
                 listStars[i].color = starHideColor;
@@ -88,54 +88,54 @@ public class AchievementItem : MonoBehaviour {
 		}
 
         // Keys without a case fall back to the btn_no text.
-        LanguageKey rKey = LanguageKey.btn_no;
+        LanguageKey nameKey = LanguageKey.btn_no;
         switch (msgKey)
         {
             case LanguageKey.msg_pass_level:
-                rKey = LanguageKey.title_new_land;
+                nameKey = LanguageKey.title_new_land;
                 break;
             case LanguageKey.msg_defeat_boss_easy:
-                rKey = LanguageKey.title_miniboss;
+                nameKey = LanguageKey.title_miniboss;
                 break;
             case LanguageKey.msg_defeat_boss_medium:
-                rKey = LanguageKey.title_boss_slayer;
+                nameKey = LanguageKey.title_boss_slayer;
                 break;
             case LanguageKey.msg_defeat_boss_hard:
-                rKey = LanguageKey.title_gian_buster;
+                nameKey = LanguageKey.title_gian_buster;
                 break;
             case LanguageKey.msg_get_victory_campaign:
-                rKey = LanguageKey.title_ad_victoriam;
+                nameKey = LanguageKey.title_ad_victoriam;
                 break;
             case LanguageKey.msg_play_endless:
-                rKey = LanguageKey.title_cant_stop;
+                nameKey = LanguageKey.title_cant_stop;
                 break;
             case LanguageKey.msg_play_pvp:
-                rKey = LanguageKey.title_duelist;
+                nameKey = LanguageKey.title_duelist;
                 break;
             case LanguageKey.msg_pass_wave_campaign:
-                rKey = LanguageKey.title_wave_rider;
+                nameKey = LanguageKey.title_wave_rider;
                 break;
             case LanguageKey.msg_kill_aliens:
-                rKey = LanguageKey.title_exterminator;
+                nameKey = LanguageKey.title_exterminator;
                 break;
             case LanguageKey.msg_kill_boss:
-                rKey = LanguageKey.title_annihilator;
+                nameKey = LanguageKey.title_annihilator;
                 break;
             case LanguageKey.msg_use_booster:
-                rKey = LanguageKey.title_addicted;
+                nameKey = LanguageKey.title_addicted;
                 break;
             case LanguageKey.msg_upgrade:
-                rKey = LanguageKey.title_upgrade;
+                nameKey = LanguageKey.title_upgrade;
                 break;
             case LanguageKey.msg_roll_lucky:
-                rKey = LanguageKey.title_lucky_today;
+                nameKey = LanguageKey.title_lucky_today;
                 break;
             case LanguageKey.msg_maximum_wave_passed:
-                rKey = LanguageKey.title_everyday;
+                nameKey = LanguageKey.title_everyday;
                 break;
         }
 
-		tAchievementName.text = LanguageManager.GetText(rKey);
+		tAchievementName.text = LanguageManager.GetText(nameKey);
 
 		tClaimText.text = aObj.rewardCount.ToString();
 

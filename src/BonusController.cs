@@ -62,23 +62,23 @@ public class BonusController : MonoBehaviour
             return -1;
         }
         List<int> ships = GetUnlockedShips();
-        List<int> list = new List<int>();
+        List<int> candidateTypes = new List<int>();
         for (int i = 0; i < ships.Count; i++)
         {
             if (ships[i] != 0 && i != typeBull)
             {
-                list.Add(i);
+                candidateTypes.Add(i);
             }
         }
         if (levelBull < PlayerController.Instance.maxPower)
         {
-            list.Add(9);
+            candidateTypes.Add(9);
         }
-        if (list.Count == 0)
+        if (candidateTypes.Count == 0)
         {
             return -1;
         }
-        return list[Random.Range(0, list.Count)];
+        return candidateTypes[Random.Range(0, candidateTypes.Count)];
     }
 
     /// <summary>
@@ -86,15 +86,15 @@ public class BonusController : MonoBehaviour
     /// </summary>
     public static List<int> GetUnlockedShips()
     {
-        List<int> list = new List<int>(new int[9]);
+        List<int> unlocked = new List<int>(new int[9]);
         foreach (var info in GameManager.dataSave.listShipSaveInfo)
         {
             int id = info.id.GetValue();
-            if (id < list.Count && info.isUnlocked.GetValue() == 1)
+            if (id < unlocked.Count && info.isUnlocked.GetValue() == 1)
             {
-                list[id] = 1;
+                unlocked[id] = 1;
             }
         }
-        return list;
+        return unlocked;
     }
 }

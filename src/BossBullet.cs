@@ -33,10 +33,10 @@ public class BossBullet : MonoBehaviour
             mRigidbody2D.velocity = mTransform.up.normalized * (-speed*(1f/2));
         }else{
             mRigidbody2D.velocity = (Player.Instance.transform.position - mTransform.position).normalized * (speed*(1f/2));
-            Vector3 norPos = mRigidbody2D.velocity;
+            Vector3 velocity = mRigidbody2D.velocity;
             // Adding 90 degrees turns the sprite so that -up points along the velocity, the same
             // as an untargeted shot.
-            var targetAngle = Mathf.Atan2(norPos.y, norPos.x) * Mathf.Rad2Deg + 90;
+            var targetAngle = Mathf.Atan2(velocity.y, velocity.x) * Mathf.Rad2Deg + 90;
             this.transform.rotation = Quaternion.AngleAxis(targetAngle, Vector3.forward);
         }
         if(rotateMove){
@@ -53,14 +53,12 @@ public class BossBullet : MonoBehaviour
     IEnumerator MoveToPlayer(){
         float totalSecond = 4;
         float currentSecond = 0;
-        Vector2 mVeclocity;
         // Steers toward the player every frame at a fixed speed of 3 for 4 seconds, ignoring the
         // difficulty speed, then returns to the pool.
         while(currentSecond < totalSecond){
             currentSecond += Time.deltaTime;
             Vector2 norDir = (Player.Instance.transform.position - mTransform.position).normalized;
-            mVeclocity = norDir;
-            mRigidbody2D.velocity = mVeclocity * 3;
+            mRigidbody2D.velocity = norDir * 3;
             yield return null;
         }
         Destroy2(false);
@@ -72,21 +70,21 @@ public class BossBullet : MonoBehaviour
     IEnumerator RotateMove(float _speed, float rotInc = 1, bool isBounce = false){
         float totalSecond = 0;
         float currentRotate = mRigidbody2D.angularVelocity;
-        int countRespawn = 0;
+        int bounceCount = 0;
         int dirBounce;
         // Lives at most 4 seconds, then goes back to the pool.
         while(gameObject.activeInHierarchy && totalSecond < 4){
             totalSecond += Time.deltaTime;
             if(isBounce){
-                int tempLoop = Mathf.RoundToInt(totalSecond);
-                if(tempLoop > countRespawn){
-                    countRespawn = tempLoop;
+                int roundedSecond = Mathf.RoundToInt(totalSecond);
+                if(roundedSecond > bounceCount){
+                    bounceCount = roundedSecond;
                 }
             }
             // Without bounce, this is always -1: forward along -up and spinning by rotInc each
             // frame. With bounce, the rounded elapsed second flips it, e.g. reversing at 0.5 s and
             // going forward again at 1.5 s. Spin only grows on forward legs.
-            dirBounce = countRespawn % 2 != 0 ? 1 : -1;
+            dirBounce = bounceCount % 2 != 0 ? 1 : -1;
             if(dirBounce == -1){
                 mRigidbody2D.angularVelocity += rotInc;
             }
@@ -127,8 +125,7 @@ public class BossBullet : MonoBehaviour
     }
     public float GetZangleFromTwoPosition(Transform fromTrans, Transform toTrans){
         if(fromTrans == null || toTrans == null)return 0;
-        float toDir  = -Get360Angle(Mathf.Atan2(toTrans.position.x - fromTrans.position.x, toTrans.position.y - fromTrans.position.y) * Mathf.Rad2Deg);
-        return toDir;
+        return -Get360Angle(Mathf.Atan2(toTrans.position.x - fromTrans.position.x, toTrans.position.y - fromTrans.position.y) * Mathf.Rad2Deg);
     }
     // 0~360°の範囲を超えたものを丸い込む関数
     public float Get360Angle(float angle)

@@ -186,10 +186,10 @@ public class BossController : MonoBehaviour
 
             
             
-            List<int> list = new List<int>();
+            List<int> candidates = new List<int>();
             for (int i = 0; i < listOfWeaponsUsepower.Count; i++)
                 if (listOfWeaponsUsepower[i] != 0)
-                    list.Add(i);
+                    candidates.Add(i);
 
 
             if (PlayerController.Instance.levelBull < PlayerController.Instance.maxPower)
@@ -197,8 +197,8 @@ public class BossController : MonoBehaviour
                 // Below max power, half of the drops are another unlocked weapon and the rest are
                 // 9 (80%) or 10 (20%). At max power, only weapons drop. With no other weapon
                 // unlocked, only 9 or 10 can drop, and nothing at max power.
-                if (list.Count > 0 && Random.Range(0, 100) < 50)
-                    Drop(list[Random.Range(0, list.Count)]);
+                if (candidates.Count > 0 && Random.Range(0, 100) < 50)
+                    Drop(candidates[Random.Range(0, candidates.Count)]);
                 else
                 {
                     //Randomly drop unusual weapons
@@ -208,8 +208,8 @@ public class BossController : MonoBehaviour
                         Drop(10);
                 }
             }
-            else if (list.Count > 0)
-                Drop(list[Random.Range(0, list.Count)]);
+            else if (candidates.Count > 0)
+                Drop(candidates[Random.Range(0, candidates.Count)]);
         }
     }
     void Drop(int type)

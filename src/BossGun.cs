@@ -587,11 +587,11 @@ public class BossGun : MonoBehaviour {
 			// The int overload of Random.Range excludes its upper bound, so angles are whole
 			// degrees from -45 to 44.
 			float rot = Random.Range(-45, 45);
-			// Despite its name, this value is passed as the bullet speed, picked between 7 and 10.
-			float delayShot = Random.Range(min, max);
+			// The bullet speed, picked between 7 and 10.
+			float speed = Random.Range(min, max);
 			// The gap between shots is random, from 0.01 to 0.1 seconds, so delayShot from the
 			// module is not used by this pattern.
-			float spam = Random.Range(minDelay, maxDelay);
+			float nextShotDelay = Random.Range(minDelay, maxDelay);
 			
 			var bullet = PoolManager.Spawn<BossBullet>("BossBullet", transform.position, Quaternion.Euler(0, 0, rot), null);
 			if (bullet != null)
@@ -605,10 +605,10 @@ public class BossGun : MonoBehaviour {
 			        bullet.render.sprite = GameDefine.instance.defaultBossBulletSpr;
 			    }
 
-				bullet.SetBullet(bossId,delayShot, 0);				
+				bullet.SetBullet(bossId,speed, 0);				
 			}
 			
-			yield return new WaitForSeconds(spam);
+			yield return new WaitForSeconds(nextShotDelay);
 		}
 		
 		OnShotWaveEnd();
@@ -818,7 +818,7 @@ public class BossGun : MonoBehaviour {
 		float minSpd = speedMax - 5;
 		float maxSpd = speedMax + 5;
 		
-		float delayMinSpawnNodes = 0.01f;
+		float delayShotMin = 0.01f;
 		
 		float delayShot = delayShotMax;
 		
@@ -831,7 +831,7 @@ public class BossGun : MonoBehaviour {
 			float rot = Random.Range(-360, 360);	
 			
 			float speed = Random.Range(minSpd, maxSpd);
-			float spam = Random.Range(delayMinSpawnNodes, delayShot);
+			float nextShotDelay = Random.Range(delayShotMin, delayShot);
 			
 			var bullet = PoolManager.Spawn<BossBullet>("BossBullet",transform.position, Quaternion.Euler(0, 0, rot), null);
 			if (bullet != null)
@@ -855,7 +855,7 @@ public class BossGun : MonoBehaviour {
 				}
 			}
 			
-			yield return new WaitForSeconds(spam);
+			yield return new WaitForSeconds(nextShotDelay);
 		}
 		
 		OnShotWaveEnd();

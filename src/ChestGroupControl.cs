@@ -193,15 +193,15 @@ public class ChestGroupControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Grants num random rewards, each a uniform pick over all PackItemType values.
+    /// Grants rewardCount random rewards, each a uniform pick over all PackItemType values.
     /// </summary>
-    void GetRewardWhenOpen(int num)
+    void GetRewardWhenOpen(int rewardCount)
     {
         var items = System.Enum.GetValues(typeof(PackItemType));
         int type;
         int quantity;
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < rewardCount; i++)
         {
             type = (int)items.GetValue(Random.Range(0, items.Length));
             // Ship9 and Ship10 are never granted here; they turn into Ship4, which doubles its

@@ -44,8 +44,8 @@ public class DailyRewardItem : MonoBehaviour {
 
             // The flying effect shows at most 5 icons, but the full quantity is still given; for
             // example, 12 items gives 5 icons and 12 items.
-            int crystalRewardCount = itemStruct.quantity <= 5 ? itemStruct.quantity : 5;
-            GameManager.CreateRewardEffect(crystalRewardCount, this.transform.position, iItemIcon.sprite, itemStruct.quantity, true);
+            int effectIconCount = itemStruct.quantity <= 5 ? itemStruct.quantity : 5;
+            GameManager.CreateRewardEffect(effectIconCount, this.transform.position, iItemIcon.sprite, itemStruct.quantity, true);
 
             // The day is marked as claimed before the calendar is redrawn, so InitReward turns off
             // canGetReward and a second tap grants nothing.

@@ -62,7 +62,7 @@ public class Enemy : MonoBehaviour
     public EnemyFlyAnimation eflyAni;
     private GameObject enemy10gun;
     public Spine.Unity.SkeletonAnimation ani;
-    private Spine.Unity.SkeletonRenderer component;
+    private Spine.Unity.SkeletonRenderer skeletonRenderer;
 
     public EnemyObject eObj
     {
@@ -159,23 +159,23 @@ public class Enemy : MonoBehaviour
     {
         if (this.ani == null) return;
         ani.skeletonDataAsset = skeleton;
-        if (this.component.skeletonDataAsset != null)
+        if (this.skeletonRenderer.skeletonDataAsset != null)
         {
-            for (int i = 0; i < this.component.skeletonDataAsset.atlasAssets.Length; i++)
+            for (int i = 0; i < this.skeletonRenderer.skeletonDataAsset.atlasAssets.Length; i++)
             {
-                this.component.skeletonDataAsset.atlasAssets[i].Clear();
+                this.skeletonRenderer.skeletonDataAsset.atlasAssets[i].Clear();
             }
 
-            this.component.skeletonDataAsset.Clear();
+            this.skeletonRenderer.skeletonDataAsset.Clear();
         }
-        this.component.Initialize(true);
+        this.skeletonRenderer.Initialize(true);
     }
     private void Awake()
     {
         eflyAni = GetComponent<EnemyFlyAnimation>();
         eFly = GetComponent<EnemyFly>();
         ani = GetComponent<Spine.Unity.SkeletonAnimation>();
-        component = this.GetComponent<Spine.Unity.SkeletonRenderer>();
+        skeletonRenderer = this.GetComponent<Spine.Unity.SkeletonRenderer>();
         if (this.ani != null)
         {
             // Random playback speed keeps pooled enemies from animating in sync.
@@ -237,9 +237,9 @@ public class Enemy : MonoBehaviour
         }
         // The collider must carry a BulletController; without it the following lines throw.
         _bullet = c.gameObject.GetComponent<BulletController>();
-        hitPos2 = this.transform.position + hitPos;
+        sparkPos = this.transform.position + hitPos;
         // The spark sits just below the enemy centre but at the bullet's x.
-        hitPos2.x = _bullet.RefTransform.position.x;
+        sparkPos.x = _bullet.RefTransform.position.x;
         if (_bullet.isRocket)
         {
 
@@ -250,7 +250,7 @@ public class Enemy : MonoBehaviour
         }
         else
         {
-            HitEnemyEffect h = PoolManager.Spawn<HitEnemyEffect>("HitEnemyEffect", hitPos2, Quaternion.Euler(0, 0, 0), null);
+            HitEnemyEffect h = PoolManager.Spawn<HitEnemyEffect>("HitEnemyEffect", sparkPos, Quaternion.Euler(0, 0, 0), null);
             if (h != null)
                 h.Invoke("Clear", 0.1f);
         }
@@ -262,7 +262,7 @@ public class Enemy : MonoBehaviour
         _bullet.Destroy2(false);
     }
     private BulletController _bullet;
-    private Vector3 hitPos2;
+    private Vector3 sparkPos;
     public void TakeDamage(float dmg)
     {
 

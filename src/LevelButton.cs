@@ -17,7 +17,7 @@ public class LevelButton : MonoBehaviour {
     public bool isBossLevel;
     public LevelPassType passType;
 
-    private Color lineGray = new Color(0, 1, 0.42f);
+    private Color lineLockColor = new Color(0, 1, 0.42f);
     private Color iBossRenderLockColor = new Color(0.6f, 0.6f, 0.6f, 1);
 
     private int _starValue;
@@ -149,7 +149,7 @@ public class LevelButton : MonoBehaviour {
             }
             else // lock
             {
-                SetLineColor(lineGray);
+                SetLineColor(lineLockColor);
                 render.sprite = GameDefine.instance.listMapLevelButtonSprite[0];
                 passType = LevelPassType.LOCK;
                 text.gameObject.SetActive(false);
@@ -216,7 +216,7 @@ public class LevelButton : MonoBehaviour {
         }
         else // lock
         {
-            SetLineColor(lineGray);
+            SetLineColor(lineLockColor);
         }
     }
 

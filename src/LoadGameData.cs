@@ -7,11 +7,11 @@ public class LoadGameData : MonoBehaviour
 {
 
     public static LoadGameData instance;
-    JsonData jsonData1, jsonData2;
+    JsonData statsData, pathsData;
 
     string nameData;
     int numEnemy;
-    JsonData d, d2;
+    JsonData enemyStats, enemyPath;
     TextAsset textAsset;
     // Use this for initialization
     void Awake()
@@ -129,8 +129,7 @@ public class LoadGameData : MonoBehaviour
                         {
                             try
                             {
-                                bool isConfig = LoadConfig(level, i);
-                                if (!isConfig)
+                                if (!LoadConfig(level, i))
                                 {
                                     return i - 1;
                                 }
@@ -169,8 +168,8 @@ public class LoadGameData : MonoBehaviour
             }
         }
         string fileName = "Level" + level + "-" + wave;
-        TextAsset textAsset1 = (TextAsset)Resources.Load("LevelConfig/" + fileName);
-        LevelConfigModule data = JsonUtility.FromJson<LevelConfigModule>(textAsset1.text);
+        TextAsset textAsset = (TextAsset)Resources.Load("LevelConfig/" + fileName);
+        LevelConfigModule data = JsonUtility.FromJson<LevelConfigModule>(textAsset.text);
         //Đoạc loaoocj enemy
         try
         {
@@ -316,57 +315,57 @@ public class LoadGameData : MonoBehaviour
             // Event2.
             instance.nameData = "Event" + (level / 10 + 1);
         }
-        instance.jsonData1 = LoadData(instance.nameData);
-        instance.jsonData2 = LoadData("Paths/" + instance.nameData);
-        // The Paths file must have at least as many entries as the stats file, or jsonData2[i]
+        instance.statsData = LoadData(instance.nameData);
+        instance.pathsData = LoadData("Paths/" + instance.nameData);
+        // The Paths file must have at least as many entries as the stats file, or pathsData[i]
         // throws.
-        instance.numEnemy = instance.jsonData1.Count;
-        for (int i = 0; i < instance.jsonData1.Count; i++)
+        instance.numEnemy = instance.statsData.Count;
+        for (int i = 0; i < instance.statsData.Count; i++)
         {
             EnemyObject enemyData = new EnemyObject();
-            instance.d = instance.jsonData1[i];
-            instance.d2 = instance.jsonData2[i];
-            enemyData.hp = int.Parse(instance.d["Hp"].ToString());
-            enemyData.pointForDie = int.Parse(instance.d["point"].ToString());
-            enemyData.dropBonus = bool.Parse(instance.d["isDrop"].ToString());
-            enemyData.percentBonus = int.Parse(instance.d["percentDrop"].ToString());
-            enemyData.isFire = bool.Parse(instance.d["isFire"].ToString());
-            enemyData.isLoop = bool.Parse(instance.d["isLoop"].ToString());
-            enemyData.timeLoop = float.Parse(instance.d["timeLoop"].ToString());
-            enemyData.delayStartFire = float.Parse(instance.d["delayStartFire"].ToString());
-            enemyData.speedBullet = float.Parse(instance.d["speedBullet"].ToString());
+            instance.enemyStats = instance.statsData[i];
+            instance.enemyPath = instance.pathsData[i];
+            enemyData.hp = int.Parse(instance.enemyStats["Hp"].ToString());
+            enemyData.pointForDie = int.Parse(instance.enemyStats["point"].ToString());
+            enemyData.dropBonus = bool.Parse(instance.enemyStats["isDrop"].ToString());
+            enemyData.percentBonus = int.Parse(instance.enemyStats["percentDrop"].ToString());
+            enemyData.isFire = bool.Parse(instance.enemyStats["isFire"].ToString());
+            enemyData.isLoop = bool.Parse(instance.enemyStats["isLoop"].ToString());
+            enemyData.timeLoop = float.Parse(instance.enemyStats["timeLoop"].ToString());
+            enemyData.delayStartFire = float.Parse(instance.enemyStats["delayStartFire"].ToString());
+            enemyData.speedBullet = float.Parse(instance.enemyStats["speedBullet"].ToString());
             // typeEnemy is optional and stays 0 when absent; flyEndless below works the same way.
-            if (instance.jsonData1[i].Keys.Contains("typeEnemy"))
+            if (instance.statsData[i].Keys.Contains("typeEnemy"))
             {
-                enemyData.typeEnemy = int.Parse(instance.jsonData1[i]["typeEnemy"].ToString());
+                enemyData.typeEnemy = int.Parse(instance.statsData[i]["typeEnemy"].ToString());
             }
             // Bullet speed is raised to a floor of 4; for example 2.5 in the data becomes 4.
             if (enemyData.speedBullet < 4)
             {
                 enemyData.speedBullet = 4;
             }
-            enemyData.isCuver = bool.Parse(instance.d2["isCuver"].ToString());
-            enemyData.loopPath = bool.Parse(instance.d2["loopPath"].ToString());
-            enemyData.delayTimeStart = float.Parse(instance.d2["delayTimeStart"].ToString());
-            enemyData.durationMove = float.Parse(instance.d2["durationMove"].ToString());
-            enemyData.hitTofly = bool.Parse(instance.d2["hitToFly"].ToString());
-            enemyData.durationHit = float.Parse(instance.d2["durationHit"].ToString());
-            enemyData.jumpToChar = bool.Parse(instance.d2["jumpToChar"].ToString());
-            enemyData.delayJump = float.Parse(instance.d2["delayJump"].ToString());
-            enemyData.moveToChar = bool.Parse(instance.d2["moveToChar"].ToString());
-            enemyData.durationMoveToChar = float.Parse(instance.d2["durationMoveToChar"].ToString());
-            enemyData.newType = bool.Parse(instance.d2["newType"].ToString());
-            if (instance.d2.Keys.Contains("flyEndless"))
+            enemyData.isCuver = bool.Parse(instance.enemyPath["isCuver"].ToString());
+            enemyData.loopPath = bool.Parse(instance.enemyPath["loopPath"].ToString());
+            enemyData.delayTimeStart = float.Parse(instance.enemyPath["delayTimeStart"].ToString());
+            enemyData.durationMove = float.Parse(instance.enemyPath["durationMove"].ToString());
+            enemyData.hitTofly = bool.Parse(instance.enemyPath["hitToFly"].ToString());
+            enemyData.durationHit = float.Parse(instance.enemyPath["durationHit"].ToString());
+            enemyData.jumpToChar = bool.Parse(instance.enemyPath["jumpToChar"].ToString());
+            enemyData.delayJump = float.Parse(instance.enemyPath["delayJump"].ToString());
+            enemyData.moveToChar = bool.Parse(instance.enemyPath["moveToChar"].ToString());
+            enemyData.durationMoveToChar = float.Parse(instance.enemyPath["durationMoveToChar"].ToString());
+            enemyData.newType = bool.Parse(instance.enemyPath["newType"].ToString());
+            if (instance.enemyPath.Keys.Contains("flyEndless"))
             {
-                enemyData.flyEndless = float.Parse(instance.d2["flyEndless"].ToString());
+                enemyData.flyEndless = float.Parse(instance.enemyPath["flyEndless"].ToString());
             }
 
             // Points are read as keys x0,y0 to x(n-1),y(n-1) where n is totalPaths; z is always 0.
-            int numPaths = int.Parse(instance.d2["totalPaths"].ToString());
+            int numPaths = int.Parse(instance.enemyPath["totalPaths"].ToString());
             Vector3[] paths = new Vector3[numPaths];
             for (int j = 0; j < paths.Length; j++)
             {
-                paths[j] = new Vector3(float.Parse(instance.d2["x" + j].ToString()), float.Parse(instance.d2["y" + j].ToString()), 0);
+                paths[j] = new Vector3(float.Parse(instance.enemyPath["x" + j].ToString()), float.Parse(instance.enemyPath["y" + j].ToString()), 0);
             }
             enemyData.paths = paths;
             listEnemyData.Add(enemyData);
@@ -391,8 +390,7 @@ public class LoadGameData : MonoBehaviour
         string json = instance.textAsset.text;
         if (instance.textAsset != null)
         {
-            JsonData data = JsonMapper.ToObject(instance.textAsset.text);
-            return data;
+            return JsonMapper.ToObject(instance.textAsset.text);
         }
 
         return null;
@@ -411,20 +409,20 @@ public class LoadGameData : MonoBehaviour
         GameManager.AchievementDataList = new List<AchievementModule>();
         TextAsset textAsset = Resources.Load("DataAchievement") as TextAsset;
         string line = string.Empty;
-        string t = textAsset.text;
-        int m = t.IndexOf('\n');
+        string remaining = textAsset.text;
+        int newlineIndex = remaining.IndexOf('\n');
         int j = 0;
         string[] datasSub;
         char[] splitChars = new char[] { '\t' };
-        string compare1 = string.Empty;
+        string previousTitle = string.Empty;
         // Only lines ending in '\n' are read, so a last line with no newline is dropped;
-        // Substring(0, m - 1) cuts one character before the newline, meant for a '\r' and
-        // otherwise eating the last character.
-        while (m > 0)
+        // Substring(0, newlineIndex - 1) cuts one character before the newline, meant for a '\r'
+        // and otherwise eating the last character.
+        while (newlineIndex > 0)
         {
-            line = t.Substring(0, m - 1);
-            t = t.Remove(0, m + 1);
-            m = t.IndexOf('\n');
+            line = remaining.Substring(0, newlineIndex - 1);
+            remaining = remaining.Remove(0, newlineIndex + 1);
+            newlineIndex = remaining.IndexOf('\n');
 
             // Limit 3 keeps any further tabs inside the condition text, which then fails
             // int.Parse.
@@ -438,10 +436,10 @@ public class LoadGameData : MonoBehaviour
             GameManager.AchievementDataList.Add(ach);
             // Rows with the same title as the row before share one saved entry; each new title
             // takes the next listAchievement slot in order.
-            if (datasSub[0].CompareTo(compare1) != 0)
+            if (datasSub[0].CompareTo(previousTitle) != 0)
             {
                 GameManager.dataSave.listAchievement[j].msg = datasSub[0];
-                compare1 = datasSub[0];
+                previousTitle = datasSub[0];
                 j++;
             }
 

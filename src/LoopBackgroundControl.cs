@@ -29,19 +29,19 @@ public class LoopBackgroundControl : MonoBehaviour
         {
             // With no sprite, the size falls back to one screen in world units: height is 2 *
             // orthographicSize and width follows the aspect ratio.
-            float screenHeightInUnits = Camera.main.pixelHeight / (Camera.main.orthographicSize * 2);
-            float screenWidthInUnits = Camera.main.pixelWidth / screenHeightInUnits;
-            float screenHeightInUnits1 = Camera.main.pixelHeight / screenHeightInUnits;
-            imageSize = new Vector3(screenWidthInUnits, screenHeightInUnits1, 0);
+            float pixelsPerUnit = Camera.main.pixelHeight / (Camera.main.orthographicSize * 2);
+            float screenWidthInUnits = Camera.main.pixelWidth / pixelsPerUnit;
+            float screenHeightInUnits = Camera.main.pixelHeight / pixelsPerUnit;
+            imageSize = new Vector3(screenWidthInUnits, screenHeightInUnits, 0);
         }
     }
 
     public void ChangeBackground()
     {
-        int l = Random.Range(0, listBgSprites.Count);
+        int spriteIndex = Random.Range(0, listBgSprites.Count);
         for (int i = 0; i < listBgImage.Count; i++)
         {
-            listBgImage[i].sprite = listBgSprites[l];
+            listBgImage[i].sprite = listBgSprites[spriteIndex];
         }
     }
 

@@ -12,7 +12,7 @@ public class PopupLose : MonoBehaviour
     public Text tTotalGold;
     int gold;
     int totalGold;
-    int boss;
+    int bossGold;
     bool canGoOut = false;
     public Text tTitle;
     public Text tTimeTitle;
@@ -57,7 +57,7 @@ public class PopupLose : MonoBehaviour
         gold = GameplayControl.instance.totalEnemyKilledInOneLevel;
         totalGold = gold;
         // Each boss killed in endless mode is worth 100 gold.
-        boss = GameplayControl.instance.endlessBossKilledCount * 100;
+        bossGold = GameplayControl.instance.endlessBossKilledCount * 100;
         if (GameManager.currentGameMode == GameMode.ENDLESS)
         {
             if (GameplayControl.instance.time > GameManager.dataSave.endlessTime.GetValue())
@@ -67,7 +67,7 @@ public class PopupLose : MonoBehaviour
             }
             // Endless total = kills + 10 per wave + 100 per boss. For example, 50 kills, 8 waves
             // and 2 bosses give 50 + 80 + 200 = 330.
-            totalGold += 10 * GameplayControl.instance.waveCount + boss;
+            totalGold += 10 * GameplayControl.instance.waveCount + bossGold;
             DailyQuestControl.IncreaseQuestValue(IDDailyQuest.ENDLESS_GET_1000_GOLD, totalGold);
         }
         if (GameManager.currentGameMode == GameMode.CAMPAIGN)
@@ -102,7 +102,7 @@ public class PopupLose : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         SetText(tGold, gold);
         yield return new WaitForSeconds(0.1f);
-        SetText(tBossKill, boss);
+        SetText(tBossKill, bossGold);
         yield return new WaitForSeconds(0.1f);
         SetText(tTotalGold, totalGold);
         // The delays come from WaitForSeconds, which follows timeScale, so this waits forever
@@ -156,7 +156,7 @@ public class PopupLose : MonoBehaviour
                     PopupManager.instance.HidePopup(PopupName.POPUP_LOSE);
                     if (!GameManager.isLevelShowRatePopup)
                         SUGame.Get<SUAdmob>().ShowIads();
-                    GameObject infor = PopupManager.instance.ShowPopup(PopupName.POPUP_LEVEL, 0.7f);
+                    PopupManager.instance.ShowPopup(PopupName.POPUP_LEVEL, 0.7f);
                 }
                 break;
             case GameMode.BOSS:

@@ -14,7 +14,7 @@ public class PopupManager : MonoBehaviour
     public List<PopupStruct> listPopup;
     public List<PopupName> listPopupsShowing;
 
-    private GameObject obj;
+    private GameObject popupObj;
 
     public LayerMask popupMask;
 
@@ -43,17 +43,17 @@ public class PopupManager : MonoBehaviour
     /// Does nothing if the dialog is already active, so calling it twice neither animates again nor
     /// adds a second entry to the showing list.
     /// </summary>
-    public GameObject ShowPopup(PopupName _popup, float backgroundAlpa = 0.7f, float delayTime = 0f)
+    public GameObject ShowPopup(PopupName _popup, float backgroundAlpha = 0.7f, float delayTime = 0f)
     {
-        obj = GetPopupObject(_popup);
-        if (obj != null)
+        popupObj = GetPopupObject(_popup);
+        if (popupObj != null)
         {
-            if (!obj.activeInHierarchy)
+            if (!popupObj.activeInHierarchy)
             {
                 // The back button stays blocked until the board finishes sliding in; the tween's
                 // OnComplete turns it back on.
                 GameManager.canClickBackButton = false;
-                obj.SetActive(true);
+                popupObj.SetActive(true);
 
                 if (_popup == PopupName.POPUP_OTHER || _popup == PopupName.POPUP_SPIN_CHEST || _popup == PopupName.POPUP_SHOP || _popup == PopupName.POPUP_QUEST)
                 {
@@ -72,10 +72,10 @@ public class PopupManager : MonoBehaviour
                     WindowManager.GetWindowObject("Menu").gameObject.SetActive(false);
                 }
 
-                Image popupImage = obj.GetComponent<Image>();
+                Image popupImage = popupObj.GetComponent<Image>();
                 // Only the alpha changes here, so the tint set in the editor is kept; the default
                 // of 0.7 dims the screen behind the dialog.
-                popupImage.color = new Color(popupImage.color.r, popupImage.color.g, popupImage.color.b, backgroundAlpa);
+                popupImage.color = new Color(popupImage.color.r, popupImage.color.g, popupImage.color.b, backgroundAlpha);
 
                 GameObject popupBoard = GetPopupBoard(_popup);
 
@@ -93,7 +93,7 @@ public class PopupManager : MonoBehaviour
             }
 
         }
-        return obj;
+        return popupObj;
     }
 
     /// <summary>
@@ -142,10 +142,10 @@ public class PopupManager : MonoBehaviour
     /// </summary>
     public void HidePopup(PopupName _popup)
     {
-        GameObject obj = GetPopupObject(_popup);
-        if (obj != null)
+        GameObject popupObj = GetPopupObject(_popup);
+        if (popupObj != null)
         {
-            obj.gameObject.SetActive(false);
+            popupObj.gameObject.SetActive(false);
             if (!HaveOtherPopupShow())
             {
                 Time.timeScale = 1f;

@@ -27,11 +27,11 @@ public class PopupPause : MonoBehaviour {
         
         // The listeners are added once in Awake, not in OnEnable, so they don't pile up each time
         // the popup opens.
-        tgSound.onValueChanged.AddListener(delegate (bool a) {
-            SoundManager.instance.SetSoundStatus(a);
+        tgSound.onValueChanged.AddListener(delegate (bool isOn) {
+            SoundManager.instance.SetSoundStatus(isOn);
         });
-        tgMusic.onValueChanged.AddListener(delegate (bool a) {
-            SoundManager.instance.SetMusicStatus(a);
+        tgMusic.onValueChanged.AddListener(delegate (bool isOn) {
+            SoundManager.instance.SetMusicStatus(isOn);
         });
     }
     void OnEnable ()

@@ -49,18 +49,18 @@ public class PopupSettingControl : MonoBehaviour
             // Each flag is loaded from Resources by the language key's name, so a texture under
             // NationalsFlag must exist for every key.
             var tex = Resources.Load<Texture2D>("NationalsFlag/" + country.Key.ToString());
-            var sspr = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height),new Vector2(0.5f,0.5f));
+            var flagSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height),new Vector2(0.5f,0.5f));
 
             var item = gridView.AddContent();
             var languageItem = item.GetComponent<ChooseLanguageItem>();
-            languageItem.flagIcon.sprite=sspr;
+            languageItem.flagIcon.sprite=flagSprite;
             languageItem.tName.text = country.Key.ToString();
             languageItem.language = country.Key;
             // The current language's flag is also shown on the settings button, sized to fit 135
             // by 67.5.
             if(country.Key == GameManager.currentLanguage)
             {
-                iLanguage.sprite=sspr;
+                iLanguage.sprite=flagSprite;
                 Debug.Log("tex : "+tex.width+":"+tex.height);
                 GameManager.SetNativeSize(iLanguage,135f,67.5f);
             }

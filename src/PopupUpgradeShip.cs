@@ -14,7 +14,7 @@ public class PopupUpgradeShip : MonoBehaviour
     public Text tUpgrade1;
     public Text tUpgrade2;
     public SkeletonGraphic shipAnimation;
-    SkeletonRenderer component;
+    SkeletonRenderer skeletonRenderer;
     public List<Button> listShipSmallButton;
     public Image shipIcon;
     public Text tShipName;

@@ -13,7 +13,7 @@ public class PopupWin : MonoBehaviour
 
     int gold;    //+ vang co ban khi hoan thanh ma
     int totalGold;
-    int boss;   //+ vang khi diet boss
+    int bossGold;   //+ vang khi diet boss
     public Button bNext;
     public Button bReplay;
     bool canGoOut;
@@ -88,23 +88,23 @@ public class PopupWin : MonoBehaviour
         StartCoroutine(ResultEffect());
         // Multiplier is 100 while this stage's saved star is below the chosen difficulty,
         // otherwise 10; it feeds both campaign gold and boss gold.
-        int x = GameManager.dataSave.listStage[GameManager.currentLevel].star.GetValue() < GameManager.difficultLevelCampaign ? 100 : 10;//nueu level nay chua pass thi la 100, a level da pass roi thi la 10
-        boss = 0;
+        int goldMultiplier = GameManager.dataSave.listStage[GameManager.currentLevel].star.GetValue() < GameManager.difficultLevelCampaign ? 100 : 10;//nueu level nay chua pass thi la 100, a level da pass roi thi la 10
+        bossGold = 0;
         if(GameManager.isBossLevel)
         {
-            // Example: boss level 8 with x = 100 gives 1000 + 12 * 100 = 2200.
-            boss = 1000 + (GameManager.currentLevel + 4) * x;//tinh boss level trong campaign
+            // Example: boss level 8 with goldMultiplier = 100 gives 1000 + 12 * 100 = 2200.
+            bossGold = 1000 + (GameManager.currentLevel + 4) * goldMultiplier;//tinh boss level trong campaign
         }
 
         if (GameManager.currentLevel < 41)
         {
-            // Example: level 10 with x = 100 gives 19 * 100 = 1900.
-            gold = (GameManager.currentLevel + 9) * x;//tinh vang level theo do kho, o day 41 cap la 40 nen minus 1: x * 50 
+            // Example: level 10 with goldMultiplier = 100 gives 19 * 100 = 1900.
+            gold = (GameManager.currentLevel + 9) * goldMultiplier;//tinh vang level theo do kho, o day 41 cap la 40 nen minus 1: goldMultiplier * 50 
         }
         else
         {
-            // Integer division: level 45 with x = 10 gives (22 + 30) * 10 = 520.
-            gold = (GameManager.currentLevel / 2 + 30) * x;//neu vuot qua level 40 thi chuyen sang cong thuc nay.
+            // Integer division: level 45 with goldMultiplier = 10 gives (22 + 30) * 10 = 520.
+            gold = (GameManager.currentLevel / 2 + 30) * goldMultiplier;//neu vuot qua level 40 thi chuyen sang cong thuc nay.
         }
         //+) Vang thu duoc voi khi diet quai thuong
         gold += (9 + GameManager.currentLevel) * GameplayControl.instance.maxWave;//day
@@ -119,19 +119,19 @@ public class PopupWin : MonoBehaviour
             // Out-of-range indexes fall back to boss 0 so the save list lookup stays inside its 50
             // entries.
             bossLevel = bossLevel >= 0 && bossLevel < 50 ? bossLevel : 0;
-            int type = GameManager.dataSave.listBossSaveData[bossLevel].star + 1;
+            int fullRewardDifficulty = GameManager.dataSave.listBossSaveData[bossLevel].star + 1;
             // Full boss reward only when the chosen difficulty reaches one above the saved star; a
             // repeat at lower difficulty gets the small amount.
-            if (GameManager.difficultLevelCampaign >= type)
+            if (GameManager.difficultLevelCampaign >= fullRewardDifficulty)
             {     
-                boss = 1000 + (GameManager.difficultLevelCampaign - 1) * 500 + GameManager.currentLevel * x;
+                bossGold = 1000 + (GameManager.difficultLevelCampaign - 1) * 500 + GameManager.currentLevel * goldMultiplier;
             }
             else
             {
-                boss = 100 + GameManager.currentLevel * x;
+                bossGold = 100 + GameManager.currentLevel * goldMultiplier;
             }
         }
-        totalGold = gold + boss;
+        totalGold = gold + bossGold;
         if (GameManager.dataSave.isDoubleGoldForever)
         {
             // Doubling is applied before quests and coins, so both see the doubled total.
@@ -155,20 +155,20 @@ public class PopupWin : MonoBehaviour
         {
             // Same index as bossLevel, but here an out-of-range value skips drops and the boss
             // gold quest instead of using boss 0.
-            int type = GameManager.currentLevel / 4 - 1;
-            if(type >= 0 && type < 50)
+            int bossIndex = GameManager.currentLevel / 4 - 1;
+            if(bossIndex >= 0 && bossIndex < 50)
             {
-                float dropPercent = GameManager.bossInfo.bossInfo[type].easyCrystalDropPercent;
+                float dropPercent = GameManager.bossInfo.bossInfo[bossIndex].easyCrystalDropPercent;
                 switch (GameManager.difficultLevelCampaign)
                 {
                     case 1:
                         // Star rises to the current difficulty; a lower-difficulty win keeps a
                         // saved higher star.
-                        GameManager.dataSave.listBossSaveData[type].star = System.Math.Max(GameManager.dataSave.listBossSaveData[type].star, 1);
-                        dropPercent = GameManager.bossInfo.bossInfo[type].easyCrystalDropPercent;
+                        GameManager.dataSave.listBossSaveData[bossIndex].star = System.Math.Max(GameManager.dataSave.listBossSaveData[bossIndex].star, 1);
+                        dropPercent = GameManager.bossInfo.bossInfo[bossIndex].easyCrystalDropPercent;
                         // Crystal drops per boss and difficulty are capped by the configured
                         // maximum count.
-                        if(GameManager.dataSave.listBossSaveData[type].easyCrystalDropCount < GameManager.bossInfo.bossInfo[type].easyMax)
+                        if(GameManager.dataSave.listBossSaveData[bossIndex].easyCrystalDropCount < GameManager.bossInfo.bossInfo[bossIndex].easyMax)
                         {
                             // Random.Range(0, 100) on ints yields 0..99, so a percent of 30
                             // succeeds 30 times in 100.
@@ -176,35 +176,35 @@ public class PopupWin : MonoBehaviour
                             if (isDiaRegen)
                             {
                                 GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, 1, true);
-                                GameManager.dataSave.listBossSaveData[type].easyCrystalDropCount++;
+                                GameManager.dataSave.listBossSaveData[bossIndex].easyCrystalDropCount++;
                                 GameManager.dataSave.crystal += new SafeInt(1);
                             }
                         }
                         break;
                     case 2:
-                        GameManager.dataSave.listBossSaveData[type].star = System.Math.Max(GameManager.dataSave.listBossSaveData[type].star, 2);
-                        dropPercent = GameManager.bossInfo.bossInfo[type].mediumCrystalDropPercent;
-                        if (GameManager.dataSave.listBossSaveData[type].mediumCrystalDropCount < GameManager.bossInfo.bossInfo[type].mediumMax)
+                        GameManager.dataSave.listBossSaveData[bossIndex].star = System.Math.Max(GameManager.dataSave.listBossSaveData[bossIndex].star, 2);
+                        dropPercent = GameManager.bossInfo.bossInfo[bossIndex].mediumCrystalDropPercent;
+                        if (GameManager.dataSave.listBossSaveData[bossIndex].mediumCrystalDropCount < GameManager.bossInfo.bossInfo[bossIndex].mediumMax)
                         {
                             bool isDiaRegen = UnityEngine.Random.Range(0, 100) < dropPercent ? true : false;
                             if (isDiaRegen)
                             {
                                 GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, 1, true);
-                                GameManager.dataSave.listBossSaveData[type].mediumCrystalDropCount++;
+                                GameManager.dataSave.listBossSaveData[bossIndex].mediumCrystalDropCount++;
                                 GameManager.dataSave.crystal += new SafeInt(1);
                             }
                         }
                         break;
                     case 3:
-                        GameManager.dataSave.listBossSaveData[type].star = System.Math.Max(GameManager.dataSave.listBossSaveData[type].star, 3);
-                        dropPercent = GameManager.bossInfo.bossInfo[type].hardCrystalDropPercent;
-                        if (GameManager.dataSave.listBossSaveData[type].hardCrystalDropCount < GameManager.bossInfo.bossInfo[type].hardMax)
+                        GameManager.dataSave.listBossSaveData[bossIndex].star = System.Math.Max(GameManager.dataSave.listBossSaveData[bossIndex].star, 3);
+                        dropPercent = GameManager.bossInfo.bossInfo[bossIndex].hardCrystalDropPercent;
+                        if (GameManager.dataSave.listBossSaveData[bossIndex].hardCrystalDropCount < GameManager.bossInfo.bossInfo[bossIndex].hardMax)
                         {
                             bool isDiaRegen = UnityEngine.Random.Range(0, 100) < dropPercent ? true : false;
                             if (isDiaRegen)
                             {
                                 GameManager.CreateRewardEffect(1, new Vector3(0, 0, 0), GameDefine.instance.sprCrystal, 1, true);
-                                GameManager.dataSave.listBossSaveData[type].hardCrystalDropCount++;
+                                GameManager.dataSave.listBossSaveData[bossIndex].hardCrystalDropCount++;
                                 GameManager.dataSave.crystal += new SafeInt(1);
                             }
                         }
@@ -242,8 +242,7 @@ public class PopupWin : MonoBehaviour
         {
             // With an ad ready, the bonus button and the double-gold button are offered with equal
             // odds, never both.
-            int xNumber = UnityEngine.Random.Range(0, 100);
-            if (xNumber < 50)
+            if (UnityEngine.Random.Range(0, 100) < 50)
             {
                 bBonus.SetActive(true);
             }
@@ -276,7 +275,7 @@ public class PopupWin : MonoBehaviour
         yield return new WaitForSeconds(0.1f);//3
 
         //boss kill
-        SetText(tBossKill, boss);
+        SetText(tBossKill, bossGold);
         yield return new WaitForSeconds(0.1f);
 
         //total gold
@@ -393,7 +392,7 @@ public class PopupWin : MonoBehaviour
                         SUGame.Get<SUAdmob>().ShowIads();
                     }
 
-                    GameObject popupLevel = PopupManager.instance.ShowPopup(PopupName.POPUP_LEVEL, 0.7f, 0.2f);
+                    PopupManager.instance.ShowPopup(PopupName.POPUP_LEVEL, 0.7f, 0.2f);
                 }
                 break;
             case GameMode.BOSS:

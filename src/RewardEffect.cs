@@ -43,30 +43,30 @@ public class RewardEffect : MonoBehaviour
     /// </summary>
     IEnumerator GrowUp()
     {
-        float startTime = 0;
+        float progress = 0;
 
         Vector3 start = new Vector3(1, 1, 1);
         Vector3 end = new Vector3(2, 2, 1);
         Vector3 bounce = new Vector3(1.7f, 1.7f, 1);
 
-        while (startTime < 1)
+        while (progress < 1)
         {
-            startTime += (Time.unscaledDeltaTime) * 5;
-            mTransform.localScale = Vector3.Lerp(start, end, startTime);
+            progress += (Time.unscaledDeltaTime) * 5;
+            mTransform.localScale = Vector3.Lerp(start, end, progress);
             yield return null;
         }
-        startTime = 0;
-        while (startTime < 1)
+        progress = 0;
+        while (progress < 1)
         {
-            startTime += (Time.unscaledDeltaTime) * 10;
-            mTransform.localScale = Vector3.Lerp(end, bounce, startTime);
+            progress += (Time.unscaledDeltaTime) * 10;
+            mTransform.localScale = Vector3.Lerp(end, bounce, progress);
             yield return null;
         }
-        startTime = 0;
-        while (startTime < 1)
+        progress = 0;
+        while (progress < 1)
         {
-            startTime += Time.unscaledDeltaTime * 10;
-            mTransform.localScale = Vector3.Lerp(bounce, end, startTime);
+            progress += Time.unscaledDeltaTime * 10;
+            mTransform.localScale = Vector3.Lerp(bounce, end, progress);
             yield return null;
         }
         StartCoroutine(MoveToTargetCoroutine());
@@ -74,7 +74,7 @@ public class RewardEffect : MonoBehaviour
 
     IEnumerator MoveToTargetCoroutine()
     {
-        float startTime = 0;
+        float progress = 0;
         Vector3 start = transform.position;
         Vector3 end = TopBarControl.instance.bBack.transform.position;
         if(render.sprite == GameDefine.instance.sprCoin)
@@ -85,33 +85,33 @@ public class RewardEffect : MonoBehaviour
         {
             end = TopBarControl.instance.iCrystalIcon.transform.position;
         }
-        float rand = Random.Range(1f, 4f);
+        float arcOffset = Random.Range(1f, 4f);
         // Speed is one or two frames' worth of delta time, fixed at the start. The flight is
         // counted in frames, not seconds: at 60 fps it lasts roughly 30 to 60 frames whatever the
         // later frame rate.
         float speed = Random.Range(Time.unscaledDeltaTime, Time.unscaledDeltaTime * 2);
         Vector3 smallVec = new Vector3(1, 1, 1);
         Vector3 bigVec = new Vector3(2, 2, 1);
-        // startTime can overshoot 1 on the last step; Lerp clamps it, and Clamp01 keeps the sine
+        // progress can overshoot 1 on the last step; Lerp clamps it, and Clamp01 keeps the sine
         // arc at zero there, so the icon lands exactly on end.
-        while (startTime < 1)
+        while (progress < 1)
         {
-            startTime += speed;
+            progress += speed;
 
-            Vector3 pos = Vector3.Lerp(start, end, startTime);
+            Vector3 pos = Vector3.Lerp(start, end, progress);
 
-            // Coins arc one way and everything else the other, by up to rand world units at
+            // Coins arc one way and everything else the other, by up to arcOffset world units at
             // mid-flight.
             if (render.sprite == GameDefine.instance.sprCoin)
             {
-                pos.x += rand * Mathf.Sin(Mathf.Clamp01(startTime) * Mathf.PI);
+                pos.x += arcOffset * Mathf.Sin(Mathf.Clamp01(progress) * Mathf.PI);
             }
             else
             {
-                pos.x -= rand * Mathf.Sin(Mathf.Clamp01(startTime) * Mathf.PI);
+                pos.x -= arcOffset * Mathf.Sin(Mathf.Clamp01(progress) * Mathf.PI);
             }
             mTransform.position = pos;
-            mTransform.localScale = Vector3.Lerp(bigVec, smallVec, startTime);
+            mTransform.localScale = Vector3.Lerp(bigVec, smallVec, progress);
             yield return null;
         }
 

@@ -81,9 +81,9 @@ public class ShopMiscItem : ShopItemBase
             string content = LanguageManager.GetText(LanguageKey.msg_add_booster1);
             content = content.Replace("{0}", productModule.productValue.ToString());
             // The booster name is the item type's name without its IT_ prefix.
-            string value = itemType.ToString().Replace("IT_", string.Empty);
-            content = content.Replace("{1}", value);
-            tName.text=value;
+            string boosterName = itemType.ToString().Replace("IT_", string.Empty);
+            content = content.Replace("{1}", boosterName);
+            tName.text=boosterName;
             tInfo.text=content;
             tBuy.text=LanguageManager.GetText(LanguageKey.btn_buy);
 			if (PopupShopControl.canBuy == true) {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class StarMoveEffect : MonoBehaviour
 {
-    Vector3 speed = new Vector3(0, 0, 0);
+    Vector3 moveDelta = new Vector3(0, 0, 0);
     public float speedY;
     Transform mTransform;
     float yScale = 1;
@@ -30,8 +30,8 @@ public class StarMoveEffect : MonoBehaviour
     void Update()
     {
         // Shorter stars fall slower: speed 10 at scale 0.5 moves 5 units per second.
-        speed.Set(0, -speedY * Time.deltaTime * yScale, 0);
-        mTransform.position = mTransform.position + speed;
+        moveDelta.Set(0, -speedY * Time.deltaTime * yScale, 0);
+        mTransform.position = mTransform.position + moveDelta;
 
         if (mTransform.position.y < -6)
         {

@@ -257,10 +257,10 @@ public class Stone : MonoBehaviour
             // type.
             if (percentBonus >= 50)
             {
-                int type = Random.Range(0, 100);
+                int roll = Random.Range(0, 100);
                 
                 BonusController obj = PoolManager.Spawn<BonusController>("BonusController", this.transform.position, Quaternion.identity);
-                if (type < 50)
+                if (roll < 50)
                 {
                     obj.SuperPower();
                 }
