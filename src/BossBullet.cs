@@ -69,7 +69,6 @@ public class BossBullet : MonoBehaviour
 	}
     IEnumerator RotateMove(float _speed, float rotInc = 1, bool isBounce = false){
         float totalSecond = 0;
-        float currentRotate = mRigidbody2D.angularVelocity;
         int bounceCount = 0;
         int dirBounce;
         // Lives at most 4 seconds, then goes back to the pool.
@@ -97,12 +96,10 @@ public class BossBullet : MonoBehaviour
         float currentX = transform.position.x;
         Debug.Log("SinMovement");
         Vector3 lastpos  = transform.position; 
-        Vector3 currenttpos = transform.position; 
         float totalTime = 0;
         while(gameObject.activeInHierarchy){
             totalTime += Time.deltaTime * 10f;
             //新しい座標を求める math.sin()メソッドは,値を正弦にします.値は同様にする単位.
-            float nextX = currentX + Mathf.Sin(totalTime);
 
             Vector3 temp = mTransform.position;
             temp.x = currentX + Mathf.Sin(totalTime);

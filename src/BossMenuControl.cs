@@ -16,7 +16,7 @@ public class BossMenuControl : MonoBehaviour
 
     public SkeletonAnimation ani;
     public SkeletonGraphic aniUi;
-    private SkeletonRenderer component;
+    private SkeletonRenderer skeletonRenderer;
 
     public Button bNext;
     public Button bBack;

@@ -825,13 +825,13 @@ public class GameManager : MonoBehaviour
         return graySprite;
     }
 
-    public static void CreateRewardEffect(int num, Vector3 position, Sprite spr, int value = 500, bool showPopup = true)
+    public static void CreateRewardEffect(int effectCount, Vector3 position, Sprite spr, int value = 500, bool showPopup = true)
     {
-        // At most five effect objects are spawned whatever num is; value is only what the popup
+        // At most five effect objects are spawned whatever effectCount is; value is only what the popup
         // lists.
-        int spawnnum = num <= 5 ? num : 5;
+        int spawnCount = effectCount <= 5 ? effectCount : 5;
 
-        for (int i = 0; i < spawnnum; i++)
+        for (int i = 0; i < spawnCount; i++)
         {
             RewardEffect rewards = PoolManager.Spawn<RewardEffect>("RewardEffect", position, Quaternion.Euler(0, 0, 0), null);
             if (rewards != null)

@@ -608,7 +608,6 @@ public class GameplayControl : MonoBehaviour
 		List<EnemyObject> listTemp = GameManager.EnemyDataDict[1][3];
 		for (int i = 0; i < listTemp.Count; i++)
 		{
-			int type = listTemp[i].typeEnemy;
 			Enemy item = PoolManager.Spawn<Enemy>("Enemy", new Vector3(10, 10, 10), Quaternion.Euler(0, 0, 0), null);
 			item.eObj = listTemp[i];
 			item.Fly();

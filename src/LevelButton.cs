@@ -204,7 +204,6 @@ public class LevelButton : MonoBehaviour {
         line.endColor = Color.white;
         line.material = GameDefine.instance.levelLineMaterial;
         line.textureMode = LineTextureMode.Tile;
-        float dis = Vector3.Distance(transform.position, target.transform.position);
         line.sortingOrder = -2;
         if (level < GameManager.dataSave.levelMax.GetValue()) // passed
         {

@@ -199,7 +199,6 @@ public class PlayerController : MonoBehaviour {
 	/// five rendered frames.
 	/// </summary>
 	private IEnumerator Test() {
-		var startTime = System.DateTime.Now;
 		Time.timeScale = 0f;
 		yield return new WaitForEndOfFrame();
 		yield return new WaitForEndOfFrame();

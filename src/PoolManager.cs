@@ -120,7 +120,7 @@ public class PoolManager : MonoBehaviour
         SpawnGameObject<RocketHitEnemy>(GameDefine.instance.rocketHitEnemyEffectPrefap, 20);
         PoolGroup.transform.SetParent(this.transform);
 	}
-    private void SpawnGameObject<T>(GameObject prefap, int num) where T : Component
+    private void SpawnGameObject<T>(GameObject prefap, int poolSize) where T : Component
     {
         List<Component> list = new List<Component>();
 
@@ -138,7 +138,7 @@ public class PoolManager : MonoBehaviour
         listActiveGroup.Add(activeGroup);
         listActiveGroupName.Add(activeGroup.name);
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < poolSize; i++)
         {
             // Instances start at startPos, the same parking spot Clear uses.
             T pooledItem = Instantiate(prefap, startPos, Quaternion.Euler(0, 0, 0)).GetComponent<T>();
@@ -152,7 +152,7 @@ public class PoolManager : MonoBehaviour
         }
         // Add throws on a duplicate key, so each component type can be pooled only once.
         ObjectDict.Add(key, list);
-        ObjectMaxDict.Add(key, num);
+        ObjectMaxDict.Add(key, poolSize);
     }
 
     /// <summary>

@@ -107,7 +107,7 @@ public class PopupLevel : MonoBehaviour
             gold = (GameManager.currentLevel / 2 + 30) * multi;
         }
         gold = gold + (9 + GameManager.currentLevel) * maxWave;
-        gold = (int)((double)gold * (double)((1f + (GameManager.difficultLevelCampaign - 1) * 0.25f)));
+        gold = (int)(gold * (double)((1f + (GameManager.difficultLevelCampaign - 1) * 0.25f)));
         tAward.text = LanguageManager.GetText(LanguageKey.msg_award) + " " + gold + " " + LanguageManager.GetText(LanguageKey.msg_gold);
     }
 
